@@ -1,0 +1,7 @@
+/// <summary>
+/// Single callback raised when the offer wall page closes.
+/// </summary>
+internal interface IAPOfferwallEventListener
+{
+    void OnClosedOfferWallPage();
+}

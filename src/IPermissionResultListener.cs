@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Single event that carries the result of a permission request.
+/// </summary>
+interface IPermissionResultListener {
+	event EventHandler<ResultEventArgs> OnResult;
+}

@@ -1,0 +1,20 @@
+namespace SocketIO
+{
+    // ReSharper disable once InconsistentNaming
+    public enum SocketPacketType
+    {
+        /// <summary>
+        /// UNKNOWN is -1 and marks a packet whose type matches none of the listed values.
+        /// </summary>
+        UNKNOWN = -1,
+
+        CONNECT = 0,
+        DISCONNECT = 1,
+        EVENT = 2,
+        ACK = 3,
+        ERROR = 4,
+        BINARY_EVENT = 5,
+        BINARY_ACK = 6,
+        CONTROL = 7 //CAUTION!!! not defined CONTROL type even in "Draft strategies" of socket.io protocol
+    }
+}

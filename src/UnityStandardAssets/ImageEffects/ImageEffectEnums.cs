@@ -1,0 +1,45 @@
+namespace UnityStandardAssets.ImageEffects
+{
+    /// <summary>
+    /// Explicit values keep stored settings stable when members are reordered.
+    /// </summary>
+    public enum AAMode
+    {
+        FXAA2 = 0,
+        FXAA3Console = 1,
+        FXAA1PresetA = 2,
+        FXAA1PresetB = 3,
+        NFAA = 4,
+        SSAA = 5,
+        DLAA = 6,
+    }
+
+    public enum BloomScreenBlendMode
+    {
+        Screen = 0,
+        Add = 1,
+    }
+
+    public enum HDRBloomMode
+    {
+        /// <summary>
+        /// Auto is 0, so a field that is never set defaults to Auto.
+        /// </summary>
+        Auto = 0,
+        On = 1,
+        Off = 2,
+    }
+
+    public enum LensflareStyle34
+    {
+        Ghosting = 0,
+        Anamorphic = 1,
+        Combined = 2,
+    }
+
+    public enum TweakMode34
+    {
+        Basic = 0,
+        Complex = 1,
+    }
+}
