@@ -19,6 +19,9 @@ public class CCharacter : CUnit
         ESCAPESTAND
     }
 
+    // CCharacter_Body.Attack: 1-3 hit the monster, 4-6 the same attacks tagged DefenceAttack.
+    public enum ATTACKNUM { MONSTER1_CRASH = 1, MONSTER2_CRASH, MONSTER3_CRASH, NONMONSTER1_CRASH, NONMONSTER2_CRASH, NONMONSTER3_CRASH }
+
 
     public delegate void CharHandler();
 

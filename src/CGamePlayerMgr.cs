@@ -11,6 +11,9 @@ using System.Text;
 public class CGamePlayerMgr {
 
 	private static CGamePlayerMgr mpInstance;
+
+	public enum GAME_MODE { NORMAL = 1, HARD = 2 }
+	public static class ePowerUpItem_Skill_Num { public const int POWER_UP_ITEM_COLA = 2002, POWER_UP_ITEM_CRO = 2005; }
 	
 	public int mGameMode = 1;
 	public int mCurrentLevel = -1;

@@ -14,6 +14,7 @@ public class GameController : MonoBehaviour
     /// methods test mEventType against 0, 1 and 4 directly.
     /// </summary>
     public enum GameMode { STAGE = 0, EVENTSTAGE, BATTLE, RANKBATTLE, MEGASTAGE };
+    public static class EVENTTYPE { public const int NORMAL = 0, EVENT_SPACE = 1, MEGASTAGE = 4; }
 
     /// <summary>
     /// INGAME MODE FLAG
@@ -2933,26 +2934,26 @@ public class GameController : MonoBehaviour
     {
         if (x - 1 >= 0)
             if (GribManager.cell.GribCellObj[x - 1, y] != null)
-                if (GribManager.cell.GribCellObj[x - 1, y].cell.CellEffect != (int)Cell.CellEffect.DONTDESTROY)
+                if (GribManager.cell.GribCellObj[x - 1, y].cell.CellEffect != (int)Cell.CellEffects.DONTDESTROY)
                 {
                     GribManager.cell.GribCellObj[x - 1, y].RemoveEffect();
                 }
 
         if (x + 1 < (int)JewelSpawner.GRID.X)
             if (GribManager.cell.GribCellObj[x + 1, y] != null)
-                if (GribManager.cell.GribCellObj[x + 1, y].cell.CellEffect != (int)Cell.CellEffect.DONTDESTROY)
+                if (GribManager.cell.GribCellObj[x + 1, y].cell.CellEffect != (int)Cell.CellEffects.DONTDESTROY)
                 {
                     GribManager.cell.GribCellObj[x + 1, y].RemoveEffect();
                 }
         if (y - 1 >= 0)
             if (GribManager.cell.GribCellObj[x, y - 1] != null)
-                if (GribManager.cell.GribCellObj[x, y - 1].cell.CellEffect != (int)Cell.CellEffect.DONTDESTROY)
+                if (GribManager.cell.GribCellObj[x, y - 1].cell.CellEffect != (int)Cell.CellEffects.DONTDESTROY)
                 {
                     GribManager.cell.GribCellObj[x, y - 1].RemoveEffect();
                 }
         if (y + 1 < (int)JewelSpawner.GRID.Y)
             if (GribManager.cell.GribCellObj[x, y + 1] != null)
-                if (GribManager.cell.GribCellObj[x, y + 1].cell.CellEffect != (int)Cell.CellEffect.DONTDESTROY)
+                if (GribManager.cell.GribCellObj[x, y + 1].cell.CellEffect != (int)Cell.CellEffects.DONTDESTROY)
                 {
                     GribManager.cell.GribCellObj[x, y + 1].RemoveEffect();
                 }
@@ -3048,7 +3049,7 @@ public class GameController : MonoBehaviour
         {
             if (i != y)
             {
-                if (JewelSpawner.spawn.JewelGribScript[x, i] != null && JewelSpawner.spawn.JewelGribScript[x, i].jewel.JewelType != (int)JewelObj.JewelType.CINNUMON && GribManager.cell.GribCellObj[x, i].cell.CellEffect == (int)Cell.CellEffect.NONE)
+                if (JewelSpawner.spawn.JewelGribScript[x, i] != null && JewelSpawner.spawn.JewelGribScript[x, i].jewel.JewelType != (int)JewelObj.JewelType.CINNUMON && GribManager.cell.GribCellObj[x, i].cell.CellEffect == (int)Cell.CellEffects.NONE)
                 {
 
                     JewelSpawner.spawn.JewelGribScript[x, i].Destroy2();
@@ -3067,7 +3068,7 @@ public class GameController : MonoBehaviour
         {
             if (i != y)
             {
-                if (JewelSpawner.spawn.JewelGribScript[x, i] != null && JewelSpawner.spawn.JewelGribScript[x, i].jewel.JewelType != (int)JewelObj.JewelType.CINNUMON && GribManager.cell.GribCellObj[x, i].cell.CellEffect == (int)Cell.CellEffect.NONE)
+                if (JewelSpawner.spawn.JewelGribScript[x, i] != null && JewelSpawner.spawn.JewelGribScript[x, i].jewel.JewelType != (int)JewelObj.JewelType.CINNUMON && GribManager.cell.GribCellObj[x, i].cell.CellEffect == (int)Cell.CellEffects.NONE)
                 {
 
                     JewelSpawner.spawn.JewelGribScript[x, i].Destroy2();

@@ -9,7 +9,7 @@ using SocketIO_Gameroom;
 /// Keeps one game-room socket emitter alive across scenes. It sends room, sync and save events and
 /// applies the server's answers to CGamePlayerMgr, GameController and Timer.
 /// </summary>
-public class NodeGameRoomSocketEmitter : MonoBehaviour
+public partial class NodeGameRoomSocketEmitter : MonoBehaviour
 {
     public static NodeGameRoomSocketEmitter stGameRoomNodeSocketEmitterObj;
 

@@ -1,0 +1,17 @@
+// event.set answer
+[System.Serializable]
+public class EventDataSetAns
+{
+	public string status;
+	public string reason;
+	public Result result;
+	public string auth;
+
+	[System.Serializable]
+	public class Result
+	{
+		public int ok;
+		public string msg;
+		public string title;
+	}
+}

@@ -1,0 +1,13 @@
+// event.info.get.closedateSpecial answer
+[System.Serializable]
+public class EventInfoGetClosedateSpecialAns
+{
+	public string status;
+	public Result result;
+
+	[System.Serializable]
+	public class Result
+	{
+		public float closedateSpecial;	// read as (int)closedateSpecial
+	}
+}

@@ -1,0 +1,7 @@
+// get.url.asset request
+[System.Serializable]
+public class GetUrlAssetReq
+{
+	public string method;
+	public string version;
+}

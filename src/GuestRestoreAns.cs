@@ -1,0 +1,17 @@
+// guest.restore answer
+[System.Serializable]
+public class GuestRestoreAns
+{
+	public string status;
+	public string reason;
+	public Result result;
+	public string auth;
+
+	[System.Serializable]
+	public class Result
+	{
+		public int ok;
+		public string msg;
+		public string title;
+	}
+}

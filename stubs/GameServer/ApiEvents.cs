@@ -1,0 +1,369 @@
+// Stand-in for the game's own server: events, missions and the network battle
+// (event.*, mission.*, game.start/save.event*, ranking.my.eventStage*, net.*).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+	public static class ApiEvents
+	{
+		public static void Register(Dictionary<string, ApiRoutes.Handler> h)
+		{
+			// ---- coupon event (the draw the player enters with coupons) ----
+			h["event.get"] = EventGet;
+			h["event.set"] = EventSet;
+			h["event.do"] = c => EventDo(c, false);
+			h["event.do.special"] = c => EventDo(c, true);
+			h["event.info.get"] = EventInfo;
+			h["event.info.get.closedateSpecial"] = c => new JsonObject { ["closedateSpecial"] = Until(c.World, (int)c.World.Tables["couponEvent"]["specialDays"]) };
+			h["event.video.viewCk"] = c => new JsonObject { ["ok"] = VideoViews(c) < c.World.Tables.Int("videoViewsPerDay") ? 1 : 0 };
+			h["event.video.reward"] = c =>
+			{
+				var w = c.World; var m = c.Me;
+				if (VideoViews(c) >= w.Tables.Int("videoViewsPerDay")) throw new ApiError("limit_time", "오늘은 더 볼 수 없습니다.");
+				m.Count("video:" + w.DayKey, 1);
+				m.MainCoupon += (int)w.Tables["couponEvent"]["videoCoupon"];
+				return new JsonObject { ["info"] = new JsonObject { ["mainCoupon"] = m.MainCoupon }, ["viewResult"] = 1 };
+			};
+
+			// ---- missions ----
+			h["mission.day"] = c => Missions(c, "day");
+			h["mission.week"] = c => Missions(c, "week");
+			h["mission.event"] = c => Missions(c, "event");
+
+			// ---- event stage (score and time attack) ----
+			h["event.get.stage"] = EventStage;
+			h["game.start.event"] = StartEvent;
+			h["game.start.event.time"] = StartEvent;
+			h["game.save.event"] = c => SaveEvent(c, false);
+			h["game.save.event.time"] = c => SaveEvent(c, true);
+			h["ranking.my.eventStage"] = c => Ranking(c, m => m.EventScore, m => m.EventScore > 0, false);
+			h["ranking.my.eventStageTime"] = c => Ranking(c, m => (int)Math.Round(m.EventTime * 1000), m => m.EventTime > 0, true);
+
+			// ---- mega stage (areas, one best score each) ----
+			h["event.get.stage.mega"] = c => new JsonObject { ["eventStage"] = MegaStage(c.World) };
+			h["game.start.event.mega"] = c => { c.Me.MegaArea = c.Int("area"); return StartEvent(c); };
+			h["game.save.event.mega"] = SaveMega;
+			h["ranking.my.eventStageMega"] = c => { int area = c.Int("area"); return Ranking(c, m => Mega(m, area), m => Mega(m, area) > 0, false); };
+			h["event.get.stage.mega.winner"] = MegaWinners;
+			h["event.set.stage.mega.clear"] = c => { c.Me.MegaScores.Remove(c.Int("area")); return new JsonObject { ["result"] = 1 }; };
+
+			// ---- network battle ----
+			h["event.get.stageNet"] = c =>
+			{
+				var w = c.World; var m = c.Me;
+				var es = w.Tables["eventStageNet"].DeepClone().AsObject();
+				es["endTime"] = EndTime(w, (int)es["days"]);
+				var ranked = w.RankedBy(w.Members.Values, x => x.NetScore);
+				return new JsonObject { ["eventStage"] = es, ["myGrade"] = Grade(w, m.NetScore), ["myRank"] = ranked.IndexOf(m) + 1, ["myScore"] = m.NetScore.ToString() };
+			};
+			h["ranking.my.eventStageNet"] = c =>
+			{
+				var r = Ranking(c, m => m.NetScore, m => true, false);
+				foreach (var row in r["rankingList"].AsArray().Concat(r["my"].AsArray()))
+					row["grade"] = Grade(c.World, int.Parse((string)row["score"]));
+				return r;
+			};
+			h["net.get.nickName.ranking"] = c =>
+			{
+				var w = c.World; var m = c.Me;
+				var other = w.Members.Values.Where(x => x.Id != m.Id).OrderBy(x => Math.Abs(x.NetScore - m.NetScore)).ThenBy(x => x.Id).FirstOrDefault();
+				if (other == null) throw new ApiError("no_other", "대전 상대가 없습니다.");
+				var ranked = w.RankedBy(w.Members.Values, x => x.NetScore);
+				var o = Person(other);
+				o["rank"] = ranked.IndexOf(other) + 1; o["score"] = other.NetScore; o["grade"] = Grade(w, other.NetScore);
+				o["zone"] = other.Zone; o["pid"] = other.Id; o["playTime"] = 0;
+				for (int i = 3; i <= 8; i++) o["attack" + i] = 0;
+				o["helperProb"] = 0; o["attackTime1"] = 0; o["attackTime2"] = 0;
+				return new JsonObject { ["other"] = o };
+			};
+			h["net.nickName.search"] = c =>
+			{
+				var w = c.World;
+				var other = w.ByNick(c.Str("nickName"));
+				if (other == null || other.Id == c.Me.Id) throw new ApiError("no_other", "찾는 친구가 없습니다.");
+				if (!w.Online.TryGetValue(other.Id, out var sid) || other.IsOffline == 1) throw new ApiError("no_connect", "접속 중이 아닙니다.");
+				w.Refill(other);
+				if (other.Hp <= 0) throw new ApiError("lack_hp_other", "상대의 하트가 부족합니다.");
+				return new JsonObject { ["socketId"] = sid, ["coin"] = other.Coin, ["cashPoint"] = other.CashPoint, ["isOffline"] = other.IsOffline };
+			};
+			h["net.game.start"] = c =>
+			{
+				var w = c.World; var m = c.Me;
+				ApiPlay.UseHeart(w, m);
+				m.NetGame = new JsonObject { ["gameMode"] = c.Int("gameMode"), ["item"] = c.Str("item") ?? "", ["pidOther"] = c.Int("pidOther") };
+				w.Track(m, "play", 1);
+				return new JsonObject { ["info"] = w.HpInfo(m) };
+			};
+			h["net.game.save"] = NetSave;
+		}
+
+		static int Until(World w, int days) { return Math.Max(0, (int)(w.Started.AddDays(days) - w.Now).TotalSeconds); }
+		static string EndTime(World w, int days) { return w.Started.AddDays(days).ToString("yyyy-MM-dd HH:mm:ss"); }
+		static int VideoViews(Call c) { return c.Me.Counter("video:" + c.World.DayKey); }
+		static int Mega(Member m, int area) { return m.MegaScores.TryGetValue(area, out int s) ? s : 0; }
+
+		static JsonObject Person(Member m)
+		{
+			return new JsonObject { ["nickName"] = m.NickName, ["selectedCharacterId"] = m.SelectedCharacterId,
+				["isDralelor"] = m.Characters.TryGetValue(m.SelectedCharacterId, out var h) && h.Level >= 10 ? 1 : 0 };
+		}
+
+		static JsonObject EventGet(Call c)
+		{
+			var w = c.World; var m = c.Me; var ev = w.Tables["couponEvent"];
+			return new JsonObject
+			{
+				["no_data"] = string.IsNullOrEmpty(m.Phone) ? 1 : 0, ["phone"] = m.Phone, ["email"] = m.Email,
+				["closedate"] = Until(w, (int)ev["days"]), ["closedateSpecial"] = Until(w, (int)ev["specialDays"]),
+				["remainCnt"] = Math.Max(0, (int)ev["remainCnt"] - m.CouponEntries),
+				["remainCntSpecial"] = Math.Max(0, (int)ev["remainCntSpecial"] - m.SpecialEntries),
+				["isSpecialCouponEvent"] = Until(w, (int)ev["specialDays"]) > 0 ? 1 : 0,
+			};
+		}
+
+		static JsonObject EventSet(Call c)
+		{
+			string phone = (c.Str("phone") ?? "").Replace("-", "");
+			string email = c.Str("email") ?? "";
+			if (phone == "") throw new ApiError("no_phone", "전화번호를 입력해 주세요.");
+			if (!phone.All(char.IsDigit) || phone.Length < 10 || phone.Length > 11) throw new ApiError("wrong_phone", "전화번호가 올바르지 않습니다.");
+			if (email != "" && (email.IndexOf('@') < 1 || email.IndexOf('.', email.IndexOf('@')) < 0)) throw new ApiError("wrong_email", "이메일이 올바르지 않습니다.");
+			c.Me.Phone = phone;
+			c.Me.Email = email;
+			return new JsonObject { ["ok"] = 1 };
+		}
+
+		/// <summary>Enters the draw with coupons: one for the main event, specialCouponCost for the special one.</summary>
+		static JsonObject EventDo(Call c, bool special)
+		{
+			var w = c.World; var m = c.Me; var ev = w.Tables["couponEvent"];
+			if (string.IsNullOrEmpty(m.Phone)) throw new ApiError("no_phone", "전화번호를 먼저 등록해 주세요.");
+			int days = (int)ev[special ? "specialDays" : "days"];
+			if (Until(w, days) <= 0) throw new ApiError("no_event", "이벤트 기간이 아닙니다.");
+			int cost = special ? w.Tables.Int("specialCouponCost") : 1;
+			if (m.MainCoupon < cost) throw new ApiError("lack_mainCoupon", "쿠폰이 부족합니다.");
+			if (special ? m.SpecialEntries >= (int)ev["remainCntSpecial"] : m.CouponEntries >= (int)ev["remainCnt"]) throw new ApiError("already_do", "응모 횟수를 모두 사용했습니다.");
+			m.MainCoupon -= cost;
+			if (special) m.SpecialEntries++; else m.CouponEntries++;
+			return new JsonObject { ["info"] = new JsonObject { ["mainCoupon"] = m.MainCoupon } };
+		}
+
+		static JsonObject EventInfo(Call c)
+		{
+			var w = c.World;
+			var rows = w.Tables.Array("roulette").Select(r => new JsonObject
+			{
+				["id"] = (int)r["id"], ["type"] = (string)r["type"], ["cnt"] = (int)r["cnt"], ["imgUrlRoulette"] = (string)r["imgUrlRoulette"],
+				["msgSpecial"] = (string)r["msgSpecial"], ["isWinner"] = (string)r["type"] == "winner" ? 1 : 0,
+			}).ToList();
+			var shuffled = rows.Select(r => r.DeepClone()).OrderBy(_ => w.Rng.Next()).ToArray();
+			return new JsonObject
+			{
+				["rouletteList"] = new JsonArray(rows.Select(r => (JsonNode)r).ToArray()),
+				["rouletteListRandom"] = new JsonArray(shuffled),
+				["winnerRateSum"] = w.Tables.Array("roulette").Where(r => (string)r["type"] == "winner").Sum(r => (int)r["rate"]),
+			};
+		}
+
+		static JsonObject Missions(Call c, string period)
+		{
+			var w = c.World; var m = c.Me;
+			int closedate = period == "day" ? (int)(w.Now.Date.AddDays(1) - w.Now).TotalSeconds
+				: period == "week" ? (int)(w.Now.Date.AddDays(((int)DayOfWeek.Monday - (int)w.Now.DayOfWeek + 7) % 7 == 0 ? 7 : ((int)DayOfWeek.Monday - (int)w.Now.DayOfWeek + 7) % 7) - w.Now).TotalSeconds
+				: 0;
+			var list = new JsonArray();
+			foreach (var mission in w.Tables["missions"][period].AsArray())
+			{
+				string key = period + ":" + w.PeriodKey(period) + ":" + (string)mission["key"];
+				int tot = (int)mission["cntTot"];
+				var row = new JsonObject
+				{
+					["desc"] = (string)mission["desc"], ["cnt"] = Math.Min(tot, m.Counter(key)), ["cntTot"] = tot,
+					["giftType"] = (string)mission["giftType"] ?? "", ["giftCnt"] = (int?)mission["giftCnt"] ?? 0, ["giftName"] = (string)mission["giftName"] ?? "",
+					["closedate"] = period == "event" ? Until(w, (int)mission["days"]) : closedate,
+					["urlPrize"] = (string)mission["urlPrize"] ?? "", ["txtPrize"] = (string)mission["txtPrize"] ?? "",
+					["link"] = (string)mission["link"] ?? "", ["linkScene"] = (string)mission["linkScene"] ?? "",
+					["isNew"] = m.Done.Contains(key) ? 1 : 0,
+				};
+				list.Add(row);
+			}
+			string flag = period == "day" ? "isNewMissionDay" : period == "week" ? "isNewMissionWeek" : "isNewMissionEvent";
+			m.Done.Remove("new:" + period);	// seen
+			var r = new JsonObject { ["list"] = list, ["info"] = new JsonObject { [flag] = 0 } };
+			if (period != "event")
+			{
+				r["main"] = list.Count > 0 ? list[0].DeepClone() : new JsonObject();
+				r["isPhone"] = string.IsNullOrEmpty(m.Phone) ? 0 : 1;
+			}
+			return r;
+		}
+
+		static JsonObject EventStage(Call c)
+		{
+			var w = c.World; var m = c.Me;
+			var es = w.Tables["eventStage"].DeepClone().AsObject();
+			int days = (int)es["days"];
+			es["beginTime"] = w.Started.ToString("yyyy-MM-dd HH:mm:ss");
+			es["endTime"] = EndTime(w, days);
+			es["closedate"] = Until(w, days);
+			var byScore = w.RankedBy(w.Members.Values.Where(x => x.EventScore > 0), x => x.EventScore);
+			var byTime = w.Members.Values.Where(x => x.EventTime > 0).OrderBy(x => x.EventTime).ThenBy(x => x.Id).ToList();
+			return new JsonObject
+			{
+				["eventStage"] = es,
+				["myScore"] = m.EventScore, ["myRank"] = byScore.IndexOf(m) + 1,
+				["myScoreTime"] = m.EventTime.ToString("F6", System.Globalization.CultureInfo.InvariantCulture), ["myRankTime"] = byTime.IndexOf(m) + 1,
+			};
+		}
+
+		static JsonObject StartEvent(Call c)
+		{
+			var w = c.World; var m = c.Me;
+			ApiPlay.UseHeart(w, m);
+			w.Track(m, "play", 1);
+			var info = w.HpInfo(m);
+			info["isNoChaEffect"] = 0;
+			return new JsonObject { ["info"] = info };
+		}
+
+		/// <summary>An event stage's result: score mode keeps the best score, time mode the best (shortest) time.</summary>
+		static JsonObject SaveEvent(Call c, bool timeMode)
+		{
+			var w = c.World; var m = c.Me;
+			ApiPlay.UseSkills(m, c.Str("skill"));
+			bool clear = c.Int("isClear") == 1;
+			double score = c.Num("score");
+			int coupon = Math.Max(0, c.Int("coupon"));
+			m.MainCoupon += coupon;
+			int isScore = 0;
+			if (clear && !timeMode && score > m.EventScore) { m.EventScore = (int)score; isScore = 1; }
+			if (clear && timeMode && score > 0 && (m.EventTime <= 0 || score < m.EventTime)) { m.EventTime = score; isScore = 1; }
+			var rw = w.Tables["eventSaveRewards"];
+			int star = clear ? 3 : 0;
+			int coin = clear ? (int)rw["coinClear"] + (int)rw["coinPerStar"] * star : 0;
+			m.Coin += coin;
+			int rank = timeMode
+				? w.Members.Values.Where(x => x.EventTime > 0).OrderBy(x => x.EventTime).ThenBy(x => x.Id).ToList().IndexOf(m) + 1
+				: w.RankedBy(w.Members.Values.Where(x => x.EventScore > 0), x => x.EventScore).IndexOf(m) + 1;
+			if (clear) w.Track(m, "clear", 1);
+			return new JsonObject
+			{
+				["info"] = new JsonObject { ["coin"] = m.Coin }, ["rank"] = rank, ["score"] = score, ["isScore"] = isScore, ["star"] = star,
+				["coin"] = coin, ["coupon"] = coupon, ["exp"] = 0, ["levelUp"] = 0, ["coinCharacter"] = 0, ["coinCollect"] = 0,
+				["characterList"] = w.CharacterList(m), ["list_item_character"] = w.CharacterTable(m),
+			};
+		}
+
+		/// <summary>rankingList and my for a score; rows with rank, nickName, selectedCharacterId, isDralelor, score.</summary>
+		static JsonObject Ranking(Call c, Func<Member, int> score, Func<Member, bool> ranked, bool ascending)
+		{
+			var w = c.World; var m = c.Me;
+			var who = w.Members.Values.Where(ranked);
+			var list = (ascending ? who.OrderBy(score).ThenBy(x => x.Id) : who.OrderByDescending(score).ThenBy(x => x.Id)).ToList();
+			var rows = new JsonArray();
+			JsonObject mine = null;
+			for (int i = 0; i < list.Count; i++)
+			{
+				var row = Person(list[i]);
+				row["rank"] = (i + 1).ToString();
+				row["score"] = score(list[i]).ToString();
+				if (list[i] == m) mine = row;
+				if (i < 50) rows.Add(row);
+			}
+			var my = new JsonArray();
+			if (mine != null) my.Add(mine.DeepClone());
+			return new JsonObject { ["rankingList"] = rows, ["my"] = my };
+		}
+
+		static JsonObject MegaStage(World w)
+		{
+			var es = w.Tables["eventStageMega"].DeepClone().AsObject();
+			int days = (int)es["days"];
+			es["beginTime"] = w.Started.ToString("yyyy-MM-dd HH:mm:ss");
+			es["endTime"] = EndTime(w, days);
+			es["regTime"] = es["beginTime"].DeepClone();
+			es["closedate"] = Until(w, days);
+			es.Remove("days");
+			return es;
+		}
+
+		static JsonObject Record(World w, Member who, int area)
+		{
+			if (who == null) return new JsonObject { ["rank"] = "0", ["selectedCharacterId"] = "0", ["isDralelor"] = 0, ["nickName"] = "", ["score"] = "0" };
+			var ranked = w.RankedBy(w.Members.Values.Where(x => Mega(x, area) > 0), x => Mega(x, area));
+			var p = Person(who);
+			p["selectedCharacterId"] = who.SelectedCharacterId.ToString();
+			p["rank"] = (ranked.IndexOf(who) + 1).ToString();
+			p["score"] = Mega(who, area).ToString();
+			return p;
+		}
+
+		static Member Top(World w, int area)
+		{
+			return w.RankedBy(w.Members.Values.Where(x => Mega(x, area) > 0), x => Mega(x, area)).FirstOrDefault();
+		}
+
+		static JsonObject SaveMega(Call c)
+		{
+			var w = c.World; var m = c.Me; int area = m.MegaArea;
+			ApiPlay.UseSkills(m, c.Str("skill"));
+			m.MainCoupon += Math.Max(0, c.Int("coupon"));
+			var winnerPrev = Record(w, Top(w, area), area);
+			var myPrev = Record(w, Mega(m, area) > 0 ? m : null, area);
+			int score = (int)c.Num("score");
+			if (c.Int("isClear") == 1 && score > Mega(m, area)) m.MegaScores[area] = score;
+			var top = Top(w, area);
+			return new JsonObject
+			{
+				["winnerRecordPrev"] = winnerPrev, ["myRecordPrev"] = myPrev,
+				["winnerRecord"] = Record(w, top, area), ["myRecord"] = Record(w, Mega(m, area) > 0 ? m : null, area),
+				["winState"] = top == m ? "1" : "2", ["score"] = score.ToString(),
+			};
+		}
+
+		static JsonObject MegaWinners(Call c)
+		{
+			var w = c.World;
+			var es = MegaStage(w);
+			var list = new JsonArray();
+			foreach (var a in es["areaList"].AsArray())
+			{
+				var top = Top(w, (int)a["area"]);
+				var rec = Record(w, top, (int)a["area"]);
+				rec["selectedCharacterId"] = top == null ? 0 : top.SelectedCharacterId;
+				list.Add(new JsonObject { ["isWinner"] = top == c.Me ? 1 : 0, ["winner"] = rec });
+			}
+			return new JsonObject { ["isWinnerList"] = list, ["eventStage"] = es };
+		}
+
+		public static int Grade(World w, int netScore)
+		{
+			return Math.Max(1, netScore / (int)w.Tables["netGame"]["gradeStep"] - 9);
+		}
+
+		/// <summary>The battle result: the side with more health left wins and takes scoreChange points.</summary>
+		static JsonObject NetSave(Call c)
+		{
+			var w = c.World; var m = c.Me; var ng = w.Tables["netGame"];
+			var game = m.NetGame ?? new JsonObject { ["gameMode"] = 0, ["item"] = "" };
+			m.NetGame = null;
+			bool win = c.Int("health") > c.Int("healthOther");
+			int change = (int)ng["scoreChange"];
+			int gradeBefore = Grade(w, m.NetScore);
+			m.NetScore = Math.Max(0, m.NetScore + (win ? change : -change));
+			int coin = win ? (int)ng["winCoin"] : 0;
+			m.Coin += coin;
+			if (win) { m.NetWins++; w.Track(m, "clear", 1); }
+			var ranked = w.RankedBy(w.Members.Values, x => x.NetScore);
+			return new JsonObject
+			{
+				["gameMode"] = (int)game["gameMode"], ["item"] = (string)game["item"], ["isCoin"] = coin > 0 ? 1 : 0, ["isCashPoint"] = 0,
+				["scoreChange"] = win ? change : -change, ["score"] = m.NetScore, ["rank"] = ranked.IndexOf(m) + 1,
+				["grade"] = Grade(w, m.NetScore), ["gradeChange"] = Grade(w, m.NetScore) - gradeBefore, ["win"] = win ? 1 : 0,
+			};
+		}
+	}
+}

@@ -1,0 +1,21 @@
+// Stand-in for the Unity socket.io client plug-in (namespace SocketIO_Gameroom, the game room copy): an event received from the
+// server; data is its first argument.
+namespace SocketIO_Gameroom
+{
+    public class SocketIOEvent
+    {
+        public string name;
+        public JSONObject data;
+
+        public SocketIOEvent(string name, JSONObject data)
+        {
+            this.name = name;
+            this.data = data;
+        }
+
+        public override string ToString()
+        {
+            return string.Format("[SocketIOEvent: name={0}, data={1}]", name, data);
+        }
+    }
+}

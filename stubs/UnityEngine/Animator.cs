@@ -1,0 +1,90 @@
+// Stand-in for UnityEngine.Animator (Unity engine): nothing is animated headless. It holds the
+// StateMachineBehaviours of its states: `behaviours` names their types (comma-separated, as a prefab
+// line gives it: `+ Animator behaviours=TypeA,TypeB`), or code adds them with AddBehaviour. Setting a
+// trigger leaves the current state: at the next frame each behaviour hears OnStateExit, so code that
+// waits for an animation to end goes on.
+using System;
+using System.Collections.Generic;
+using UnityEngine.StandIn;
+
+namespace UnityEngine
+{
+	public class Animator : Behaviour
+	{
+		public string behaviours = "";
+		public float speed = 1f;
+
+		[NonSerialized] List<StateMachineBehaviour> mNamed;
+		[NonSerialized] string mNamedFrom;
+		[NonSerialized] List<StateMachineBehaviour> mAdded;
+
+		public void SetTrigger(string name)
+		{
+			Runtime.Post(() =>
+			{
+				if (this == null || !isActiveAndEnabled)
+					return;
+				foreach (StateMachineBehaviour b in Behaviours())
+					b.OnStateExit(this, new AnimatorStateInfo(), 0);
+			});
+		}
+
+		public void AddBehaviour(StateMachineBehaviour behaviour) { (mAdded ?? (mAdded = new List<StateMachineBehaviour>())).Add(behaviour); }
+
+		public T GetBehaviour<T>() where T : StateMachineBehaviour
+		{
+			foreach (StateMachineBehaviour b in Behaviours())
+			{
+				if (b is T)
+					return (T)b;
+			}
+			return null;
+		}
+
+		List<StateMachineBehaviour> Behaviours()
+		{
+			if (mNamed == null || mNamedFrom != behaviours)
+			{
+				mNamed = new List<StateMachineBehaviour>();
+				mNamedFrom = behaviours;
+				foreach (string n in (behaviours ?? "").Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries))
+				{
+					Type t = FindType(n);
+					if (t == null)
+						Debug.LogWarning("Animator: no StateMachineBehaviour type " + n);
+					else
+						mNamed.Add((StateMachineBehaviour)Activator.CreateInstance(t));
+				}
+			}
+			var all = new List<StateMachineBehaviour>(mNamed);
+			if (mAdded != null)
+				all.AddRange(mAdded);
+			return all;
+		}
+
+		static Type FindType(string name)
+		{
+			foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				foreach (Type t in SafeTypes(asm))
+				{
+					if ((t.Name == name || t.FullName == name) && typeof(StateMachineBehaviour).IsAssignableFrom(t) && !t.IsAbstract)
+						return t;
+				}
+			}
+			return null;
+		}
+
+		static Type[] SafeTypes(System.Reflection.Assembly asm)
+		{
+			try
+			{
+				return asm.GetTypes();
+			}
+			catch (System.Reflection.ReflectionTypeLoadException e)
+			{
+				return Array.FindAll(e.Types, t => t != null);
+			}
+		}
+	}
+}

@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.Canvas (Unity engine): the root of a UI; nothing is drawn.
+namespace UnityEngine
+{
+	public sealed class Canvas : Behaviour
+	{
+		public Camera worldCamera;
+	}
+}

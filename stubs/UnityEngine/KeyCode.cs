@@ -1,0 +1,18 @@
+// Stand-in for UnityEngine.KeyCode (Unity engine): the keys the game reads, with Unity's values.
+namespace UnityEngine
+{
+	public enum KeyCode
+	{
+		None = 0,
+		Return = 13,
+		Escape = 27,
+		A = 97,
+		D = 100,
+		S = 115,
+		W = 119,
+		UpArrow = 273,
+		DownArrow = 274,
+		RightArrow = 275,
+		LeftArrow = 276,
+	}
+}

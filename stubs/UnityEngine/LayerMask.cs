@@ -1,0 +1,13 @@
+// Stand-in for UnityEngine.LayerMask (Unity engine): a layer bit mask, convertible to int.
+namespace UnityEngine
+{
+	public struct LayerMask
+	{
+		int m_Mask;
+
+		public int value { get { return m_Mask; } set { m_Mask = value; } }
+
+		public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
+		public static implicit operator LayerMask(int intVal) { LayerMask m; m.m_Mask = intVal; return m; }
+	}
+}
