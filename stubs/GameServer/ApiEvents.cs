@@ -17,6 +17,7 @@ namespace GameServer
 			h["event.do"] = c => EventDo(c, false);
 			h["event.do.special"] = c => EventDo(c, true);
 			h["event.info.get"] = EventInfo;
+			h["roulette.do"] = Roulette;
 			h["event.info.get.closedateSpecial"] = c => new JsonObject { ["closedateSpecial"] = Until(c.World, (int)c.World.Tables["couponEvent"]["specialDays"]) };
 			h["event.video.viewCk"] = c => new JsonObject { ["ok"] = VideoViews(c) < c.World.Tables.Int("videoViewsPerDay") ? 1 : 0 };
 			h["event.video.reward"] = c =>
@@ -165,6 +166,39 @@ namespace GameServer
 				["rouletteList"] = new JsonArray(rows.Select(r => (JsonNode)r).ToArray()),
 				["rouletteListRandom"] = new JsonArray(shuffled),
 				["winnerRateSum"] = w.Tables.Array("roulette").Where(r => (string)r["type"] == "winner").Sum(r => (int)r["rate"]),
+			};
+		}
+
+		/// <summary>One spin: a coupon (free after an ad), a prize drawn by the table's rates; goods go to the
+		/// mailbox, a "winner" prize to the player's winner list.</summary>
+		static JsonObject Roulette(Call c)
+		{
+			var w = c.World; var m = c.Me; var ev = w.Tables["couponEvent"];
+			if (c.Int("isUnityAdsView") != 1)
+			{
+				if (m.MainCoupon < 1) throw new ApiError("lack_mainCoupon", "쿠폰이 부족합니다.");
+				m.MainCoupon--;
+			}
+			var rows = w.Tables.Array("roulette").Select(r => r.AsObject()).ToList();
+			int roll = w.Rng.Next(rows.Sum(r => (int)r["rate"]));
+			int index = 0;
+			while (index < rows.Count - 1 && roll >= (int)rows[index]["rate"]) { roll -= (int)rows[index]["rate"]; index++; }
+			var prize = rows[index];
+			string type = (string)prize["type"];
+			if (type == "winner")
+				m.Wins.Add(new JsonObject { ["imgUrlRoulette"] = (string)prize["imgUrlRoulette"], ["msg"] = (string)prize["msgSpecial"],
+					["regTime"] = w.Now.ToString("yyyy-MM-dd HH:mm:ss"), ["RECEIVERMOBILE"] = m.Phone, ["SMS_STATUS"] = "0" });
+			else
+				w.AddGift(m, "룰렛 보상", "룰렛에서 받은 선물", type, 0, (int)prize["cnt"]);
+			return new JsonObject
+			{
+				["roulette"] = new JsonArray(new JsonObject { ["id"] = (int)prize["id"], ["type"] = type, ["cnt"] = (int)prize["cnt"] }),
+				["rouletteNum"] = index + 1,
+				["msgSpecial"] = (string)prize["msgSpecial"],
+				["info"] = new JsonObject { ["gift_msg_cnt"] = w.LiveGifts(m).Count(), ["mainCoupon"] = m.MainCoupon },
+				["remainCnt"] = m.MainCoupon, ["remainCntSpecial"] = m.MainCoupon,
+				["closedateSpecial"] = Until(w, (int)ev["specialDays"]),
+				["winnerList"] = new JsonArray(w.Members.Values.SelectMany(x => x.Wins.Select(x2 => (JsonNode)(x.NickName + "님 " + (string)x2["msg"] + " 당첨"))).ToArray()),
 			};
 		}
 

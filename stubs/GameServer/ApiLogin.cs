@@ -66,7 +66,8 @@ namespace GameServer
 		static void CheckNick(World w, string nick)
 		{
 			if (string.IsNullOrWhiteSpace(nick)) throw new ApiError("no_nickName", "닉네임을 입력해 주세요.");
-			if (nick.Length < 2 || nick.Length > 12) throw new ApiError("wrong_nickName", "닉네임은 2~12자입니다.");
+			int bytes = nick.Sum(ch => ch < 0x80 ? 1 : 2);	// the name field counts 16 bytes, a wide letter as 2
+			if (bytes < 2 || bytes > 16) throw new ApiError("wrong_nickName", "닉네임은 2~16 Byte입니다.");
 			if (!nick.All(char.IsLetterOrDigit)) throw new ApiError("bad_nickName", "사용할 수 없는 문자가 있습니다.");
 			if (w.ByNick(nick) != null) throw new ApiError("already_nickName", "이미 사용 중인 닉네임입니다.");
 		}

@@ -15,7 +15,21 @@ namespace GameServer
 			h["game.save"] = GameSave;
 			h["store.buy"] = StoreBuy;
 			h["store.bill.android"] = c => { if (string.IsNullOrEmpty(c.Str("signature"))) throw new ApiError("no_signature"); return Bill(c); };
-			h["store.bill.onestore"] = Bill;
+			h["store.bill.onestore"] = c => { if (!c.World.IssuedBillTokens.Contains(c.Str("token") ?? "")) throw new ApiError("no_token"); return Bill(c); };
+			// The one-store purchase starts with a token from this server.
+			h["store.bill.token"] = c =>
+			{
+				if (c.World.Tables.Find("list_store_bill", c.Int("id")) == null) throw new ApiError("no_bill");
+				string token = c.Me.Id + "-" + System.Guid.NewGuid().ToString("N");
+				c.World.IssuedBillTokens.Add(token);
+				return new JsonObject { ["token"] = token };
+			};
+			// Continue after a lost stage, for cash points.
+			h["resurrection.do"] = c =>
+			{
+				Pay(c.Me, "cashPoint", c.World.Tables.Int("resurrectionCash"));
+				return new JsonObject { ["info"] = new JsonObject { ["cashPoint"] = c.Me.CashPoint } };
+			};
 			h["character.buy2"] = CharacterBuy;
 			h["character.set2"] = c =>
 			{

@@ -19,6 +19,9 @@ namespace GameServer
 		/// <summary>Methods answered without a session (before login, or whose request has no auth).</summary>
 		static readonly HashSet<string> Open = new HashSet<string> { "get.url.asset", "get.zone", "user.login", "user.join", "nickName.check" };
 
+		/// <summary>Session calls whose auth the client leaves empty (net.get.url: MainManager never sets it).</summary>
+		static readonly HashSet<string> NoAuth = new HashSet<string> { "net.get.url" };
+
 		static readonly System.Text.Json.JsonSerializerOptions Json = new System.Text.Json.JsonSerializerOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
 		public const string AesKey = "1234567891234567";
@@ -40,7 +43,7 @@ namespace GameServer
 					data = form["data"];
 				}
 				var answer = Answer(world, handlers, data, ContentRoutes.BaseUrl(ctx.Request), out string method);
-				ctx.Items["api"] = method;
+				ctx.Items["api"] = (string)answer["status"] == "ok" ? method : method + " " + (string)answer["reason"];
 				// Table URLs are written "{base}/img/..." and answered with this server's own base.
 				string text = answer.ToJsonString(Json).Replace("{base}", ContentRoutes.BaseUrl(ctx.Request));
 				return Results.Text(text, "application/json; charset=utf-8");
@@ -75,7 +78,7 @@ namespace GameServer
 							throw new ApiError("no_pid");
 					}
 					// The session token is checked when the request carries one.
-					if (!Open.Contains(method) && q["auth"] != null)
+					if (!Open.Contains(method) && !NoAuth.Contains(method) && q["auth"] != null)
 					{
 						if (call.Member == null) throw new ApiError("no_pid");
 						if (!call.Member.Tokens.Contains(q["auth"].ToString())) throw new ApiError("error_auth");

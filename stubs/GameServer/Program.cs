@@ -5,7 +5,6 @@ using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Hosting.Server;
 using Microsoft.AspNetCore.Hosting.Server.Features;
-using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 
@@ -43,8 +42,7 @@ namespace GameServer
 				builder.WebHost.UseUrls(DefaultUrl);
 
 			var app = builder.Build();
-			world = new World(Tables.Load(), new Bundles());
-			var w = world;
+			var w = world = new World(Tables.Load(), new Bundles());
 			app.UseWebSockets();
 			app.Use(async (ctx, next) =>
 			{

@@ -15,7 +15,7 @@ namespace GameServer
 		public readonly Dictionary<int, Member> Members = new Dictionary<int, Member>();
 		public Func<DateTime> Clock = () => DateTime.UtcNow;
 		public readonly Random Rng = new Random(7);
-		public readonly HashSet<string> UsedTokens = new HashSet<string>();
+		public readonly HashSet<string> UsedTokens = new HashSet<string>(), IssuedBillTokens = new HashSet<string>();
 		/// <summary>Players connected to the lobby socket: pid → socket id.</summary>
 		public readonly Dictionary<int, string> Online = new Dictionary<int, string>();
 		int mNextId = 1000, mNextGift = 1;

@@ -17,14 +17,15 @@ namespace GameTests
 		public ServerHandle Server { get; private set; }
 		public string DataDir { get; private set; }
 
-		public GameHost() : this(null)
+		public GameHost() : this(null, null)
 		{
 		}
 
 		/// <param name="dataDir">an existing PLAYER_DATA folder to start on (a second start); null for a new one</param>
-		public GameHost(string dataDir)
+		/// <param name="serverUrl">where the server listens; null for a free port</param>
+		public GameHost(string dataDir, string serverUrl)
 		{
-			Server = GameServer.Program.Start("http://127.0.0.1:0");
+			Server = GameServer.Program.Start(serverUrl ?? "http://127.0.0.1:0");
 			DataDir = dataDir ?? Path.Combine(Path.GetTempPath(), "player-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(DataDir);
 			Environment.SetEnvironmentVariable("GAME_SERVER", Server.Url);

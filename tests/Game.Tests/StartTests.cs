@@ -24,7 +24,7 @@ namespace GameTests
 			Assert.Equal(expectDownload, DownloadAsked());
 			if (expectDownload)
 			{
-				Player.Click("CAssetBundlePanel.OnClickOk");
+				Player.Click("CAssetBundlePanel.OnClickBtn_Ok");
 			}
 			Assert.True(host.RunUntilScene("Login", MaxSeconds), "Login did not open:\n" + host.Show());
 		}
@@ -61,8 +61,10 @@ namespace GameTests
 			using (GameHost first = new GameHost())
 			{
 				RunToLogin(first, true);
+				string url = first.Server.Url;
 				first.Stop();
-				using (GameHost second = new GameHost(first.DataDir))
+				// The same server address: the cache is kept by bundle URL and hash.
+				using (GameHost second = new GameHost(first.DataDir, url))
 				{
 					RunToLogin(second, false);
 					AssertMapsLoaded();

@@ -123,7 +123,9 @@ namespace UnityEngine.StandIn
 				for (int i = 0; i < a.Length; i++)
 				{
 					object e = Copy(a.GetValue(i), map, depth + 1, engine);
-					r.SetValue(e == Skip ? null : e, i);
+					if (e == Skip)
+						return Skip;
+					r.SetValue(e, i);
 				}
 				return r;
 			}
@@ -133,7 +135,9 @@ namespace UnityEngine.StandIn
 				foreach (object e in (IList)v)
 				{
 					object c = Copy(e, map, depth + 1, engine);
-					r.Add(c == Skip ? null : c);
+					if (c == Skip)
+						return Skip;
+					r.Add(c);
 				}
 				return r;
 			}

@@ -6,9 +6,10 @@
 //   game MonoBehaviour type   -> the existing object of that type in the same scene/prefab, else a new
 //                                active child holding it, wired the same way;
 //   asset (Sprite, AudioClip, Material, Texture2D, TextAsset, ...) -> a blank asset named after the field;
-//   arrays and List<T> of those -> 3 elements (game types: the 1st..3rd existing object, else new ones).
+//   arrays and List<T> of those -> 10 elements (game types: the 1st..10th existing object, else new
+//                                ones); of assets -> 128 blank assets.
 // Abstract types, Object/Component/Behaviour/MonoBehaviour and asset bundles stay null. Every game
-// type gets at most 3 new objects, so cycles end. Components added by code at run time are not wired.
+// type already present is reused, so cycles end. Components added by code at run time are not wired.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,7 +19,7 @@ namespace UnityEngine.StandIn
 {
 	internal static class Wiring
 	{
-		const int Count = 3;
+		const int Count = 10, AssetCount = 128;
 
 		internal static void Wire(List<GameObject> roots)
 		{
@@ -32,7 +33,8 @@ namespace UnityEngine.StandIn
 				Component c = queue.Dequeue();
 				for (Type t = c.GetType(); !Cloner.IsEngine(t); t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (Cloner.Serialized(f) && f.GetValue(c) == null)
+						if (Cloner.Serialized(f) && f.GetValue(c) == null
+							&& !(Prefabs.sKeptNull.TryGetValue(c, out HashSet<string> kept) && kept.Contains(f.Name)))
 							Fill(c, f, roots, queue);
 			}
 		}
@@ -42,20 +44,26 @@ namespace UnityEngine.StandIn
 			Type ft = f.FieldType;
 			if (ft.IsArray && Fillable(ft.GetElementType()))
 			{
-				Array a = Array.CreateInstance(ft.GetElementType(), Count);
-				for (int i = 0; i < Count; i++)
+				int n = CountOf(ft.GetElementType());
+				Array a = Array.CreateInstance(ft.GetElementType(), n);
+				for (int i = 0; i < n; i++)
 					a.SetValue(Make(ft.GetElementType(), f.Name + i, i, owner, roots, queue), i);
 				f.SetValue(owner, a);
 			}
 			else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && Fillable(ft.GetGenericArguments()[0]))
 			{
 				IList l = (IList)Activator.CreateInstance(ft);
-				for (int i = 0; i < Count; i++)
+				for (int i = 0, n = CountOf(ft.GetGenericArguments()[0]); i < n; i++)
 					l.Add(Make(ft.GetGenericArguments()[0], f.Name + i, i, owner, roots, queue));
 				f.SetValue(owner, l);
 			}
 			else if (Fillable(ft))
 				f.SetValue(owner, Make(ft, f.Name, 0, owner, roots, queue));
+		}
+
+		static int CountOf(Type t)
+		{
+			return typeof(Component).IsAssignableFrom(t) || t == typeof(GameObject) ? Count : AssetCount;
 		}
 
 		static bool Fillable(Type t)

@@ -294,15 +294,17 @@ namespace UnityEngine.StandIn
 					LoadNow(l.name, l.additive);
 		}
 
-		// OnMouseDown/Drag/Up on the object under the finger, OnMouseExit when it leaves it
+		// OnMouseDown/Drag/Up on the object under the finger, OnMouseExit when the finger leaves it or lifts
 		static void Mouse()
 		{
 			Camera cam = Camera.main;
-			if (cam == null)
-				return;
-			Vector3 w = cam.ScreenToWorldPoint(Input.mousePosition);
-			Collider2D hit = Physics2D.OverlapPoint(new Vector2(w.x, w.y));
-			GameObject over = hit == null ? null : hit.mGameObject;
+			GameObject over = null;
+			if (cam != null && (Input.sHeld || Input.sUp))
+			{
+				Vector3 w = cam.ScreenToWorldPoint(Input.mousePosition);
+				Collider2D hit = Physics2D.OverlapPoint(new Vector2(w.x, w.y));
+				over = hit == null ? null : hit.mGameObject;
+			}
 			if (Input.sDown)
 			{
 				sMouseTarget = over;
