@@ -65,6 +65,10 @@ namespace PlayerHost
 						Console.WriteLine("= " + result);
 					}
 					break;
+				case "type":
+				case "toggle":
+					Player.Enter(words[1], words.Count > 2 ? words[2] : "");
+					break;
 				case "touch":
 					Player.Touch(Number(words[1]), Number(words[2]));
 					break;
@@ -90,7 +94,7 @@ namespace PlayerHost
 					break;
 				default:
 					Console.WriteLine("unknown action: " + words[0]
-						+ " (click Type.Method [args...] | touch X Y | drag X Y | release | key NAME | wait SECONDS | show | quit)");
+						+ " (click Type.Method [args...] | type Type.field TEXT | toggle Type.field true|false | touch X Y | drag X Y | release | key NAME | wait SECONDS | show | quit)");
 					break;
 			}
 		}

@@ -6,10 +6,12 @@ namespace GameServer
 	public sealed class ApiError : Exception
 	{
 		public readonly string Reason;
+		public readonly System.Text.Json.Nodes.JsonObject Result;	// what the client still reads from a refusal
 
-		public ApiError(string reason, string msg = null) : base(msg ?? reason)
+		public ApiError(string reason, string msg = null, System.Text.Json.Nodes.JsonObject result = null) : base(msg ?? reason)
 		{
 			Reason = reason;
+			Result = result;
 		}
 	}
 }

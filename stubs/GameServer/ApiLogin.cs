@@ -50,8 +50,8 @@ namespace GameServer
 		static JsonObject Zone(Call c)
 		{
 			var m = Find(c);
-			if (m == null)
-				throw new ApiError("no_member");
+			if (m == null)	// a new player still gets the API address for the nickname check and the join
+				throw new ApiError("no_member", null, new JsonObject { ["zone"] = Member.FirstZone, ["apiUrl"] = c.BaseUrl + "/api" });
 			var info = new JsonObject();
 			if (m.Uuid != null) info["uuid"] = m.Uuid;
 			return new JsonObject

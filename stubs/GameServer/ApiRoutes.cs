@@ -91,18 +91,21 @@ namespace GameServer
 				}
 				catch (ApiError e)
 				{
-					return Fail(e.Reason, e.Message);
+					return Fail(e.Reason, e.Message, e.Result);
 				}
 			}
 		}
 
-		static JsonObject Fail(string reason, string msg)
+		static JsonObject Fail(string reason, string msg, JsonObject result = null)
 		{
+			result = result ?? new JsonObject();
+			result["title"] = "알림";
+			result["msg"] = msg ?? reason;
 			return new JsonObject
 			{
 				["status"] = "error",
 				["reason"] = reason,
-				["result"] = new JsonObject { ["title"] = "알림", ["msg"] = msg ?? reason },
+				["result"] = result,
 			};
 		}
 

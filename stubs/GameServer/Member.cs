@@ -37,7 +37,8 @@ namespace GameServer
 		public int VideoViews;
 		public List<JsonObject> Wins = new List<JsonObject>();
 		public readonly List<string> Tokens = new List<string>();
-		public string Zone = "z1";
+		public const string FirstZone = "z1";
+		public string Zone = FirstZone;
 
 		public bool IsFacebook { get { return !string.IsNullOrEmpty(Fid); } }
 

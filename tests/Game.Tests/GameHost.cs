@@ -46,6 +46,47 @@ namespace GameTests
 			return Player.RunUntil(() => Player.ActiveScenes.Contains(scene), maxSeconds);
 		}
 
+		/// <summary>
+		/// A new guest as a player makes one: the download confirmed, the terms accepted, guest login,
+		/// the nickname checked and confirmed, until the lobby (Main) is up.
+		/// </summary>
+		public void NewGuestToLobby(string nickName)
+		{
+			Start();
+			Assert(Player.RunUntil(() => Active<CAssetBundlePanel>() != null, 30f), "no download panel");
+			Player.Click("CAssetBundlePanel.OnClickBtn_Ok");
+			Assert(Player.RunUntil(() => Active<CFirstConfirmMold>() != null, 60f), "no terms");
+			Player.Enter("CFirstConfirmMold.mpFirstConfirmToggle", "true");
+			Player.Click("CFirstConfirmMold.FirstConfirmChange");
+			Player.Click("CFirstConfirmMold.OnClickBtn_Confirm");
+			Player.Wait(1f);
+			Player.Click("LoginManager.TouchToStart");
+			Assert(Player.RunUntil(() => Active<CLoginMold>() != null, 10f), "no login choice");
+			Player.Click("CLoginMold.OnClickBtn_GuestLogin");
+			Assert(Player.RunUntil(() => Active<CNameCreateMold>() != null, 10f), "no nickname screen");
+			Player.Enter("CNameCreateMold.mpNameInputField", nickName);
+			Player.Click("CNameCreateMold.OnClickBtn_Nick");
+			Assert(Player.RunUntil(() => Active<CNameCreateSelectPanel>() != null, 10f), "nickname refused");
+			Player.Click("CNameCreateMold.OnClickBtn_NameConfirm");
+			Assert(RunUntilScene("Main", 30f), "the lobby did not open");
+			Player.Wait(2f);
+		}
+
+		/// <summary>The first active component of that type, or null.</summary>
+		public static T Active<T>() where T : UnityEngine.Component
+		{
+			T found = UnityEngine.Object.FindObjectOfType<T>();
+			return found != null && found.gameObject.activeInHierarchy ? found : null;
+		}
+
+		static void Assert(bool ok, string what)
+		{
+			if (!ok)
+			{
+				throw new InvalidOperationException(what + ":\n" + Player.Show());
+			}
+		}
+
 		/// <summary>What is on screen (scenes and visible texts), for assertion messages.</summary>
 		public string Show()
 		{
