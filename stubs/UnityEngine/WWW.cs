@@ -2,7 +2,8 @@
 // to the URL redirected to GAME_SERVER (StandIn.Settings.Redirect). The answer becomes visible
 // (isDone, text, error, ...) at the start of a frame on the main thread. error is null on success
 // and set on a failure or an HTTP status >= 400. LoadFromCacheOrDownload keeps the bundle under
-// PLAYER_DATA/bundles (see BundleCache); a cached bundle is read from there and is done at once.
+// PLAYER_DATA/bundles (see BundleCache); a cached bundle is read from there and is done at once, a
+// downloaded one shows its progress at a frame before it is done.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -14,6 +15,7 @@ namespace UnityEngine
 	{
 		readonly string mUrl;
 		bool mDone;
+		float mProgress;
 		byte[] mBytes;
 		string mError;
 		Texture2D mTexture;
@@ -68,7 +70,7 @@ namespace UnityEngine
 					}
 				}
 				Finish(r);
-			});
+			}, p => mProgress = p);
 		}
 
 		public override bool keepWaiting { get { return !mDone; } }
@@ -77,7 +79,7 @@ namespace UnityEngine
 
 		public bool isDone { get { return mDone; } }
 
-		public float progress { get { return mDone ? 1f : 0f; } }
+		public float progress { get { return mDone ? 1f : mProgress; } }
 
 		public string error { get { return mDone ? mError : null; } }
 

@@ -42,15 +42,14 @@ namespace UnityEngine.StandIn
 				{
 				}
 			}
-			while (true)
+			int n;
+			lock (sLock)
+				n = sPosts.Count;	// what arrives meanwhile waits for the next frame
+			for (; n > 0; n--)
 			{
 				Action a;
 				lock (sLock)
-				{
-					if (sPosts.Count == 0)
-						return;
 					a = sPosts.Dequeue();
-				}
 				try
 				{
 					a();
