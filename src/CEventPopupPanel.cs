@@ -25,7 +25,7 @@ public class CEventPopupPanel : CMold
     }
 
     /// <summary>
-    /// A cached file EventPopup_&lt;Index&gt;.png in the temp cache is used when present. Otherwise
+    /// A cached file EventPopUp_&lt;Index&gt;.png (as CGameClient saves it) in the temp cache is used when present. Otherwise
     /// the image is fetched from ImgUrl.
     /// </summary>
     public void SetImage()
@@ -34,7 +34,7 @@ public class CEventPopupPanel : CMold
         StringBuilder SB = new StringBuilder();
 
         SB.Append(Application.temporaryCachePath);
-        SB.Append("/EventPopup_");
+        SB.Append("/EventPopUp_");
         SB.Append(mEventPopupSave.Index);
         SB.Append(".png");
 

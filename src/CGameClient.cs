@@ -463,11 +463,12 @@ public class CGameClient
                 if (mpServerLoadingMold != null)
                 {
                     mpServerLoadingMold.startDestroy();
-                    // mpLoginManager is cleared after the scene switch, so EventPopupDown must not
-                    // run again until a new one is set.
-                    mpLoginManager.StartMainScene();
-                    mpLoginManager = null;
                 }
+                // The overlay may already be gone (the post that led here closes it), so the scene
+                // switch does not depend on it. mpLoginManager is cleared after the scene switch,
+                // so EventPopupDown must not run again until a new one is set.
+                mpLoginManager.StartMainScene();
+                mpLoginManager = null;
             }
 
         }

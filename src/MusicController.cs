@@ -49,6 +49,20 @@ public class MusicController : MonoBehaviour {
 		audiosource.mute = true;
 	}
 
+	/// <summary>
+	/// The option menu's music button: turns the music off or back on and keeps the choice in
+	/// PlayerPrefs "MUSIC" (1 = off), which the scenes read when they start.
+	/// </summary>
+	public void MusicOnOff(){
+		if (PlayerPrefs.GetInt("MUSIC") != 1) {
+			PlayerPrefs.SetInt("MUSIC", 1);
+			MusicOFF();
+		} else {
+			PlayerPrefs.SetInt("MUSIC", 0);
+			MusicON();
+		}
+	}
+
 	public void MusicStop(){
 		audiosource.Stop ();
 	}

@@ -53,6 +53,20 @@ public class SoundController : MonoBehaviour {
 	public void SoundOFF(){
 		audiosource.mute = true;
 	}
+
+	/// <summary>
+	/// The option menu's sound button: turns the effects off or back on and keeps the choice in
+	/// PlayerPrefs "SOUND" (1 = off), which the scenes read when they start.
+	/// </summary>
+	public void SoundOnOff(){
+		if (PlayerPrefs.GetInt("SOUND") != 1) {
+			PlayerPrefs.SetInt("SOUND", 1);
+			SoundOFF();
+		} else {
+			PlayerPrefs.SetInt("SOUND", 0);
+			SoundON();
+		}
+	}
 	public void StandardButtonClick(){
 	}
 	public void Char_Skill_Equiped(){

@@ -24,9 +24,13 @@ namespace GameServer
 			{
 				var w = c.World; var m = c.Me;
 				if (VideoViews(c) >= w.Tables.Int("videoViewsPerDay")) throw new ApiError("limit_time", "오늘은 더 볼 수 없습니다.");
+				string eventId = c.Str("eventId") ?? "";
+				if (eventId != "" && m.Counter(VideoKey(w, eventId)) > 0) throw new ApiError("already_reward", "이미 시청한 광고 입니다.");
+				if (eventId != "") m.Count(VideoKey(w, eventId), 1);
 				m.Count("video:" + w.DayKey, 1);
 				m.MainCoupon += (int)w.Tables["couponEvent"]["videoCoupon"];
-				return new JsonObject { ["info"] = new JsonObject { ["mainCoupon"] = m.MainCoupon }, ["viewResult"] = 1 };
+				// viewResult 0: the coupon was given (CAdvertisingView.OnEventVideoRewardAns)
+				return new JsonObject { ["info"] = new JsonObject { ["mainCoupon"] = m.MainCoupon }, ["viewResult"] = 0 };
 			};
 
 			// ---- missions ----
@@ -57,6 +61,11 @@ namespace GameServer
 				var w = c.World; var m = c.Me;
 				var es = w.Tables["eventStageNet"].DeepClone().AsObject();
 				es["endTime"] = EndTime(w, (int)es["days"]);
+				// the tab's battle (0 escape, 1 obstacle, 2 egg, 3 block) on a map of that mission
+				int type = Math.Clamp(c.Int("missionType"), 0, 3);
+				es["type"] = type;
+				es["stage"] = (int)es["stageByType"][type];
+				es.Remove("stageByType");
 				var ranked = w.RankedBy(w.Members.Values, x => x.NetScore);
 				return new JsonObject { ["eventStage"] = es, ["myGrade"] = Grade(w, m.NetScore), ["myRank"] = ranked.IndexOf(m) + 1, ["myScore"] = m.NetScore.ToString() };
 			};
@@ -70,14 +79,21 @@ namespace GameServer
 			h["net.get.nickName.ranking"] = c =>
 			{
 				var w = c.World; var m = c.Me;
+				w.Refill(m);
+				if (m.Hp <= 0) throw new ApiError("lack_hp", "하트가 부족합니다.");
 				var other = w.Members.Values.Where(x => x.Id != m.Id).OrderBy(x => Math.Abs(x.NetScore - m.NetScore)).ThenBy(x => x.Id).FirstOrDefault();
 				if (other == null) throw new ApiError("no_other", "대전 상대가 없습니다.");
 				var ranked = w.RankedBy(w.Members.Values, x => x.NetScore);
 				var o = Person(other);
 				o["rank"] = ranked.IndexOf(other) + 1; o["score"] = other.NetScore; o["grade"] = Grade(w, other.NetScore);
 				o["zone"] = other.Zone; o["pid"] = other.Id; o["playTime"] = 0;
-				for (int i = 3; i <= 8; i++) o["attack" + i] = 0;
-				o["helperProb"] = 0; o["attackTime1"] = 0; o["attackTime2"] = 0;
+				// The bot that plays this opponent (RankBattleAi): how often it hits 3..8 (one more strong hit a
+				// grade above the first) and the seconds between hits, a second sooner every two grades.
+				var ng = w.Tables["netGame"]; var attacks = ng["botAttacks"].AsArray(); var times = ng["botAttackTime"].AsArray();
+				int g = (int)o["grade"];
+				for (int i = 3; i <= 8; i++) o["attack" + i] = (int)attacks[i - 3] + (i - 3 < g - 1 ? 1 : 0);
+				o["helperProb"] = (int)ng["botHelperProb"];
+				o["attackTime1"] = Math.Max(1, (int)times[0] - (g - 1) / 2); o["attackTime2"] = Math.Max(2, (int)times[1] - (g - 1) / 2);
 				return new JsonObject { ["other"] = o };
 			};
 			h["net.nickName.search"] = c =>
@@ -85,7 +101,9 @@ namespace GameServer
 				var w = c.World;
 				var other = w.ByNick(c.Str("nickName"));
 				if (other == null || other.Id == c.Me.Id) throw new ApiError("no_other", "찾는 친구가 없습니다.");
-				if (!w.Online.TryGetValue(other.Id, out var sid) || other.IsOffline == 1) throw new ApiError("no_connect", "접속 중이 아닙니다.");
+				if (!w.Online.TryGetValue(other.Id, out var sid)) throw new ApiError("no_connect", "접속 중이 아닙니다.");
+				// in the lobby but not taking invites (network.toggle): found, marked isOffline
+				if (other.IsOffline == 1) return new JsonObject { ["socketId"] = sid, ["coin"] = other.Coin, ["cashPoint"] = other.CashPoint, ["isOffline"] = 1 };
 				w.Refill(other);
 				if (other.Hp <= 0) throw new ApiError("lack_hp_other", "상대의 하트가 부족합니다.");
 				return new JsonObject { ["socketId"] = sid, ["coin"] = other.Coin, ["cashPoint"] = other.CashPoint, ["isOffline"] = other.IsOffline };
@@ -104,6 +122,8 @@ namespace GameServer
 		static int Until(World w, int days) { return Math.Max(0, (int)(w.Started.AddDays(days) - w.Now).TotalSeconds); }
 		static string EndTime(World w, int days) { return w.Started.AddDays(days).ToString("yyyy-MM-dd HH:mm:ss"); }
 		static int VideoViews(Call c) { return c.Me.Counter("video:" + c.World.DayKey); }
+		/// <summary>The counter of one in-house video (its eventIdSpecial) for today.</summary>
+		public static string VideoKey(World w, string eventId) { return "video:" + w.DayKey + ":" + eventId; }
 		static int Mega(Member m, int area) { return m.MegaScores.TryGetValue(area, out int s) ? s : 0; }
 
 		static JsonObject Person(Member m)
@@ -307,8 +327,9 @@ namespace GameServer
 				if (list[i] == m) mine = row;
 				if (i < 50) rows.Add(row);
 			}
-			var my = new JsonArray();
-			if (mine != null) my.Add(mine.DeepClone());
+			// a player without a score still gets a row of its own, score "0" (the game reads my[0])
+			if (mine == null) { mine = Person(m); mine["rank"] = "0"; mine["score"] = "0"; }
+			var my = new JsonArray(mine.DeepClone());
 			return new JsonObject { ["rankingList"] = rows, ["my"] = my };
 		}
 
@@ -384,10 +405,12 @@ namespace GameServer
 			var w = c.World; var m = c.Me; var ng = w.Tables["netGame"];
 			var game = m.NetGame ?? new JsonObject { ["gameMode"] = 0, ["item"] = "" };
 			m.NetGame = null;
-			bool win = c.Int("health") > c.Int("healthOther");
-			int change = (int)ng["scoreChange"];
+			// win: 1 won, 0 draw (same health), -1 lost; scoreChange is the size of the change (the client adds the sign).
+			int result = Math.Sign(c.Int("health") - c.Int("healthOther"));
+			bool win = result > 0;
+			int change = result == 0 ? 0 : (int)ng["scoreChange"];
 			int gradeBefore = Grade(w, m.NetScore);
-			m.NetScore = Math.Max(0, m.NetScore + (win ? change : -change));
+			m.NetScore = Math.Max(0, m.NetScore + result * change);
 			int coin = win ? (int)ng["winCoin"] : 0;
 			m.Coin += coin;
 			if (win) { m.NetWins++; w.Track(m, "clear", 1); }
@@ -395,8 +418,8 @@ namespace GameServer
 			return new JsonObject
 			{
 				["gameMode"] = (int)game["gameMode"], ["item"] = (string)game["item"], ["isCoin"] = coin > 0 ? 1 : 0, ["isCashPoint"] = 0,
-				["scoreChange"] = win ? change : -change, ["score"] = m.NetScore, ["rank"] = ranked.IndexOf(m) + 1,
-				["grade"] = Grade(w, m.NetScore), ["gradeChange"] = Grade(w, m.NetScore) - gradeBefore, ["win"] = win ? 1 : 0,
+				["scoreChange"] = change, ["score"] = m.NetScore, ["rank"] = ranked.IndexOf(m) + 1,
+				["grade"] = Grade(w, m.NetScore), ["gradeChange"] = Grade(w, m.NetScore) - gradeBefore, ["win"] = result,
 			};
 		}
 	}

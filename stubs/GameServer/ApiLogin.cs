@@ -50,6 +50,11 @@ namespace GameServer
 		static JsonObject Zone(Call c)
 		{
 			var m = Find(c);
+			if (m == null && c.Str("idType") == "fid" && (m = c.World.ByUdid(c.Str("udid"))) != null)
+			{	// a Facebook id no one has, from a device with a guest: the guest is linked to it (settings, ID change)
+				m.Fid = c.Str("idValue");
+				m.Uuid = World.FacebookUuid(m);
+			}
 			if (m == null)	// a new player still gets the API address for the nickname check and the join
 				throw new ApiError("no_member", null, new JsonObject { ["zone"] = Member.FirstZone, ["apiUrl"] = c.BaseUrl + "/api" });
 			var info = new JsonObject();
@@ -154,6 +159,7 @@ namespace GameServer
 			if (string.IsNullOrEmpty(other.Email)) throw new ApiError("no_email", "등록된 이메일이 없습니다.");
 			other.Pw = new Random().Next(100000, 999999).ToString();
 			string e = other.Email;
+			Console.WriteLine("[server] mail to " + e + ": password for " + other.NickName + " is " + other.Pw);	// the e-mail the password goes out in
 			int at = e.IndexOf('@');
 			string hint = at > 1 ? e.Substring(0, 2) + new string('*', at - 2) + e.Substring(at) : e;
 			return new JsonObject { ["ok"] = 1, ["emailHint"] = hint };

@@ -19,7 +19,12 @@ namespace GameServer
 				return new JsonObject { ["info"] = info };
 			};
 			h["gift.msg.list"] = c => new JsonObject { ["info"] = new JsonObject { ["gift_msg_cnt"] = c.World.LiveGifts(c.Me).Count() }, ["receiveBonusList"] = GiftList(c.World, c.Me) };
-			h["gift.get"] = c => GiftGet(c, c.World.LiveGifts(c.Me).Where(g => g.Id == c.Int("id")).ToList());
+			h["gift.get"] = c =>
+			{
+				// a gift still in the player's box whose time has run out: "close_ck"
+				if (c.Me.Gifts.Any(g => g.Id == c.Int("id") && g.Expires <= c.World.Now)) throw new ApiError("close_ck");
+				return GiftGet(c, c.World.LiveGifts(c.Me).Where(g => g.Id == c.Int("id")).ToList());
+			};
 			h["gift.get.all"] = c => GiftGet(c, c.World.LiveGifts(c.Me).ToList());
 			h["friend.msg.list"] = NoteList;
 			h["friend.msg.del"] = c => { if (c.Me.Notes.RemoveAll(n => n.Id == c.Int("id")) == 0) throw new ApiError("no_msg"); return NoteList(c); };
@@ -31,7 +36,7 @@ namespace GameServer
 			h["ranking.fid.hp.send"] = c =>
 			{
 				var other = c.World.ByFid(c.Str("fid"));
-				if (other == null) throw new ApiError("no_fid");
+				if (other == null || other.Id == c.Me.Id) throw new ApiError("no_fid");
 				int left = SendHeart(c.World, c.Me, other, "fid:" + other.Fid);
 				return new JsonObject { ["fid"] = other.Fid, ["leftTime"] = left };
 			};
@@ -39,7 +44,9 @@ namespace GameServer
 			{
 				int stage = c.Int("stage");
 				if (stage < 1 || stage > c.World.StageCount) throw new ApiError("bad_stage");
-				var list = RankList(c.World, c.Me, SnsCircle(c.World, c.Me), m => m.Score[stage - 1]);
+				// the player among the Facebook friends the request names (the popup shows their photos by fid)
+				c.Me.Fids = c.Str("fids") ?? c.Me.Fids;
+				var list = RankList(c.World, c.Me, SnsCircle(c.World, c.Me).Where(x => x.Fid != null), m => m.Score[stage - 1]);
 				return new JsonObject { ["rankingList"] = list };
 			};
 
@@ -50,8 +57,7 @@ namespace GameServer
 			};
 			h["friend.search"] = c =>
 			{
-				var other = c.World.ByNick(c.Str("nickName"));
-				if (other == null) throw new ApiError("no_other", "찾는 친구가 없습니다.");
+				var other = FindOther(c);
 				return new JsonObject { ["friend"] = Person(other) };
 			};
 			h["friend.invite"] = FriendInvite;
@@ -92,12 +98,19 @@ namespace GameServer
 
 			h["winner.list"] = c => new JsonObject
 			{
-				["winnerList"] = new JsonArray(c.World.Members.Values.SelectMany(m => m.Wins.Select(w => (JsonNode)(m.NickName + "님 " + (string)w["msg"] + " 당첨"))).ToArray()),
+				// three strings a win, as the ticker and the winner list read them: nickname, masked phone, prize
+				["winnerList"] = new JsonArray(c.World.Members.Values.SelectMany(m => m.Wins.SelectMany(w => new JsonNode[] { m.NickName, MaskedPhone((string)w["RECEIVERMOBILE"]), (string)w["msg"] })).ToArray()),
 				["isSend"] = c.Me.Wins.Count > 0 ? 1 : 0,
 			};
 			h["winner.my"] = c => new JsonObject { ["winnerMyList"] = new JsonArray(c.Me.Wins.Select(w => w.DeepClone()).ToArray()) };
 			h["notice.list"] = c => new JsonObject { ["noticeList"] = c.World.Tables["noticeList"].DeepClone() };
-			h["notice.list.video"] = c => new JsonObject { ["noticeList"] = c.World.Tables["noticeListVideo"].DeepClone() };
+			h["notice.list.video"] = c =>
+			{	// isVideoReward: 1 for a video this player was already rewarded for today (event.video.reward)
+				var list = c.World.Tables["noticeListVideo"].DeepClone().AsArray();
+				foreach (var v in list)
+					v["isVideoReward"] = c.Me.Counter(ApiEvents.VideoKey(c.World, (string)v["eventIdSpecial"])) > 0 ? 1 : 0;
+				return new JsonObject { ["noticeList"] = list };
+			};
 		}
 
 		// ---- mailbox ----
@@ -151,12 +164,18 @@ namespace GameServer
 		{
 			var w = c.World; var m = c.Me;
 			string num = (c.Str("couponNum") ?? "").Trim();
-			if (num == "") throw new ApiError("no_couponNum", "쿠폰 번호를 입력해 주세요.");
-			var coupon = w.Tables["couponNums"][num];
-			if (coupon == null) throw new ApiError("no_coupon", "없는 쿠폰 번호입니다.");
+			var coupon = num == "" ? null : w.Tables["couponNums"][num];
+			// no_couponNum: a number the server does not know (CErrorMsgMold.SetErrorMsgCouponNumReward)
+			if (coupon == null) throw new ApiError("no_couponNum", "없는 쿠폰 번호입니다.");
 			if (!m.Done.Add("couponNum:" + num)) throw new ApiError("already_do", "이미 사용한 쿠폰입니다.");
 			w.AddGift(m, "쿠폰 보상", num, (string)coupon["gift"], (int)coupon["itemId"], (int)coupon["gift_txt"]);
 			return new JsonObject { ["info"] = new JsonObject { ["gift_msg_cnt"] = w.LiveGifts(m).Count() } };
+		}
+
+		static string MaskedPhone(string phone)
+		{
+			phone = phone ?? "";
+			return phone.Length < 7 ? "***" : phone.Substring(0, 3) + "-****-" + phone.Substring(phone.Length - 4);
 		}
 
 		// ---- hearts between friends ----
@@ -167,7 +186,7 @@ namespace GameServer
 				throw new ApiError("limit_time", "아직 하트를 보낼 수 없습니다.");
 			me.HeartSent[key] = w.Now;
 			w.AddGift(other, "하트 선물", me.NickName + "님이 보낸 하트", "gt_hp", 0, 1);
-			w.AddNote(other, me.NickName + "님이 하트를 보냈습니다.");
+			w.AddNote(other, "하트 선물|" + me.NickName + "님이 하트를 보냈습니다.");	// the game shows "title|body" (CMessageFactory.cs:160)
 			return wait;
 		}
 
@@ -215,14 +234,24 @@ namespace GameServer
 			if (other.Friends.Count >= max) throw new ApiError("limit_friendCntOther", "상대의 친구 수가 가득 찼습니다.");
 		}
 
-		static JsonObject FriendInvite(Call c)
+		/// <summary>The player a search or an invite names, with the reasons the game tells apart.</summary>
+		static Member FindOther(Call c)
 		{
-			var w = c.World; var me = c.Me;
-			var other = w.ByNick(c.Str("nickName"));
-			if (other == null) throw new ApiError("no_other", "찾는 친구가 없습니다.");
+			var me = c.Me;
+			string nick = c.Str("nickName") ?? "";
+			if (nick == "") throw new ApiError("no_nickName", "닉네임을 입력해 주세요.");
+			var other = c.World.ByNick(nick);
+			if (other == null) throw new ApiError("no_friend", "찾는 친구가 없습니다.");
 			if (other.Id == me.Id) throw new ApiError("myself", "자신에게는 신청할 수 없습니다.");
 			if (me.Friends.Contains(other.Id)) throw new ApiError("already_friend", "이미 친구입니다.");
 			if (other.Invites.Contains(me.Id)) throw new ApiError("already_invite", "이미 신청했습니다.");
+			return other;
+		}
+
+		static JsonObject FriendInvite(Call c)
+		{
+			var w = c.World; var me = c.Me;
+			var other = FindOther(c);
 			CheckFriendCount(w, me, other);
 			other.Invites.Add(me.Id);
 			return new JsonObject { ["ok"] = 1 };

@@ -15,6 +15,7 @@ namespace GameServer
 			public int GameMode;
 			public string Item = "";
 			public readonly List<SocketConnection> Players = new List<SocketConnection>();
+			public readonly List<SocketConnection> Left = new List<SocketConnection>(); // left a started game: settled at its end
 			public readonly HashSet<string> Started = new HashSet<string>(), Go = new HashSet<string>();
 			public readonly Dictionary<string, int> Health = new Dictionary<string, int>();
 			public bool Over;
@@ -35,6 +36,7 @@ namespace GameServer
 		{
 			if (c.Room == null || !mRooms.TryGetValue(c.Room, out var room)) return;
 			room.Players.Remove(c);
+			if (room.Started.Contains(c.Sid) && !room.Over) room.Left.Add(c);
 			foreach (var o in room.Players)
 				o.Emit("roomLeave", new JsonObject { ["id"] = c.Sid, ["nickName"] = c.NickName, ["room"] = room.No });
 			if (room.Players.Count == 0) mRooms.Remove(room.No);
@@ -140,7 +142,7 @@ namespace GameServer
 		}
 
 		/// <summary>Each side's result from the last synced health: more health left wins. In a friend battle
-		/// (gameMode 0) the winner takes the stake named in item ("gt_coin,100"); rank battle points are kept by net.game.save.</summary>
+		/// (gameMode 0) the winner takes the stake named in item ("gt_coin,100"); a rank battle (gameMode 1) moves the points.</summary>
 		void EndGame(Room room)
 		{
 			var ng = mWorld.Tables["netGame"];
@@ -148,27 +150,31 @@ namespace GameServer
 			var stake = room.Item.Split(',');
 			int stakeCnt = stake.Length > 1 && int.TryParse(stake[1], out int s) ? s : 0;
 			string stakeType = stake[0];
-			foreach (var p in room.Players)
+			foreach (var p in room.Players.Concat(room.Left).ToList())
 			{
-				var o = OtherIn(room, p);
+				var o = room.Players.Concat(room.Left).FirstOrDefault(x => x != p);
 				int mine = room.Health.TryGetValue(p.Sid, out int h1) ? h1 : 0;
 				int theirs = o != null && room.Health.TryGetValue(o.Sid, out int h2) ? h2 : 0;
-				bool win = o == null || mine > theirs;
+				// win: 1 won, 0 draw, -1 lost (who left lost); coin and cashPoint are the totals after the stake
+				int result = o == null ? 1 : room.Left.Contains(p) ? -1 : room.Left.Contains(o) ? 1 : System.Math.Sign(mine - theirs);
 				mWorld.Members.TryGetValue(p.Pid, out var m);
-				int coin = 0, cash = 0;
 				if (room.GameMode == 0 && m != null && stakeCnt > 0)
 				{
-					int delta = win ? stakeCnt : -stakeCnt;
-					if (stakeType == "gt_coin") { m.Coin = System.Math.Max(0, m.Coin + delta); coin = delta; }
-					else if (stakeType == "gt_cashPointFree") { m.CashPoint = System.Math.Max(0, m.CashPoint + delta); cash = delta; }
+					int delta = result * stakeCnt;
+					if (stakeType == "gt_coin") m.Coin = System.Math.Max(0, m.Coin + delta);
+					else if (stakeType == "gt_cashPointFree") m.CashPoint = System.Math.Max(0, m.CashPoint + delta);
 				}
-				int score = m == null ? 0 : m.NetScore + (win ? change : -change);
+				int coin = m == null ? 0 : m.Coin, cash = m == null ? 0 : m.CashPoint;
+				int score = m == null ? 0 : m.NetScore + result * change;
 				var ranked = mWorld.RankedBy(mWorld.Members.Values, x => x == m ? score : x.NetScore);
+				int gradeBefore = m == null ? 0 : ApiEvents.Grade(mWorld, m.NetScore);
+				if (room.GameMode == 1 && m != null) m.NetScore = score; // a rank battle's points (the client saves none itself)
+				if (room.Left.Contains(p)) continue;
 				p.Emit("gameSave", new JsonObject
 				{
 					["gameMode"] = room.GameMode, ["item"] = room.Item, ["coin"] = coin, ["cashPoint"] = cash,
-					["scoreChange"] = win ? change : -change, ["score"] = score, ["rank"] = m == null ? 0 : ranked.IndexOf(m) + 1,
-					["grade"] = ApiEvents.Grade(mWorld, score), ["gradeChange"] = m == null ? 0 : ApiEvents.Grade(mWorld, score) - ApiEvents.Grade(mWorld, m.NetScore), ["win"] = win ? 1 : 0,
+					["scoreChange"] = result == 0 ? 0 : change, ["score"] = score, ["rank"] = m == null ? 0 : ranked.IndexOf(m) + 1,
+					["grade"] = ApiEvents.Grade(mWorld, score), ["gradeChange"] = m == null ? 0 : ApiEvents.Grade(mWorld, score) - gradeBefore, ["win"] = result,
 				});
 			}
 			foreach (var p in room.Players)

@@ -51,7 +51,7 @@ namespace GameServer
 				HpSince = Now, Score = new int[StageCount], Star = new int[StageCount],
 			};
 			if (m.IsFacebook)
-				m.Uuid = "fb" + m.Id + Guid.NewGuid().ToString("N").Substring(0, 8);
+				m.Uuid = FacebookUuid(m);
 			foreach (var c in start["characters"].AsArray())
 				m.Characters[(int)c] = new Member.Hero();
 			var sk = start["skill"].AsArray();
@@ -65,6 +65,9 @@ namespace GameServer
 			Members[m.Id] = m;
 			return m;
 		}
+
+		/// <summary>A Facebook account's uuid: the Facebook id first, then '_' (LoginManager.FBfriendsAns checks that prefix).</summary>
+		public static string FacebookUuid(Member m) { return m.Fid + "_" + m.Id + Guid.NewGuid().ToString("N").Substring(0, 8); }
 
 		public void AddGift(Member m, string title, string explain, string kind, int itemId, int amount)
 		{
@@ -131,7 +134,7 @@ namespace GameServer
 			var items = Tables.Array("list_item_collect").Select(n => n.AsObject()).ToList();
 			foreach (var set in Tables.Array("list_item_collectSkillSet"))
 			{
-				int charId = (int)set["id"];
+				int charId = (int)(set["characterId"] ?? set["id"]);
 				var need = items.Where(i => (int)i["characterId"] == charId).Select(i => (int)i["id"]).ToList();
 				if (need.Count == 0 || !need.All(m.Collect.Contains))
 					continue;

@@ -72,6 +72,7 @@ namespace UnityEngine
 
 		public void Unload(bool unloadAllLoadedObjects)
 		{
+			mDestroyed = true;	// as in Unity, an unloaded bundle is gone: it compares equal to null
 			mEntries = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
 			mLoaded.Clear();
 		}

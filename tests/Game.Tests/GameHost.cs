@@ -30,8 +30,7 @@ namespace GameTests
 			Directory.CreateDirectory(DataDir);
 			Environment.SetEnvironmentVariable("GAME_SERVER", Server.Url);
 			Environment.SetEnvironmentVariable("PLAYER_DATA", DataDir);
-			Player.Reset();
-			SceneTable.Register();
+			NewProcess();
 		}
 
 		/// <summary>Starts the game at its first scene, as the Unity player does.</summary>
@@ -52,6 +51,21 @@ namespace GameTests
 		/// </summary>
 		public void NewGuestToLobby(string nickName)
 		{
+			NewPlayerToLobby(nickName, "CLoginMold.OnClickBtn_GuestLogin");
+		}
+
+		/// <summary>
+		/// The same with the Facebook login of the sign-in stand-in's test user fbUser
+		/// ("id:name[;friendId:friendName...]", set as FB_USER).
+		/// </summary>
+		public void NewFacebookUserToLobby(string fbUser, string nickName)
+		{
+			Environment.SetEnvironmentVariable("FB_USER", fbUser);
+			NewPlayerToLobby(nickName, "CLoginMold.OnClickBtn_facebookLogin");
+		}
+
+		void NewPlayerToLobby(string nickName, string loginButton)
+		{
 			Start();
 			Assert(Player.RunUntil(() => Active<CAssetBundlePanel>() != null, 30f), "no download panel");
 			Player.Click("CAssetBundlePanel.OnClickBtn_Ok");
@@ -62,7 +76,7 @@ namespace GameTests
 			Player.Wait(1f);
 			Player.Click("LoginManager.TouchToStart");
 			Assert(Player.RunUntil(() => Active<CLoginMold>() != null, 10f), "no login choice");
-			Player.Click("CLoginMold.OnClickBtn_GuestLogin");
+			Player.Click(loginButton);
 			Assert(Player.RunUntil(() => Active<CNameCreateMold>() != null, 10f), "no nickname screen");
 			Player.Enter("CNameCreateMold.mpNameInputField", nickName);
 			Player.Click("CNameCreateMold.OnClickBtn_Nick");
@@ -70,6 +84,41 @@ namespace GameTests
 			Player.Click("CNameCreateMold.OnClickBtn_NameConfirm");
 			Assert(RunUntilScene("Main", 30f), "the lobby did not open");
 			Player.Wait(2f);
+		}
+
+		/// <summary>A returning player (PLAYER_DATA holds the account): it logs in by itself, then start, until the lobby.</summary>
+		public void BackToLobby()
+		{
+			Start();
+			Assert(Player.RunUntil(() => Active<CStartButton>() != null, 60f), "no start button");
+			Player.Click("LoginManager.TouchToStart");
+			Assert(RunUntilScene("Main", 30f), "the lobby did not open");
+			Player.Wait(2f);
+		}
+
+		/// <summary>
+		/// Another player on the same server, as a second phone: a fresh world on its own PLAYER_DATA
+		/// folder, name under DataDir (removed with it); null goes back to the first player's folder.
+		/// </summary>
+		public void SwitchPlayer(string name)
+		{
+			string dir = name == null ? DataDir : Path.Combine(DataDir, name);
+			Directory.CreateDirectory(dir);
+			Environment.SetEnvironmentVariable("PLAYER_DATA", dir);
+			NewProcess();
+		}
+
+		/// <summary>
+		/// What a new process starts with: a reset world, the game's web client with no request in
+		/// flight (its own reset), no Facebook test user and no sign-in session.
+		/// </summary>
+		static void NewProcess()
+		{
+			Player.Reset();
+			CGameClient.ClientInit();
+			Environment.SetEnvironmentVariable("FB_USER", null);
+			Facebook.Unity.FB.LogOut();
+			SceneTable.Register();
 		}
 
 		/// <summary>The first active component of that type, or null.</summary>

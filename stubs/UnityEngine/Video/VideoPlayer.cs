@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Video.VideoPlayer (Unity engine): no video is decoded. Prepare() raises
-// prepareCompleted at the next frame; Play sets isPlaying; time stays 0.
+// prepareCompleted at the next frame; Play sets isPlaying; time runs with game time while playing.
 using UnityEngine.StandIn;
 
 namespace UnityEngine.Video
@@ -18,7 +18,14 @@ namespace UnityEngine.Video
 		public VideoAudioOutputMode audioOutputMode = VideoAudioOutputMode.Direct;
 
 		public Texture texture { get; private set; }
-		public double time { get; set; }
+		double mTime;
+		float mPlayedAt;
+
+		public double time
+		{
+			get { return mTime + (isPlaying ? Time.time - mPlayedAt : 0); }
+			set { mTime = value; mPlayedAt = Time.time; }
+		}
 		public bool isPrepared { get; private set; }
 		public bool isPlaying { get; private set; }
 
@@ -40,10 +47,10 @@ namespace UnityEngine.Video
 			});
 		}
 
-		public void Play() { isPlaying = true; }
+		public void Play() { if (!isPlaying) mPlayedAt = Time.time; isPlaying = true; }
 
-		public void Pause() { isPlaying = false; }
+		public void Pause() { mTime = time; isPlaying = false; }
 
-		public void Stop() { isPlaying = false; }
+		public void Stop() { mTime = 0; isPlaying = false; }
 	}
 }
