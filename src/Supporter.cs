@@ -18,11 +18,12 @@ public class Supporter : MonoBehaviour
     float idleTime;
     float settleTime;
     int lastCount = -1;
+    int lastBoard;
     bool isChecked;
     List<JewelObj> suggestion = new List<JewelObj>();
 
     /// <summary>
-    /// True while the board is at rest (no piece moving, no piece made or taken for SETTLE_TIME).
+    /// True while the board is at rest (no piece moving, made, taken or changed for SETTLE_TIME).
     /// </summary>
     internal bool isSettled
     {
@@ -41,9 +42,11 @@ public class Supporter : MonoBehaviour
             return;
 
         int count = gc.jewels.transform.GetChildCount();
-        if (count != lastCount || IsMoving())
+        int board = BoardSign();
+        if (count != lastCount || board != lastBoard || IsMoving())
         {
             lastCount = count;
+            lastBoard = board;
             settleTime = 0;
             isChecked = false;
         }
@@ -67,6 +70,21 @@ public class Supporter : MonoBehaviour
             if (idleTime >= SUGGESTION_DELAY && suggestion.Count == 0)
                 ShowSuggestion();
         }
+    }
+
+    // 블록 종류가 바뀌어도(색 변경 등) 다시 검사한다.
+    int BoardSign()
+    {
+        int sign = 0;
+        for (int x = 0; x < 8; x++)
+        {
+            for (int y = 0; y < 8; y++)
+            {
+                JewelObj j = JewelSpawner.spawn.JewelGribScript[x, y];
+                sign = sign * 31 + (j == null ? -1 : j.jewel.JewelType);
+            }
+        }
+        return sign;
     }
 
     bool IsMoving()
