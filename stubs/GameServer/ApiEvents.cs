@@ -40,20 +40,34 @@ namespace GameServer
 
 			// ---- event stage (score and time attack) ----
 			h["event.get.stage"] = EventStage;
-			h["game.start.event"] = StartEvent;
-			h["game.start.event.time"] = StartEvent;
+			h["game.start.event"] = c => StartEvent(c, true);
+			h["game.start.event.time"] = c => StartEvent(c, true);
 			h["game.save.event"] = c => SaveEvent(c, false);
 			h["game.save.event.time"] = c => SaveEvent(c, true);
-			h["ranking.my.eventStage"] = c => Ranking(c, m => m.EventScore, m => m.EventScore > 0, false);
-			h["ranking.my.eventStageTime"] = c => Ranking(c, m => (int)Math.Round(m.EventTime * 1000), m => m.EventTime > 0, true);
+			// the records are the running event's (eventStage.id); an earlier event's list is empty here
+			h["ranking.my.eventStage"] = c => Ranking(c, m => m.EventScore, m => m.EventScore > 0 && CurrentEvent(c), false);
+			h["ranking.my.eventStageTime"] = c => Ranking(c, m => (int)Math.Round(m.EventTime * 1000), m => m.EventTime > 0 && CurrentEvent(c), true, m => Seconds(m.EventTime));
 
 			// ---- mega stage (areas, one best score each) ----
-			h["event.get.stage.mega"] = c => new JsonObject { ["eventStage"] = MegaStage(c.World) };
-			h["game.start.event.mega"] = c => { c.Me.MegaArea = c.Int("area"); return StartEvent(c); };
+			h["event.get.stage.mega"] = c => new JsonObject { ["eventStage"] = MegaStage(c.World, c.Int("area")) };
+			// one planet at a time: a record held on another planet must be given up first (no_area)
+			h["game.start.event.mega"] = c =>
+			{
+				int area = c.Int("area");
+				if (c.Me.MegaScores.Keys.Any(a => a != area)) throw new ApiError("no_area", "다른 행성의 기록을 포기해야 도전할 수 있습니다.");
+				c.Me.MegaArea = area;
+				return StartEvent(c, false);
+			};
 			h["game.save.event.mega"] = SaveMega;
 			h["ranking.my.eventStageMega"] = c => { int area = c.Int("area"); return Ranking(c, m => Mega(m, area), m => Mega(m, area) > 0, false); };
 			h["event.get.stage.mega.winner"] = MegaWinners;
-			h["event.set.stage.mega.clear"] = c => { c.Me.MegaScores.Remove(c.Int("area")); return new JsonObject { ["result"] = 1 }; };
+			// gives up the records held on the other planets, so the planet asked for can be played
+			h["event.set.stage.mega.clear"] = c =>
+			{
+				int area = c.Int("area");
+				foreach (int a in c.Me.MegaScores.Keys.Where(a => a != area).ToList()) c.Me.MegaScores.Remove(a);
+				return new JsonObject { ["result"] = "1" };
+			};
 
 			// ---- network battle ----
 			h["event.get.stageNet"] = c =>
@@ -125,6 +139,8 @@ namespace GameServer
 		/// <summary>The counter of one in-house video (its eventIdSpecial) for today.</summary>
 		public static string VideoKey(World w, string eventId) { return "video:" + w.DayKey + ":" + eventId; }
 		static int Mega(Member m, int area) { return m.MegaScores.TryGetValue(area, out int s) ? s : 0; }
+		static bool CurrentEvent(Call c) { return c.Int("eventStageId") == (int)c.World.Tables["eventStage"]["id"]; }
+		static string Seconds(double t) { return t.ToString("F6", System.Globalization.CultureInfo.InvariantCulture); }
 
 		static JsonObject Person(Member m)
 		{
@@ -269,13 +285,15 @@ namespace GameServer
 			{
 				["eventStage"] = es,
 				["myScore"] = m.EventScore, ["myRank"] = byScore.IndexOf(m) + 1,
-				["myScoreTime"] = m.EventTime.ToString("F6", System.Globalization.CultureInfo.InvariantCulture), ["myRankTime"] = byTime.IndexOf(m) + 1,
+				["myScoreTime"] = Seconds(m.EventTime), ["myRankTime"] = byTime.IndexOf(m) + 1,
 			};
 		}
 
-		static JsonObject StartEvent(Call c)
+		/// <summary>A game of an event; the event stage's prize needs the player's contact details (event.set) first.</summary>
+		static JsonObject StartEvent(Call c, bool needPhone)
 		{
 			var w = c.World; var m = c.Me;
+			if (needPhone && string.IsNullOrEmpty(m.Phone)) throw new ApiError("no_phone", "이벤트 참여 정보를 먼저 등록해 주세요.");
 			ApiPlay.UseHeart(w, m);
 			w.Track(m, "play", 1);
 			var info = w.HpInfo(m);
@@ -311,8 +329,9 @@ namespace GameServer
 			};
 		}
 
-		/// <summary>rankingList and my for a score; rows with rank, nickName, selectedCharacterId, isDralelor, score.</summary>
-		static JsonObject Ranking(Call c, Func<Member, int> score, Func<Member, bool> ranked, bool ascending)
+		/// <summary>rankingList and my for a score; rows with rank, nickName, selectedCharacterId, isDralelor, score
+		/// (shown as the score, or as shown gives it).</summary>
+		static JsonObject Ranking(Call c, Func<Member, int> score, Func<Member, bool> ranked, bool ascending, Func<Member, string> shown = null)
 		{
 			var w = c.World; var m = c.Me;
 			var who = w.Members.Values.Where(ranked);
@@ -323,7 +342,7 @@ namespace GameServer
 			{
 				var row = Person(list[i]);
 				row["rank"] = (i + 1).ToString();
-				row["score"] = score(list[i]).ToString();
+				row["score"] = shown != null ? shown(list[i]) : score(list[i]).ToString();
 				if (list[i] == m) mine = row;
 				if (i < 50) rows.Add(row);
 			}
@@ -333,9 +352,12 @@ namespace GameServer
 			return new JsonObject { ["rankingList"] = rows, ["my"] = my };
 		}
 
-		static JsonObject MegaStage(World w)
+		/// <summary>The mega event; for an area (1-5) only that planet's steps in areaList.</summary>
+		static JsonObject MegaStage(World w, int area)
 		{
 			var es = w.Tables["eventStageMega"].DeepClone().AsObject();
+			if (area > 0)
+				es["areaList"] = new JsonArray(es["areaList"].AsArray().Where(a => (int)a["area"] == area).Select(a => a.DeepClone()).ToArray());
 			int days = (int)es["days"];
 			es["beginTime"] = w.Started.ToString("yyyy-MM-dd HH:mm:ss");
 			es["endTime"] = EndTime(w, days);
@@ -347,7 +369,8 @@ namespace GameServer
 
 		static JsonObject Record(World w, Member who, int area)
 		{
-			if (who == null) return new JsonObject { ["rank"] = "0", ["selectedCharacterId"] = "0", ["isDralelor"] = 0, ["nickName"] = "", ["score"] = "0" };
+			// no holder: no selectedCharacterId (the game reads its absence as "no previous master")
+			if (who == null) return new JsonObject { ["rank"] = "0", ["isDralelor"] = 0, ["nickName"] = "", ["score"] = "0" };
 			var ranked = w.RankedBy(w.Members.Values.Where(x => Mega(x, area) > 0), x => Mega(x, area));
 			var p = Person(who);
 			p["selectedCharacterId"] = who.SelectedCharacterId.ToString();
@@ -366,29 +389,34 @@ namespace GameServer
 			var w = c.World; var m = c.Me; int area = m.MegaArea;
 			ApiPlay.UseSkills(m, c.Str("skill"));
 			m.MainCoupon += Math.Max(0, c.Int("coupon"));
-			var winnerPrev = Record(w, Top(w, area), area);
+			var topPrev = Top(w, area);
+			var winnerPrev = Record(w, topPrev, area);
 			var myPrev = Record(w, Mega(m, area) > 0 ? m : null, area);
 			int score = (int)c.Num("score");
-			if (c.Int("isClear") == 1 && score > Mega(m, area)) m.MegaScores[area] = score;
+			bool better = c.Int("isClear") == 1 && score > Mega(m, area);
+			if (better) m.MegaScores[area] = score;
 			var top = Top(w, area);
+			// 1 the planet won, 2 not the master, 3 the master's own record raised, 4 the master kept below the record
+			string winState = top != m ? "2" : topPrev != m ? "1" : better ? "3" : "4";
 			return new JsonObject
 			{
 				["winnerRecordPrev"] = winnerPrev, ["myRecordPrev"] = myPrev,
 				["winnerRecord"] = Record(w, top, area), ["myRecord"] = Record(w, Mega(m, area) > 0 ? m : null, area),
-				["winState"] = top == m ? "1" : "2", ["score"] = score.ToString(),
+				["winState"] = winState, ["score"] = score.ToString(),
 			};
 		}
 
 		static JsonObject MegaWinners(Call c)
 		{
 			var w = c.World;
-			var es = MegaStage(w);
+			var es = MegaStage(w, 0);
 			var list = new JsonArray();
-			foreach (var a in es["areaList"].AsArray())
+			foreach (int area in es["areaList"].AsArray().Select(a => (int)a["area"]).Distinct())
 			{
-				var top = Top(w, (int)a["area"]);
-				var rec = Record(w, top, (int)a["area"]);
+				var top = Top(w, area);
+				var rec = Record(w, top, area);
 				rec["selectedCharacterId"] = top == null ? 0 : top.SelectedCharacterId;
+				if (top == null) rec.Remove("rank");	// a planet without a master has no rank
 				list.Add(new JsonObject { ["isWinner"] = top == c.Me ? 1 : 0, ["winner"] = rec });
 			}
 			return new JsonObject { ["isWinnerList"] = list, ["eventStage"] = es };

@@ -89,7 +89,7 @@ namespace GameServer
 						["roomNo"] = (mNextRoom++).ToString(), ["hostNickName"] = SocketConnection.Str(data, "nickName"),
 						["battleMode"] = SocketConnection.Str(data, "battleMode"), ["missionType"] = SocketConnection.Str(data, "missionType"),
 						["giftType"] = SocketConnection.Str(data, "giftType"), ["giftCnt"] = SocketConnection.Str(data, "giftCnt"),
-						["state"] = "wait", ["totPlayerCnt"] = SocketConnection.Str(data, "totPlayerCnt"), ["curPlayerCnt"] = "1",
+						["state"] = "ready", ["totPlayerCnt"] = SocketConnection.Str(data, "totPlayerCnt"), ["curPlayerCnt"] = "1",
 						["hostSid"] = c.Sid,
 					};
 					mRooms.Add(room);

@@ -2,7 +2,9 @@
 // StateMachineBehaviours of its states: `behaviours` names their types (comma-separated, as a prefab
 // line gives it: `+ Animator behaviours=TypeA,TypeB`), or code adds them with AddBehaviour. Setting a
 // trigger leaves the current state: at the next frame each behaviour hears OnStateExit, so code that
-// waits for an animation to end goes on.
+// waits for an animation to end goes on. Animation events: `events` names the clip's events,
+// "Method@seconds" comma-separated; each is sent to the scripts on the object that many seconds of
+// game time after the animator starts playing (each time it is enabled on an active object).
 using System;
 using System.Collections.Generic;
 using UnityEngine.StandIn;
@@ -13,6 +15,37 @@ namespace UnityEngine
 	{
 		public string behaviours = "";
 		public float speed = 1f;
+		public string events = "";
+
+		[NonSerialized] float mPlayed = -1f;
+		static readonly List<WeakReference<Animator>> sAll = new List<WeakReference<Animator>>();
+
+		public Animator() { sAll.Add(new WeakReference<Animator>(this)); }
+
+		// once a frame, after Update: the events whose time came
+		internal static void TickEvents()
+		{
+			sAll.RemoveAll(w => !w.TryGetTarget(out Animator a) || a.mDestroyed);
+			foreach (WeakReference<Animator> w in sAll.ToArray())
+			{
+				if (!w.TryGetTarget(out Animator a) || string.IsNullOrEmpty(a.events))
+					continue;
+				if (!a.mEnabled || !a.mGameObject.Live)
+				{
+					a.mPlayed = -1f;
+					continue;
+				}
+				float before = a.mPlayed;
+				a.mPlayed = Math.Max(a.mPlayed, 0f) + Time.deltaTime * a.speed;
+				foreach (string e in a.events.Split(','))
+				{
+					int at = e.IndexOf('@');
+					float t = float.Parse(e.Substring(at + 1), System.Globalization.CultureInfo.InvariantCulture);
+					if (before < t && a.mPlayed >= t)
+						Messages.SendAll(a.mGameObject, e.Substring(0, at).Trim());
+				}
+			}
+		}
 
 		[NonSerialized] List<StateMachineBehaviour> mNamed;
 		[NonSerialized] string mNamedFrom;

@@ -1,13 +1,102 @@
+using System;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
+using System.Text;
 using Xunit;
 
 namespace GameTests
 {
 	using Player = UnityEngine.StandIn.Player;
 
-	/// <summary>Issue 14: battles (rank battle against the bot, with a player online, with a friend, rooms).</summary>
+	/// <summary>
+	/// Issue 14: battles (rank battle against the bot, with a player online, with a friend, rooms).
+	/// A battle between two players needs two game worlds and the engine stand-in is one world a
+	/// process: the test plays Alice and starts the Player program as Bob's phone, on the same server.
+	/// </summary>
 	public class BattleJobTests
 	{
+		/// <summary>The Player program as a second phone: one action a line on its input, as a user types them.</summary>
+		sealed class OtherPhone : IDisposable
+		{
+			readonly Process mProcess;
+			readonly StringBuilder mOut = new StringBuilder();
+			int mShows;
+			bool mOff;
+
+			public OtherPhone(GameHost host, string name)
+			{
+				string dir = Path.Combine(host.DataDir, name);
+				Directory.CreateDirectory(dir);
+				// the Player beside the tests, on their runtime settings and dependency list (which carry the socket client's)
+				ProcessStartInfo info = new ProcessStartInfo("dotnet", "exec --runtimeconfig Game.Tests.runtimeconfig.json --depsfile Game.Tests.deps.json Player.dll")
+				{
+					WorkingDirectory = AppContext.BaseDirectory, RedirectStandardInput = true,
+					RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,
+				};
+				info.Environment["GAME_SERVER"] = host.Server.Url;
+				info.Environment["PLAYER_DATA"] = dir;
+				mProcess = Process.Start(info);
+				mProcess.OutputDataReceived += (o, e) => { lock (mOut) { if (e.Data != null && !e.Data.StartsWith("{")) mOut.AppendLine(e.Data); } };
+				mProcess.BeginOutputReadLine();
+				mProcess.BeginErrorReadLine();
+			}
+
+			/// <summary>Types the lines, then waits until the program has done them (its "show" printed).</summary>
+			public void Do(params string[] lines)
+			{
+				foreach (string line in lines)
+					mProcess.StandardInput.WriteLine(line);
+				mProcess.StandardInput.WriteLine("show");
+				mShows++;
+				Stopwatch watch = Stopwatch.StartNew();
+				while (Shown() < mShows && watch.Elapsed.TotalSeconds < 120 && !mProcess.HasExited)
+					System.Threading.Thread.Sleep(20);
+			}
+
+			int Shown()
+			{
+				lock (mOut) { return mOut.ToString().Split('\n').Count(l => l.StartsWith("scenes:")); }
+			}
+
+			public string Output { get { lock (mOut) { return mOut.ToString(); } } }
+
+			public void NewGuest(string nick)
+			{
+				Do("wait 3", "click CAssetBundlePanel.OnClickBtn_Ok", "wait 20", "toggle CFirstConfirmMold.mpFirstConfirmToggle true",
+					"click CFirstConfirmMold.FirstConfirmChange", "click CFirstConfirmMold.OnClickBtn_Confirm", "wait 1",
+					"click LoginManager.TouchToStart", "wait 2", "click CLoginMold.OnClickBtn_GuestLogin", "wait 2",
+					"type CNameCreateMold.mpNameInputField " + nick, "click CNameCreateMold.OnClickBtn_Nick", "wait 2",
+					"click CNameCreateMold.OnClickBtn_NameConfirm", "wait 10");
+			}
+
+			/// <summary>The phone is switched off (its sockets drop).</summary>
+			public void Dispose()
+			{
+				if (mOff)
+					return;
+				mOff = true;
+				if (!mProcess.HasExited)
+				{
+					mProcess.Kill();
+					mProcess.WaitForExit(5000);
+				}
+				mProcess.Dispose();
+			}
+		}
+
+		/// <summary>Alice's frames and Bob's, in turns, until the condition holds for Alice.</summary>
+		static bool BothRunUntil(OtherPhone bob, Func<bool> cond, float maxSeconds)
+		{
+			for (float t = 0; t < maxSeconds; t += 1f)
+			{
+				if (Player.RunUntil(cond, 1f))
+					return true;
+				bob.Do("wait 1");
+			}
+			return cond();
+		}
+
 		/// <summary>Bob has an account but is not in the lobby; Alice is, in the lobby.</summary>
 		static GameHost AliceWithBobOffline()
 		{
@@ -38,9 +127,8 @@ namespace GameTests
 				Assert.True(host.RunUntilScene("PlayScene", 30f), host.Show());
 				Assert.Equal(4, CGamePlayerMgr.GetInst().mLoginAns.result.info.hp);
 				Assert.Equal((int)GameController.BattleGameMode.RANKBOT, CGamePlayerMgr.GetInst().BattleGameMode);
-				Assert.True(Player.RunUntil(() => GameHost.Active<GameReadySet>() != null, 15f), host.Show());
-				// the end of the "ready, go" animation
-				Player.Click("GameReadySet.DestoryObject");
+				// the mission popup, then "ready, go" starts play
+				Assert.True(Player.RunUntil(() => GameController.action != null && GameController.action.GameState == 0, 20f), host.Show());
 				Assert.True(Player.RunUntil(() => GameHost.Active<RankAndTeamStatus>() != null && RankBattleAi.battleBot != null, 5f), host.Show());
 
 				// Alice makes no move: the bot's hits and the clock decide, and the save tells the result.
@@ -71,6 +159,133 @@ namespace GameTests
 				Player.Wait(15f);
 				Assert.Contains("Main", Player.ActiveScenes);
 				Assert.Null(GameHost.Active<CInvitorNoticePanel>());
+			}
+		}
+
+		/// <summary>Alice (this world) and Bob (the other phone), both new, both in the lobby.</summary>
+		static OtherPhone BobOnline(GameHost host)
+		{
+			OtherPhone bob = new OtherPhone(host, "bob");
+			bob.NewGuest("Bob");
+			host.NewGuestToLobby("Alice");
+			bob.Do("wait 1");
+			return bob;
+		}
+
+		static void SearchFriend(OtherPhone bob, string nick)
+		{
+			Player.Click("MainManager.OnClickMenu_BattleField");
+			Player.Click("CMultiBattleFieldMold.OnClickBtn_FriendBattleMode");
+			Player.Wait(1f);
+			Player.Enter("mpFriendFindPanel.mpFriendNameField", nick);
+			Player.Click("mpFriendFindPanel.OnClick_Search");
+		}
+
+		[Fact]
+		public void FriendBattleWithAWagerIsWonWhenTheFriendLeaves()
+		{
+			using (GameHost host = new GameHost())
+			using (OtherPhone bob = BobOnline(host))
+			{
+				SearchFriend(bob, "Bob");
+				mpFriendFindPanel find = GameHost.Active<mpFriendFindPanel>();
+				// Bob's phone answers the lobby ping; then the invite button replaces the search button
+				Assert.True(BothRunUntil(bob, () => find.mpInviteBtn.gameObject.activeSelf, 10f), host.Show());
+
+				// the second stake (a toggle in the stake group, whose listener keeps the item for the room)
+				CBetingItem stake = find.mpBetItems[1];
+				stake.GetComponent<UnityEngine.UI.Toggle>().isOn = true;
+				stake.OnClick_Toggle();
+				int amount = int.Parse(stake.info_itemAmount);
+				GameServer.World world = host.Server.World;
+				int aliceCoin = world.ByNick("Alice").Coin, bobCoin = world.ByNick("Bob").Coin;
+				Player.Click("mpFriendFindPanel.OnClick_Invite");
+				Player.Wait(2f);
+				bob.Do("wait 2");
+				Assert.Contains("'Alice' 님의", bob.Output);
+				bob.Do("click CBattleInvitedMold.OnClick_AcceptInvite", "wait 1");
+
+				Assert.True(BothRunUntil(bob, () => GameController.action != null && GameController.action.GameState == 0, 50f), host.Show());
+				Assert.Equal("Bob", CGamePlayerMgr.GetInst().mLoginAns.result.info.enemyNickname);
+				bob.Do("wait 2");
+				Player.Wait(2f);
+
+				// Bob's phone goes off in the middle of the game: Alice wins the stake, Bob loses it
+				bob.Dispose();
+				Assert.True(Player.RunUntil(() => GameHost.Active<NetBattleResultUI>() != null, 20f), host.Show());
+				Player.Wait(0.5f);
+				Assert.Equal(1, CGamePlayerMgr.GetInst().mNetWorkBattleGameSave.win);
+				Assert.Equal(aliceCoin + amount, CGamePlayerMgr.GetInst().mLoginAns.result.info.coin);
+				Assert.Equal(bobCoin - amount, world.ByNick("Bob").Coin);
+
+				Player.Click("NetBattleResultUI.goHome");
+				Assert.True(host.RunUntilScene("Main", 30f), host.Show());
+				Assert.True(Player.RunUntil(() => GameHost.Active<CMultiBattleFieldMold>() != null, 5f), host.Show());
+			}
+		}
+
+		/// <summary>Alice starts a rank battle while Bob is in the lobby: the room is made and Bob is invited.</summary>
+		static void RankBattleInvitesBob(GameHost host, OtherPhone bob)
+		{
+			Player.Click("MainManager.OnClickMenu_BattleField");
+			Player.Click("CMultiBattleFieldMold.OnClickBtn_RankingBattleMode");
+			Assert.True(Player.RunUntil(() => Player.VisibleTexts().Contains("Bob"), 10f), host.Show());
+			Player.Click("CMultiRankBattleListPanel.OnClick_GameStart");
+			Assert.True(BothRunUntil(bob, () => NodeGameRoomSocketEmitter.stGameRoomNodeSocketEmitterObj.roomCreate_room != null
+				&& CGamePlayerMgr.GetInst().mRank_RealTime == 1, 15f), host.Show());
+			bob.Do("wait 1");
+			Assert.Contains("'Alice' 님이", bob.Output);
+		}
+
+		[Fact]
+		public void NetworkRankBattleWithAPlayerInTheLobbyEndsOnBothSides()
+		{
+			using (GameHost host = new GameHost())
+			using (OtherPhone bob = BobOnline(host))
+			{
+				RankBattleInvitesBob(host, bob);
+				bob.Do("click CRankBattleInvite.OnClick_AcceptInvite", "wait 1");
+				Assert.True(BothRunUntil(bob, () => GameController.action != null && GameController.action.GameState == 0, 50f), host.Show());
+				Assert.Equal((int)GameController.BattleGameMode.RANKNET, CGamePlayerMgr.GetInst().BattleGameMode);
+				bob.Do("wait 2");
+				Player.Wait(2f);
+
+				// Bob leaves the game: Alice's side reports his health gone and the room ends the game
+				bob.Dispose();
+				Assert.True(Player.RunUntil(() => GameHost.Active<RankBattleResultUI>() != null, 20f), host.Show());
+				Player.Wait(0.5f);
+				Assert.Contains("1020점", Player.VisibleTexts());
+				Assert.Contains("+20", Player.VisibleTexts());
+				Assert.Equal(1020, host.Server.World.ByNick("Alice").NetScore);
+				Assert.Equal(980, host.Server.World.ByNick("Bob").NetScore);
+			}
+		}
+
+		[Fact]
+		public void ARejectedRankInviteSendsTheInviterToTheBotBattle()
+		{
+			using (GameHost host = new GameHost())
+			using (OtherPhone bob = BobOnline(host))
+			{
+				RankBattleInvitesBob(host, bob);
+				bob.Do("click CRankBattleInvite.OnClick_RejectInvite", "wait 1");
+				Assert.True(BothRunUntil(bob, () => Player.ActiveScenes.Contains("PlayScene"), 30f), host.Show());
+				Assert.Equal((int)GameController.BattleGameMode.RANKBOT, CGamePlayerMgr.GetInst().BattleGameMode);
+				Assert.Equal(4, CGamePlayerMgr.GetInst().mLoginAns.result.info.hp);
+			}
+		}
+
+		[Fact]
+		public void AFriendWhoTurnedInvitesOffCannotBeChallenged()
+		{
+			using (GameHost host = new GameHost())
+			using (OtherPhone bob = BobOnline(host))
+			{
+				bob.Do("click MainManager.OnClickBtn_Rate", "wait 1", "click CGameInfo.OnClickBtn_Invite", "wait 1");
+				Assert.Equal(1, host.Server.World.ByNick("Bob").IsOffline);
+				SearchFriend(bob, "Bob");
+				Assert.True(BothRunUntil(bob, () => Player.VisibleTexts().Contains("상대가 접속중이지 않습니다."), 10f), host.Show());
+				Assert.False(GameHost.Active<mpFriendFindPanel>().mpInviteBtn.gameObject.activeSelf);
 			}
 		}
 	}

@@ -110,14 +110,13 @@ namespace GameTests
 
 		/// <summary>
 		/// What a new process starts with: a reset world, the game's web client with no request in
-		/// flight (its own reset), no Facebook test user and no sign-in session.
+		/// flight (its own reset) and no Facebook test user (a sign-in stays with its data folder).
 		/// </summary>
 		static void NewProcess()
 		{
 			Player.Reset();
 			CGameClient.ClientInit();
 			Environment.SetEnvironmentVariable("FB_USER", null);
-			Facebook.Unity.FB.LogOut();
 			SceneTable.Register();
 		}
 

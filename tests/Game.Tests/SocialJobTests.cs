@@ -153,6 +153,26 @@ namespace GameTests
 			}
 		}
 
+		/// <summary>Ann, signed in with Facebook, opens the first level on the map: its popup ranks her and her Facebook friend Ben on that stage.</summary>
+		[Fact]
+		public void StagePopupRanksFacebookFriends()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.NewFacebookUserToLobby("fb200:Ben;fb100:Ann", "Ben");
+				host.SwitchPlayer("ann");
+				host.NewFacebookUserToLobby("fb100:Ann;fb200:Ben", "Ann");
+				Player.Click("MainManager.GameStart", "0");
+				Assert.True(host.RunUntilScene("MapSelectScene", 15f), host.Show());
+				Player.Step(2);
+				Player.Click("CStageObject.OnClickBtn_StartPopup");
+				CStageRank rank = GameHost.Active<CMapSelectScene>().mpMapInfoPopUpMold.mpStageRank;
+				Assert.True(Player.RunUntil(() => rank.mpStageRankList.Count == 2, 10f), host.Show());
+				Assert.Equal(new[] { "Ann", "Ben" }, rank.mpStageRankList.Select(r => r.mpNickText.text).OrderBy(n => n));
+				Assert.Contains("Ben", Player.VisibleTexts());
+			}
+		}
+
 		/// <summary>A guest opening the Facebook ranking gets the warning instead of a list, and its invite button offers the Facebook login.</summary>
 		[Fact]
 		public void GuestFacebookRankingWarnsAndOffersTheLogin()

@@ -1,7 +1,8 @@
 // Stand-in for the Facebook SDK for Unity (Facebook.Unity): a plain sign-in service that prints what
 // it is asked. The setting FB_USER ("id:name[;friendId:friendName...]") names the local test user:
 // with it the login succeeds and the Graph calls answer from that user; without it the login
-// answers with an Error. Callbacks run at once.
+// answers with an Error. Callbacks run at once. As the SDK keeps its access token on the device, the
+// sign-in is kept in PLAYER_DATA/facebook-session until LogOut.
 using System;
 using System.Collections.Generic;
 using System.Text.Encodings.Web;
@@ -13,7 +14,22 @@ namespace Facebook.Unity
 {
     public static class FB
     {
-        private static string mUserId;
+        private static string SessionFile
+        {
+            get { return System.IO.Path.Combine(Settings.DataDir, "facebook-session"); }
+        }
+
+        private static string mUserId
+        {
+            get { return System.IO.File.Exists(SessionFile) ? System.IO.File.ReadAllText(SessionFile) : null; }
+            set
+            {
+                if (value == null)
+                    System.IO.File.Delete(SessionFile);
+                else
+                    System.IO.File.WriteAllText(SessionFile, value);
+            }
+        }
 
         public static bool IsLoggedIn
         {

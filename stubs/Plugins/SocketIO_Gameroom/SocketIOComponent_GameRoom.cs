@@ -1,109 +1,11 @@
 // Stand-in for the Unity socket.io client plug-in (SocketIO_Gameroom.SocketIOComponent_GameRoom, the
-// plug-in's second copy): the game room socket.
-// Connects to url (sent to GAME_SERVER) through SocketIOLink; handlers run in Update on the game's
-// thread, each getting the event's first argument as data. Besides the server's events it raises
-// "open" when the socket opens and "close" when it is lost.
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-
+// plug-in's second copy): the game room socket (see SocketIO.SocketIOBehaviour).
 namespace SocketIO_Gameroom
 {
-    public class SocketIOComponent_GameRoom : MonoBehaviour
+    public class SocketIOComponent_GameRoom : SocketIO.SocketIOBehaviour<SocketIOEvent>
     {
-        public string url = "ws://127.0.0.1:5080/socket.io/?EIO=4&transport=websocket";
-
-        private SocketIO.SocketIOLink mLink;
-        private Dictionary<string, List<Action<SocketIOEvent>>> mHandlers = new Dictionary<string, List<Action<SocketIOEvent>>>();
-
-        private SocketIO.SocketIOLink Link
+        public SocketIOComponent_GameRoom() : base((name, data) => new SocketIOEvent(name, data))
         {
-            get
-            {
-                if (mLink == null)
-                {
-                    mLink = new SocketIO.SocketIOLink("SocketIO " + name);
-                }
-                return mLink;
-            }
-        }
-
-        public bool IsConnected
-        {
-            get { return Link.IsConnected; }
-        }
-
-        // Creates the connection for the current url and connects.
-        public void SocketConnect()
-        {
-            Link.Connect(url);
-        }
-
-        public void Connect()
-        {
-            Link.Connect(url);
-        }
-
-        public void Close()
-        {
-            Link.Close();
-        }
-
-        public void On(string ev, Action<SocketIOEvent> callback)
-        {
-            List<Action<SocketIOEvent>> tList;
-            if (!mHandlers.TryGetValue(ev, out tList))
-            {
-                tList = new List<Action<SocketIOEvent>>();
-                mHandlers[ev] = tList;
-            }
-            tList.Add(callback);
-        }
-
-        public void Emit(string ev)
-        {
-            Link.Emit(ev, null);
-        }
-
-        public void Emit(string ev, string str)
-        {
-            Link.Emit(ev, str);
-        }
-
-        public void Emit(string ev, JSONObject data)
-        {
-            Link.Emit(ev, data == null ? null : data.Node);
-        }
-
-        void Update()
-        {
-            string tName;
-            JSONObject tData;
-            while (Link.TryTake(out tName, out tData))
-            {
-                List<Action<SocketIOEvent>> tList;
-                if (!mHandlers.TryGetValue(tName, out tList))
-                {
-                    continue;
-                }
-                SocketIOEvent tEvent = new SocketIOEvent(tName, tData);
-                foreach (Action<SocketIOEvent> tHandler in tList.ToArray())
-                {
-                    try
-                    {
-                        tHandler(tEvent);
-                    }
-                    catch (Exception ex)
-                    {
-                        Debug.LogError(ex.ToString());
-                    }
-                }
-            }
-        }
-
-        void OnDestroy()
-        {
-            Link.Close();
         }
     }
 }

@@ -1,0 +1,197 @@
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+namespace GameTests
+{
+	using Player = UnityEngine.StandIn.Player;
+
+	/// <summary>
+	/// Issue 13: the event stage (score and time attack) and the mega stage. The board's play is not
+	/// driven here: a game ends through the game's own end-of-game entry (Timer.Win) with the score
+	/// play left in CGamePlayerMgr.
+	/// </summary>
+	public class EventStageJobTests
+	{
+		static bool Shows(string text, float seconds = 10f)
+		{
+			return Player.RunUntil(() => Player.VisibleTexts().Contains(text), seconds);
+		}
+
+		static Member Me(GameHost host, string nick)
+		{
+			lock (host.Server.World.Lock)
+			{
+				return host.Server.World.ByNick(nick);
+			}
+		}
+
+		/// <summary>Ends the game in the PlayScene as a won game with that score.</summary>
+		static void WinWith(GameHost host, float score)
+		{
+			Assert.True(host.RunUntilScene("PlayScene", 30f), host.Show());
+			Assert.True(Player.RunUntil(() => GameHost.Active<Timer>() != null && GameController.action != null, 10f), host.Show());
+			Player.Wait(1f);
+			CGamePlayerMgr.GetInst().mGameScore = score;
+			Player.Click("Timer.Win");
+		}
+
+		/// <summary>From the lobby to the event stage's popup on the map (GameStart(1) opens it by itself).</summary>
+		static void ToEventMap(GameHost host)
+		{
+			Player.Click("MainManager.GameStart", "1");
+			Assert.True(host.RunUntilScene("MapSelectScene", 30f), host.Show());
+			Assert.True(Player.RunUntil(() => GameHost.Active<CMapEventMapInfoMold>() != null
+				&& GameHost.Active<CMapEventMapInfoMold>().mpSelectStagePanel.activeInHierarchy, 10f), host.Show());
+		}
+
+		[Fact]
+		public void EventStageScoreIsSavedAndRankedInTheLobby()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.NewGuestToLobby("Alice");
+				lock (host.Server.World.Lock)
+				{
+					Me(host, "Alice").Phone = "01012345678";
+				}
+				// the lobby's event ranking: dates and an empty list, my row without a score
+				Player.Click("CEventStageMold.OnClickbtn_EventRang");
+				CEventRankMold rank = MainManager.main.mpEventStageMold.mpEventRankMold;
+				Assert.True(Player.RunUntil(() => rank.gameObject.activeInHierarchy && rank.mTimeText.text.Contains("월"), 10f), host.Show());
+				Assert.True(Player.RunUntil(() => rank.mMyRank.mpNoscore.gameObject.activeSelf, 5f), host.Show());
+
+				ToEventMap(host);
+				Player.Click("CMapEventMapInfoMold.OnclickBtn_ScoreStageBtn");
+				Assert.True(Player.RunUntil(() => GameHost.Active<CMapEventMapInfoMold>().mpStartButton.activeInHierarchy, 5f), host.Show());
+				Player.Click("CEventMapInfo.EventGameStart");
+				WinWith(host, 1234f);
+				Assert.True(Player.RunUntil(() => GameHost.Active<WinEventUI>() != null && Me(host, "Alice").EventScore == 1234, 10f), host.Show());
+
+				// a second start: the lobby's ranking lists the score
+				host.SwitchPlayer(null);
+				host.BackToLobby();
+				Player.Click("CEventStageMold.OnClickbtn_EventRang");
+				Assert.True(Shows("1234 점"), host.Show());
+				Assert.Contains("Alice", Player.VisibleTexts());
+			}
+		}
+
+		[Fact]
+		public void EventStageWithoutDetailsAsksForThemFirst()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.NewGuestToLobby("Bora");
+				ToEventMap(host);
+				Player.Click("CMapEventMapInfoMold.OnclickBtn_TimeStageBtn");
+				Player.Click("CEventMapInfo.EventGameStart");
+				Assert.True(Shows("이벤트 참여 정보를 먼저 등록해 주세요."), host.Show());
+				Assert.True(Player.RunUntil(() => GameHost.Active<CEventData>() != null, 5f), host.Show());
+				Assert.Contains("MapSelectScene", Player.ActiveScenes);
+
+				Player.Click("CErrorMsgMold.OnClickBtn_ErrorMsg");
+				Player.Enter("CEventData.inputPhone", "010-2222-3333");
+				Player.Enter("CEventData.inputEmail", "bora@mail.com");
+				Player.Enter("CEventData.mpToggle", "true");
+				Player.Click("CEventData.ChkEventToggle");
+				Assert.True(Player.RunUntil(() => GameHost.Active<CEventData>() == null, 10f), host.Show());
+				Assert.Equal("01022223333", Me(host, "Bora").Phone);
+				Player.Click("CEventMapInfo.EventGameStart");
+				Assert.True(host.RunUntilScene("PlayScene", 30f), host.Show());
+				Assert.Equal(1, PlayerPrefs.GetInt("eventstagemode", 0));
+			}
+		}
+
+		/// <summary>
+		/// A new guest whose collection's last piece was won (the win leaves megastageopen), from the
+		/// lobby's locked mega stage to its planets.
+		/// </summary>
+		static void ToMegaStage(GameHost host, string nick)
+		{
+			host.NewGuestToLobby(nick);
+			Player.Click("MainManager.EnterDralelorStage");
+			Player.Wait(1f);
+			Assert.True(MainManager.main.mpMegaDralelorStageLockPanel.activeSelf, host.Show());
+			Assert.Contains("Main", Player.ActiveScenes);
+			Player.Click("MainManager.MegaStageLockPanel_Close");
+
+			PlayerPrefs.SetInt("megastageopen", 1);
+			host.SwitchPlayer(null);
+			host.BackToLobby();
+			Assert.True(MainManager.main.mpMegaDralelorStageOpenPanel.activeSelf, host.Show());
+			Player.Click("MainManager.CloseMegaDralelorStagePanel");
+			Player.Click("MainManager.EnterDralelorStage");
+			Assert.True(host.RunUntilScene("MegaDralelorStage", 30f), host.Show());
+			Assert.True(Shows("1행성 1등 상품"), host.Show());
+			Player.Wait(1f);
+		}
+
+		[Fact]
+		public void MegaStageIsWonAndItsMasterShown()
+		{
+			using (GameHost host = new GameHost())
+			{
+				ToMegaStage(host, "Mina");
+				Player.Click("PFMegaRankItem.Click_OpenMegaStageInfo");
+				Assert.True(Player.RunUntil(() => GameHost.Active<CPlanetStagePanel>() != null, 5f), host.Show());
+				Assert.True(Shows("순위없음"), host.Show());
+				Player.Click("CPlanetStagePanel.OnGameStartMegaReq");
+				Assert.True(host.RunUntilScene("PlayScene", 30f), host.Show());
+				Assert.True(Player.RunUntil(() => GameController.action != null, 10f), host.Show());
+				Assert.Equal(2, CGamePlayerMgr.GetInst().mGetStageMegaAns.result.eventStage.areaList.Length);
+				Player.Wait(1f);
+				Player.Click("GameController.NextStepMegaStage", "1");		// the planet's second area
+				Assert.Equal(1, GameController.action.missionType);
+				WinWith(host, 5000f);
+				Assert.True(Player.RunUntil(() => GameHost.Active<CMegaWinPanel>() != null, 10f), host.Show());
+				Assert.True(Shows("5000 점"), host.Show());
+				lock (host.Server.World.Lock)
+				{
+					Assert.Equal(5000, Me(host, "Mina").MegaScores[1]);
+				}
+
+				// again on the same planet (it opens by itself), below the record: the title is kept
+				Player.Click("MegaStageResultManager.Click_ReStart");
+				Assert.True(host.RunUntilScene("MegaDralelorStage", 30f), host.Show());
+				Assert.True(Player.RunUntil(() => GameHost.Active<CPlanetStagePanel>() != null, 5f), host.Show());
+				Player.Wait(1f);
+				Player.Click("CPlanetStagePanel.OnGameStartMegaReq");
+				WinWith(host, 3000f);
+				Assert.True(Player.RunUntil(() => GameHost.Active<CMegaWinKeepPanel>() != null, 10f), host.Show());
+				Assert.True(Shows("3000 점") && Shows("5000 점"), host.Show());
+
+				Player.Click("MegaStageResultManager.Click_Home");
+				Assert.True(host.RunUntilScene("MegaDralelorStage", 30f), host.Show());
+				Assert.True(Shows("Mina") && Shows("5000"), host.Show());
+			}
+		}
+
+		[Fact]
+		public void AnotherPlanetNeedsTheFirstOneGivenUp()
+		{
+			using (GameHost host = new GameHost())
+			{
+				ToMegaStage(host, "Nari");
+				lock (host.Server.World.Lock)
+				{
+					Me(host, "Nari").MegaScores[1] = 700;
+				}
+				CMegaDralelorStageManager.megaStageManager.mpCPlanetAreaItem[1].Btn_PlanetStage();	// the second planet
+				Assert.True(Player.RunUntil(() => GameHost.Active<CPlanetStagePanel>() != null, 5f), host.Show());
+				Player.Wait(1f);
+				Player.Click("CPlanetStagePanel.OnGameStartMegaReq");
+				Assert.True(Player.RunUntil(() => GameHost.Active<CPlanetStagePanel>().scoreGiveUpPanel.activeSelf, 5f), host.Show());
+				Assert.Contains("MegaDralelorStage", Player.ActiveScenes);
+
+				Player.Click("CPlanetStagePanel.Button_GiveUpAndStart");
+				Assert.True(host.RunUntilScene("PlayScene", 30f), host.Show());
+				lock (host.Server.World.Lock)
+				{
+					Assert.Empty(Me(host, "Nari").MegaScores);
+					Assert.Equal(2, Me(host, "Nari").MegaArea);
+				}
+			}
+		}
+	}
+}
