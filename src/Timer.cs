@@ -126,9 +126,9 @@ public class Timer : MonoBehaviour
             yield return new WaitForSeconds(1.0f);
             gc.missionclear.SetActive(false);
             gc.stageStep++;
+            isEnd = false;
             gc.NextStepMegaStage(gc.stageStep);
             gc.MegeStageMissionSetting();
-            isEnd = false;
             yield break;
         }
 

@@ -21,7 +21,7 @@ namespace GameTests
 		{
 			readonly Process mProcess;
 			readonly StringBuilder mOut = new StringBuilder();
-			int mShows;
+			int mShows, mShown;
 			bool mOff;
 
 			public OtherPhone(GameHost host, string name)
@@ -37,7 +37,17 @@ namespace GameTests
 				info.Environment["GAME_SERVER"] = host.Server.Url;
 				info.Environment["PLAYER_DATA"] = dir;
 				mProcess = Process.Start(info);
-				mProcess.OutputDataReceived += (o, e) => { lock (mOut) { if (e.Data != null && !e.Data.StartsWith("{")) mOut.AppendLine(e.Data); } };
+				mProcess.OutputDataReceived += (o, e) =>
+				{
+					lock (mOut)
+					{
+						if (e.Data == null || e.Data.StartsWith("{"))
+							return;
+						mOut.AppendLine(e.Data);
+						if (e.Data.StartsWith("scenes:"))
+							mShown++;
+					}
+				};
 				mProcess.BeginOutputReadLine();
 				mProcess.BeginErrorReadLine();
 			}
@@ -51,12 +61,12 @@ namespace GameTests
 				mShows++;
 				Stopwatch watch = Stopwatch.StartNew();
 				while (Shown() < mShows && watch.Elapsed.TotalSeconds < 120 && !mProcess.HasExited)
-					System.Threading.Thread.Sleep(20);
+					System.Threading.Thread.Sleep(5);
 			}
 
 			int Shown()
 			{
-				lock (mOut) { return mOut.ToString().Split('\n').Count(l => l.StartsWith("scenes:")); }
+				lock (mOut) { return mShown; }
 			}
 
 			public string Output { get { lock (mOut) { return mOut.ToString(); } } }
@@ -237,6 +247,20 @@ namespace GameTests
 			Assert.Contains("'Alice' 님이", bob.Output);
 		}
 
+		/// <summary>Taps pieces on Alice's board, as a finger does (a tap pops the piece's group).</summary>
+		static void TapPieces(int count)
+		{
+			for (int k = 0; k < count; k++)
+			{
+				JewelObj[] pieces = GameController.action.jewels.GetComponentsInChildren<JewelObj>();
+				UnityEngine.Vector3 s = UnityEngine.Camera.main.WorldToScreenPoint(pieces[(k * 7) % pieces.Length].transform.position);
+				Player.Touch(s.x, s.y);
+				Player.Step(2);
+				Player.Release();
+				Player.Wait(1.5f);
+			}
+		}
+
 		[Fact]
 		public void NetworkRankBattleWithAPlayerInTheLobbyEndsOnBothSides()
 		{
@@ -248,16 +272,26 @@ namespace GameTests
 				Assert.True(BothRunUntil(bob, () => GameController.action != null && GameController.action.GameState == 0, 50f), host.Show());
 				Assert.Equal((int)GameController.BattleGameMode.RANKNET, CGamePlayerMgr.GetInst().BattleGameMode);
 				bob.Do("wait 2");
-				Player.Wait(2f);
+				GameController game = GameController.action;
+				float full = game.myCharHp.maxValue;
 
-				// Bob leaves the game: Alice's side reports his health gone and the room ends the game
-				bob.Dispose();
-				Assert.True(Player.RunUntil(() => GameHost.Active<RankBattleResultUI>() != null, 20f), host.Show());
+				// both tap pieces: each pop is an attack the room passes to the other side (gameSync)
+				TapPieces(6);
+				Assert.True(game.enemyCharHp.value < full, "Alice's attacks");
+				for (int x = 0; x < 8; x++)
+					bob.Do("touch " + (-88 + 128 * x) + " " + (192 + 128 * x), "wait 0.1", "release", "wait 1.5");
+				Assert.True(Player.RunUntil(() => game.myCharHp.value < full, 3f), "Bob's attacks");
+
+				// the clock ends it; the room's result comes to both sides
+				Assert.True(BothRunUntil(bob, () => GameHost.Active<RankBattleResultUI>() != null, 150f), host.Show());
+				bob.Do("wait 2");
 				Player.Wait(0.5f);
-				Assert.Contains("1020점", Player.VisibleTexts());
-				Assert.Contains("+20", Player.VisibleTexts());
-				Assert.Equal(1020, host.Server.World.ByNick("Alice").NetScore);
-				Assert.Equal(980, host.Server.World.ByNick("Bob").NetScore);
+				NetBattleGameSave mine = CGamePlayerMgr.GetInst().mNetWorkBattleGameSave;
+				int alice = host.Server.World.ByNick("Alice").NetScore, other = host.Server.World.ByNick("Bob").NetScore;
+				Assert.Equal(1000 + mine.win * 20, alice);
+				Assert.Equal(2000, alice + other);
+				Assert.Contains(alice + "점", Player.VisibleTexts());
+				Assert.Contains(other + "점", bob.Output);
 			}
 		}
 

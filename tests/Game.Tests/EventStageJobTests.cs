@@ -164,6 +164,8 @@ namespace GameTests
 				Player.Click("MegaStageResultManager.Click_Home");
 				Assert.True(host.RunUntilScene("MegaDralelorStage", 30f), host.Show());
 				Assert.True(Shows("Mina") && Shows("5000"), host.Show());
+				Player.Click("CMegaDralelorStageManager.OnClickBtn_Home");
+				Assert.True(host.RunUntilScene("Main", 30f), host.Show());
 			}
 		}
 

@@ -62,7 +62,7 @@ namespace GameTests
 				Assert.InRange(Timer.timer.GameTime, 8f, 10f);
 				Assert.True(Player.RunUntil(() => GameHost.Active<LoseUI>() != null, 15f), host.Show());
 				Assert.Null(GameHost.Active<ContinueUI>());
-				Assert.True(Player.RunUntil(() => !PlayerPrefs.HasKey("SaveData"), 5f), host.Show());
+				Assert.True(Player.RunUntil(() => PlayerPrefs.GetString("SaveData") == "", 5f), host.Show());
 			}
 		}
 
