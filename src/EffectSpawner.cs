@@ -75,6 +75,13 @@ public class EffectSpawner : MonoBehaviour
         effect = this;
     }
 
+    // 캐릭터와 몬스터의 상태 처리기 준비 (공격, 피격 애니메이션)
+    void Start()
+    {
+        mpCharacter.Create();
+        MonsterClone.Create();
+    }
+
     #region 미션 게이지
     /// <summary>
     /// Escape gauge (mission 0): amount more.

@@ -29,7 +29,8 @@ using UnityEngine;
  * Obstacle cells (CellType 2-4) are the obstacle mission's count (GameController.CellNotEmpty).
  *
  * Battles play the map of eventStage.stage with missionType 5 (online) or 6 (rank) and the
- * real kind in eventStage.type; a mega stage takes the area fields of areaList[0].
+ * real kind in eventStage.type; a mega stage takes the area fields of areaList[0] (an area
+ * gravity of 0 keeps the map's).
  */
 
 /// <summary>
@@ -111,7 +112,8 @@ public class GribManager : MonoBehaviour
             gc.mission_time_moving = area.time;
             gc.hp_time = area.hp;
             gc.hp_egg = area.cnt;
-            blockFlow = area.gravity;
+            if (area.gravity != 0)
+                blockFlow = area.gravity;
             blockType = area.blockType;
         }
 

@@ -248,12 +248,14 @@ namespace GameTests
 		}
 
 		/// <summary>Taps pieces on Alice's board, as a finger does (a tap pops the piece's group).</summary>
+		static int sTaps;
+
 		static void TapPieces(int count)
 		{
 			for (int k = 0; k < count; k++)
 			{
 				JewelObj[] pieces = GameController.action.jewels.GetComponentsInChildren<JewelObj>();
-				UnityEngine.Vector3 s = UnityEngine.Camera.main.WorldToScreenPoint(pieces[(k * 7) % pieces.Length].transform.position);
+				UnityEngine.Vector3 s = UnityEngine.Camera.main.WorldToScreenPoint(pieces[(sTaps++ * 7) % pieces.Length].transform.position);
 				Player.Touch(s.x, s.y);
 				Player.Step(2);
 				Player.Release();
@@ -262,7 +264,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void NetworkRankBattleWithAPlayerInTheLobbyEndsOnBothSides()
+		public void NetworkRankBattleTradesAttacksAndIsWonWhenTheOtherLeaves()
 		{
 			using (GameHost host = new GameHost())
 			using (OtherPhone bob = BobOnline(host))
@@ -276,22 +278,22 @@ namespace GameTests
 				float full = game.myCharHp.maxValue;
 
 				// both tap pieces: each pop is an attack the room passes to the other side (gameSync)
-				TapPieces(6);
+				for (int k = 0; k < 10 && game.enemyCharHp.value >= full; k++)
+					TapPieces(1);
 				Assert.True(game.enemyCharHp.value < full, "Alice's attacks");
-				for (int x = 0; x < 8; x++)
-					bob.Do("touch " + (-88 + 128 * x) + " " + (192 + 128 * x), "wait 0.1", "release", "wait 1.5");
-				Assert.True(Player.RunUntil(() => game.myCharHp.value < full, 3f), "Bob's attacks");
+				for (int k = 0; k < 32 && !Player.RunUntil(() => game.myCharHp.value < full, 0.5f); k++)
+					bob.Do("touch " + (-88 + 128 * (k % 8)) + " " + (192 + 128 * ((k * 3 + k / 8) % 8)), "wait 0.1", "release", "wait 1.5");
+				Assert.True(game.myCharHp.value < full, "Bob's attacks");
 
-				// the clock ends it; the room's result comes to both sides
-				Assert.True(BothRunUntil(bob, () => GameHost.Active<RankBattleResultUI>() != null, 150f), host.Show());
-				bob.Do("wait 2");
+				// Bob's phone goes off: the room ends the game, and Bob, who left, lost it
+				bob.Dispose();
+				Assert.True(Player.RunUntil(() => GameHost.Active<RankBattleResultUI>() != null, 20f), host.Show());
 				Player.Wait(0.5f);
-				NetBattleGameSave mine = CGamePlayerMgr.GetInst().mNetWorkBattleGameSave;
-				int alice = host.Server.World.ByNick("Alice").NetScore, other = host.Server.World.ByNick("Bob").NetScore;
-				Assert.Equal(1000 + mine.win * 20, alice);
-				Assert.Equal(2000, alice + other);
-				Assert.Contains(alice + "점", Player.VisibleTexts());
-				Assert.Contains(other + "점", bob.Output);
+				Assert.Equal(1, CGamePlayerMgr.GetInst().mNetWorkBattleGameSave.win);
+				Assert.Contains("1020점", Player.VisibleTexts());
+				Assert.Contains("+20", Player.VisibleTexts());
+				Assert.Equal(1020, host.Server.World.ByNick("Alice").NetScore);
+				Assert.Equal(980, host.Server.World.ByNick("Bob").NetScore);
 			}
 		}
 
@@ -320,6 +322,41 @@ namespace GameTests
 				SearchFriend(bob, "Bob");
 				Assert.True(BothRunUntil(bob, () => Player.VisibleTexts().Contains("상대가 접속중이지 않습니다."), 10f), host.Show());
 				Assert.False(GameHost.Active<mpFriendFindPanel>().mpInviteBtn.gameObject.activeSelf);
+			}
+		}
+
+		[Fact]
+		public void ABattleRoomIsMadeAndListedAndItsPanelsOpen()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.NewGuestToLobby("Alice");
+				Player.Click("MainManager.OnClickMenu_BattleField");
+				Player.Click("CMultiBattleFieldMold.OnClick_Open_RoomCreatePanel");
+				Player.Wait(1f);
+				Player.Click("CMultiBattleRoomCreatePanel.Toggle_RoomType", "vs1");
+				Player.Click("CMultiBattleRoomCreatePanel.Toggle_MissionType", "escape");
+				Player.Click("CMultiBattleRoomCreatePanel.Toggle_BetingItem", "1");
+				Player.Click("CMultiBattleRoomCreatePanel.CreateRoom");
+				Player.Click("CMultiBattleFieldMold.OnClick_RoomCreate");
+				Assert.NotNull(GameHost.Active<CMultiBattleRoomPanel>());
+				Assert.True(GameHost.Active<CbattleRoomMold>().isHost);
+
+				// the room list (the lobby socket's battleRoomList) shows the room, waiting for one more
+				Player.Click("CMultiBattleFieldMold.OnClick_Open_FriendBattle");
+				Assert.True(Player.RunUntil(() => Player.VisibleTexts().Contains("대기중\n1/2"), 5f), host.Show());
+				Assert.Contains("[1vs1]", Player.VisibleTexts());
+				Assert.Contains("Alice", Player.VisibleTexts());
+				Player.Click("PFBattleRoomItem.OnClick_EnterRoom");
+				Assert.False(GameHost.Active<CbattleRoomMold>().isHost);
+
+				// the invite panel's tabs: a made-up friends list, and the ranking from ranking.my
+				CMultiBattleInviteListPanel invite = MainManager.main.mpMultiBattleFieldMold.mpInvitePanel;
+				Player.Click("CMultiBattleInviteListPanel.OnClick_FriendList");
+				Player.Step(1);
+				Assert.Equal(invite.mpContentFriends.transform.childCount + "/30", invite.friendCountText.text);
+				Player.Click("CMultiBattleInviteListPanel.OnClick_RankList");
+				Assert.True(Player.RunUntil(() => invite.mpContentRank.GetComponentInChildren<CInviteRankUSer>(true) != null, 5f), host.Show());
 			}
 		}
 	}

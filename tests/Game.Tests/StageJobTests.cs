@@ -32,6 +32,88 @@ namespace GameTests
 			Player.Step(2);
 		}
 
+		/// <summary>
+		/// One move as a player reads the board: a special piece or a group of three or more of a
+		/// colour is pressed and released; else two neighbours that would line up three are
+		/// swapped by a drag. False when the board offers neither.
+		/// </summary>
+		static bool PlayOneMove()
+		{
+			JewelObj[,] g = JewelSpawner.spawn.JewelGribScript;
+			int[,] b = new int[8, 8];
+			for (int x = 0; x < 8; x++)
+				for (int y = 0; y < 8; y++)
+					b[x, y] = g[x, y] == null ? -1 : g[x, y].jewel.JewelType;
+			for (int x = 0; x < 8; x++)
+				for (int y = 0; y < 8; y++)
+					if (b[x, y] == (int)JewelObj.JewelType.GAMESET || (b[x, y] >= 0 && b[x, y] < 6 && Group(b, x, y) >= 3))
+					{
+						Press(g[x, y], null);
+						return true;
+					}
+			for (int x = 0; x < 8; x++)
+				for (int y = 0; y < 8; y++)
+					for (int d = 0; d < 2; d++)
+					{
+						int x2 = x + 1 - d, y2 = y + d;
+						if (x2 > 7 || y2 > 7 || b[x, y] < 0 || b[x, y] > 5 || b[x2, y2] < 0 || b[x2, y2] > 5 || b[x, y] == b[x2, y2])
+							continue;
+						int[,] s = (int[,])b.Clone();
+						s[x, y] = b[x2, y2];
+						s[x2, y2] = b[x, y];
+						if (Line(s, x, y) || Line(s, x2, y2))
+						{
+							Press(g[x, y], g[x2, y2]);
+							return true;
+						}
+					}
+			return false;
+		}
+
+		static int Group(int[,] b, int x, int y)
+		{
+			bool[,] seen = new bool[8, 8];
+			System.Collections.Generic.Stack<(int, int)> todo = new System.Collections.Generic.Stack<(int, int)>();
+			todo.Push((x, y));
+			int n = 0;
+			while (todo.Count > 0)
+			{
+				(int cx, int cy) = todo.Pop();
+				if (cx < 0 || cy < 0 || cx > 7 || cy > 7 || seen[cx, cy] || b[cx, cy] != b[x, y])
+					continue;
+				seen[cx, cy] = true;
+				n++;
+				todo.Push((cx + 1, cy)); todo.Push((cx - 1, cy)); todo.Push((cx, cy + 1)); todo.Push((cx, cy - 1));
+			}
+			return n;
+		}
+
+		static bool Line(int[,] b, int x, int y)
+		{
+			int h = 1, v = 1;
+			for (int i = x - 1; i >= 0 && b[i, y] == b[x, y]; i--) h++;
+			for (int i = x + 1; i < 8 && b[i, y] == b[x, y]; i++) h++;
+			for (int i = y - 1; i >= 0 && b[x, i] == b[x, y]; i--) v++;
+			for (int i = y + 1; i < 8 && b[x, i] == b[x, y]; i++) v++;
+			return h >= 3 || v >= 3;
+		}
+
+		/// <summary>A finger on the piece (and dragged onto the other one), then lifted; the board settles.</summary>
+		static void Press(JewelObj piece, JewelObj onto)
+		{
+			Vector3 s = Camera.main.WorldToScreenPoint(piece.transform.position);
+			Player.Touch(s.x, s.y);
+			Player.Step(2);
+			if (onto != null)
+			{
+				Vector3 e = Camera.main.WorldToScreenPoint(onto.transform.position);
+				Player.Drag(e.x, e.y);
+				Player.Step(2);
+			}
+			Player.Release();
+			Player.Wait(1.5f);
+		}
+
 		/// <summary>The first level's start from the map, until the board's clock runs.</summary>
 		static void StartFirstLevel(GameHost host)
 		{
@@ -40,6 +122,100 @@ namespace GameTests
 			Player.Click("CMapInfoPopUpMold.OnClickBtn_GameStart");
 			Assert.True(host.RunUntilScene("PlayScene", 20f), host.Show());
 			Assert.True(Player.RunUntil(() => GameController.action.GameState == (int)GAMESTATE.GAMING, 20f), host.Show());
+		}
+
+		internal static bool PlayOneMoveForProbe() { return PlayOneMove(); }
+
+		/// <summary>Moves until the stage is over (or maxMoves).</summary>
+		static void PlayUntilOver(int maxMoves)
+		{
+			for (int i = 0; i < maxMoves && GameController.action.GameState == (int)GAMESTATE.GAMING; i++)
+			{
+				if (!PlayOneMove())
+					Player.Wait(0.5f);
+			}
+		}
+
+		/// <summary>
+		/// Job 2: the board opens with its mission popup; a press on a group pops it (score and the
+		/// escape gauge move); Escape pauses the clock and resumes it; the in-game shop opens on
+		/// the gem tab and closes.
+		/// </summary>
+		[Fact]
+		public void TheStageIsPlayedByTouchesWithPauseAndShop()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.NewGuestToLobby("Rosa");
+				ToMap(host);
+				Player.Click("CStageObject.OnClickBtn_StartPopup");
+				Player.Click("CMapInfoPopUpMold.OnClickBtn_GameStart");
+				Assert.True(host.RunUntilScene("PlayScene", 20f), host.Show());
+				GameController game = GameController.action;
+				Assert.True(Player.RunUntil(() => game.missionPopup.activeInHierarchy, 10f), host.Show());
+				Assert.True(game.missionPopup.transform.GetChild(1).GetChild(0).gameObject.activeSelf);
+				Assert.True(Player.RunUntil(() => game.GameState == (int)GAMESTATE.GAMING, 20f), host.Show());
+				Assert.False(game.missionPopup.activeInHierarchy);
+
+				// (the first touch of the first level closes its how-to-play hint)
+				for (int i = 0; i < 3 && CGamePlayerMgr.GetInst().mGameScore == 0; i++)
+					Assert.True(PlayOneMove());
+				Assert.True(CGamePlayerMgr.GetInst().mGameScore > 0);
+				Assert.True(EffectSpawner.effect.CageHp.value > 0);
+
+				Player.Key(KeyCode.Escape);
+				Player.Step(2);
+				Assert.Equal((int)GAMESTATE.PAUSE, game.GameState);
+				float left = Timer.timer.GameTime;
+				Player.Wait(3f);
+				Assert.Equal(left, Timer.timer.GameTime);
+				Player.Key(KeyCode.Escape);
+				Player.Step(2);
+				Assert.Equal((int)GAMESTATE.GAMING, game.GameState);
+				Player.Wait(2f);
+				Assert.True(Timer.timer.GameTime < left);
+
+				Player.Click("CShopMold.OnClickBtn_ShopOpen", "2");
+				Assert.True(Player.RunUntil(() => Shows("11,000"), 3f), host.Show());
+				Player.Click("CShopMold.OnClickBtn_ShopClose");
+				Assert.True(Player.RunUntil(() => !Shows("11,000"), 3f), host.Show());
+			}
+		}
+
+		/// <summary>
+		/// Job 3: the first level played to its end wins: WinUI saves it (score, stars, best record,
+		/// coins, experience, the first-clear gift); the server opens level 2; after a restart the
+		/// map shows level 1 with its stars and level 2 open.
+		/// </summary>
+		[Fact]
+		public void AWonStageIsSavedAndTheNextLevelOpensAfterARestart()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.NewGuestToLobby("Sara");
+				StartFirstLevel(host);
+				PlayUntilOver(40);
+				Assert.True(Player.RunUntil(() => GameHost.Active<WinUI>() != null, 30f), host.Show());
+				Member me = Me(host, "Sara");
+				Assert.True(Player.RunUntil(() => me.ChallengeLevel == 2 && PlayerPrefs.GetString("SaveData") == "", 10f), host.Show());
+				int score = (int)CGamePlayerMgr.GetInst().mGameScore;
+				Assert.Equal(score, me.Score[0]);
+				Assert.InRange(me.Star[0], 1, 3);
+				Assert.True(Player.RunUntil(() => GameHost.Active<WinUI>().firstGift.activeSelf, 15f), host.Show());
+				Assert.True(Shows(score.ToString()) && Shows("+20exp") && Shows("200"), host.Show());
+				Player.Click("WinUI.CloseFirstClearGiftPanel");
+				Assert.False(GameHost.Active<WinUI>().firstGift.activeSelf);
+
+				host.SwitchPlayer(null);
+				host.BackToLobby();
+				ToMap(host);
+				CStage first = GameHost.Active<CMapSelectScene>().mpMapSelectMold.mpStageArray[0];
+				Assert.Equal(0, first.mpStageObject[1].mIsLock);
+				Assert.Equal(1, first.mpStageObject[2].mIsLock);
+				Assert.Equal(me.Star[0], CGamePlayerMgr.GetInst().mLoginAns.result.info.mapDataList[0].star);
+				Player.Click("CStageObject.OnClickBtn_StartPopup");
+				Assert.True(Shows(score.ToString("#,##0")), host.Show());
+			}
 		}
 
 		/// <summary>

@@ -237,7 +237,7 @@ namespace UnityEngine.StandIn
 			Mouse();
 			sAfterUpdate = true;
 			Each("Update");
-			//Animator.TickEvents();
+			Animator.TickEvents();
 			MonoBehaviour.PumpInvokes();
 			Coroutine.Pump(false);
 			Each("LateUpdate");
