@@ -31,6 +31,7 @@ public class Timer : MonoBehaviour
     public GameObject WinPanel;
     public GameObject LosePanel;
     public GameObject WinEventPanel;
+    public TEST_Timer mpPlayTime;   // counts the play's seconds: the time-attack record
     public GameObject LoseEventPanel;
     public GameObject RankBattleResultPanel;
     public GameObject NetBattleResultPanel;
@@ -341,7 +342,11 @@ public class Timer : MonoBehaviour
         if (gc.inGameMode == (int)GameController.GameMode.STAGE)
             WinPanel.SetActive(true);
         else if (gc.inGameMode == (int)GameController.GameMode.EVENTSTAGE)
+        {
+            // The time-attack record; WinEventUI.Start saves it, so it is set before the panel opens.
+            WinEventPanel.GetComponent<WinEventUI>().eventTimeScore = mpPlayTime.timer;
             WinEventPanel.SetActive(true);
+        }
         else if (gc.inGameMode == (int)GameController.GameMode.MEGASTAGE)
             MegaStageResult.SetResult(1, gc.missionType);
         else
