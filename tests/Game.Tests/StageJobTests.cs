@@ -44,13 +44,16 @@ namespace GameTests
 			for (int x = 0; x < 8; x++)
 				for (int y = 0; y < 8; y++)
 					b[x, y] = g[x, y] == null ? -1 : g[x, y].jewel.JewelType;
-			for (int x = 0; x < 8; x++)
-				for (int y = 0; y < 8; y++)
-					if (b[x, y] == (int)JewelObj.JewelType.GAMESET || (b[x, y] >= 0 && b[x, y] < 6 && Group(b, x, y) >= 3))
-					{
-						Press(g[x, y], null);
-						return true;
-					}
+			// a group under an egg first (the egg falls toward the bottom row)
+			for (int pass = 0; pass < 2; pass++)
+				for (int x = 0; x < 8; x++)
+					for (int y = 0; y < 8; y++)
+						if (b[x, y] == (int)JewelObj.JewelType.GAMESET || (b[x, y] >= 0 && b[x, y] < 6 && Group(b, x, y) >= 3
+							&& (pass == 1 || Enumerable.Range(y + 1, 7 - y).Any(e => b[x, e] == (int)JewelObj.JewelType.STAR))))
+						{
+							Press(g[x, y], null);
+							return true;
+						}
 			for (int x = 0; x < 8; x++)
 				for (int y = 0; y < 8; y++)
 					for (int d = 0; d < 2; d++)
@@ -124,8 +127,6 @@ namespace GameTests
 			Assert.True(Player.RunUntil(() => GameController.action.GameState == (int)GAMESTATE.GAMING, 20f), host.Show());
 		}
 
-		internal static bool PlayOneMoveForProbe() { return PlayOneMove(); }
-
 		/// <summary>Moves until the stage is over (or maxMoves).</summary>
 		static void PlayUntilOver(int maxMoves)
 		{
@@ -157,9 +158,7 @@ namespace GameTests
 				Assert.True(Player.RunUntil(() => game.GameState == (int)GAMESTATE.GAMING, 20f), host.Show());
 				Assert.False(game.missionPopup.activeInHierarchy);
 
-				// (the first touch of the first level closes its how-to-play hint)
-				for (int i = 0; i < 3 && CGamePlayerMgr.GetInst().mGameScore == 0; i++)
-					Assert.True(PlayOneMove());
+				Assert.True(PlayOneMove());
 				Assert.True(CGamePlayerMgr.GetInst().mGameScore > 0);
 				Assert.True(EffectSpawner.effect.CageHp.value > 0);
 
@@ -231,7 +230,7 @@ namespace GameTests
 				host.NewGuestToLobby("Pia");
 				StartFirstLevel(host);
 				Assert.True(Player.RunUntil(() => GameHost.Active<ContinueUI>() != null, 120f), host.Show());
-				Assert.True(Shows("제한시간 10초 추가") && Shows("50"), host.Show());
+				Assert.True(Player.RunUntil(() => Shows("제한시간 10초 추가") && Shows("50"), 1f), host.Show());
 				Player.Click("Timer.ContinueCash");
 				Assert.True(Player.RunUntil(() => GameHost.Active<ContinueUI>() == null, 5f), host.Show());
 				Assert.Equal(40, Me(host, "Pia").CashPoint);
