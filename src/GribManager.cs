@@ -157,6 +157,8 @@ public class GribManager : MonoBehaviour
         }
 
         yield return new WaitForSeconds(0.5f);
+        // 장착 스킬의 조준 패널 준비 (SkillController.Create, 스테이지 표의 랜덤 스킬 포함)
+        SkillController.skillController.Create();
         gc.MissionSetup();
     }
 

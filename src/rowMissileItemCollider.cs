@@ -90,7 +90,7 @@ public class rowMissileItemCollider : MonoBehaviour
             parent.SetActive(false);
 
             // 스킬 사용횟수 갱신
-            if (CGamePlayerMgr.GetInst().mEventType == 1)
+            if (CGamePlayerMgr.GetInst().mEventType == 0)
             {
                 // A non-zero mIsDralelorSkillSlot uses up that slot instead of skill 2001's count.
                 if (CGamePlayerMgr.GetInst().mIsDralelorSkillSlot == 0)

@@ -139,8 +139,8 @@ namespace GameTests
 
 		/// <summary>
 		/// Job 2: the board opens with its mission popup; a press on a group pops it (score and the
-		/// escape gauge move); Escape pauses the clock and resumes it; the in-game shop opens on
-		/// the gem tab and closes.
+		/// escape gauge move); Escape pauses the clock and resumes it; the bottom bar's row missile
+		/// is aimed and fired (one fewer left); the in-game shop opens on the gem tab and closes.
 		/// </summary>
 		[Fact]
 		public void TheStageIsPlayedByTouchesWithPauseAndShop()
@@ -173,6 +173,28 @@ namespace GameTests
 				Assert.Equal((int)GAMESTATE.GAMING, game.GameState);
 				Player.Wait(2f);
 				Assert.True(Timer.timer.GameTime < left);
+
+				// the bottom bar's first skill (the row missile): its aim dragged onto a row, then fired
+				int missiles = CGamePlayerMgr.GetInst().mDICSkill[2001].mCount;
+				Player.Wait(1f);
+				Player.Click("CSkill_InGame.OnClickBtn_Skill_InGame");
+				Player.Step(2);
+				rowMissileItemCollider aim = GameHost.Active<rowMissileItemCollider>();
+				Assert.NotNull(aim);
+				Vector3 from = Camera.main.WorldToScreenPoint(aim.transform.position);
+				Vector3 to = Camera.main.WorldToScreenPoint(JewelSpawner.spawn.JewelGribScript[3, 4].transform.position);
+				Player.Touch(from.x, from.y);
+				Player.Step(2);
+				Player.Drag(to.x, to.y);
+				Player.Step(2);
+				Player.Release();
+				Player.Step(2);
+				float gauge = EffectSpawner.effect.CageHp.value;
+				Player.Click("rowMissileItemCollider.buttonClick");
+				Assert.True(Player.RunUntil(() => GameHost.Active<rowMissileItemCollider>() == null, 5f), host.Show());
+				Assert.Equal(gauge + 16, EffectSpawner.effect.CageHp.value);
+				Assert.Equal(missiles - 1, CGamePlayerMgr.GetInst().mDICSkill[2001].mCount);
+				Player.Wait(2f);
 
 				Player.Click("CShopMold.OnClickBtn_ShopOpen", "2");
 				Assert.True(Player.RunUntil(() => Shows("11,000"), 3f), host.Show());
