@@ -7,9 +7,9 @@ namespace GameTests
 	using Player = UnityEngine.StandIn.Player;
 
 	/// <summary>
-	/// Issue 13: the event stage (score and time attack) and the mega stage. The board's play is not
-	/// driven here: a game ends through the game's own end-of-game entry (Timer.Win) with the score
-	/// play left in CGamePlayerMgr.
+	/// Issue 13: the event stage (score and time attack) and the mega stage. The event stage's board
+	/// is played by touches; the mega stage's game ends through the game's own end-of-game entry
+	/// (Timer.Win) with the score play left in CGamePlayerMgr.
 	/// </summary>
 	public class EventStageJobTests
 	{
@@ -34,6 +34,18 @@ namespace GameTests
 			Player.Wait(1f);
 			CGamePlayerMgr.GetInst().mGameScore = score;
 			Player.Click("Timer.Win");
+		}
+
+		/// <summary>The board played by touches until the game is over.</summary>
+		static void PlayByTouches(GameHost host)
+		{
+			Assert.True(host.RunUntilScene("PlayScene", 30f), host.Show());
+			Assert.True(Player.RunUntil(() => GameController.action != null && GameController.action.GameState == (int)GAMESTATE.GAMING, 20f), host.Show());
+			for (int i = 0; i < 200 && GameController.action.GameState == (int)GAMESTATE.GAMING; i++)
+			{
+				if (!StageJobTests.PlayOneMove())
+					Player.Wait(0.5f);
+			}
 		}
 
 		/// <summary>From the lobby to the event stage's popup on the map (GameStart(1) opens it by itself).</summary>
@@ -65,14 +77,17 @@ namespace GameTests
 				Player.Click("CMapEventMapInfoMold.OnclickBtn_ScoreStageBtn");
 				Assert.True(Player.RunUntil(() => GameHost.Active<CMapEventMapInfoMold>().mpStartButton.activeInHierarchy, 5f), host.Show());
 				Player.Click("CEventMapInfo.EventGameStart");
-				WinWith(host, 1234f);
-				Assert.True(Player.RunUntil(() => GameHost.Active<WinEventUI>() != null && Me(host, "Alice").EventScore == 1234, 10f), host.Show());
+				PlayByTouches(host);
+				Assert.True(Player.RunUntil(() => GameHost.Active<WinEventUI>() != null, 30f), host.Show());
+				int score = (int)CGamePlayerMgr.GetInst().mGameScore;
+				Assert.True(score > 0, host.Show());
+				Assert.True(Player.RunUntil(() => Me(host, "Alice").EventScore == score, 10f), score + " " + host.Show());
 
 				// a second start: the lobby's ranking lists the score
 				host.SwitchPlayer(null);
 				host.BackToLobby();
 				Player.Click("CEventStageMold.OnClickbtn_EventRang");
-				Assert.True(Shows("1234 점"), host.Show());
+				Assert.True(Shows(score + " 점"), host.Show());
 				Assert.Contains("Alice", Player.VisibleTexts());
 			}
 		}

@@ -37,7 +37,7 @@ namespace GameTests
 		/// colour is pressed and released; else two neighbours that would line up three are
 		/// swapped by a drag. False when the board offers neither.
 		/// </summary>
-		static bool PlayOneMove()
+		internal static bool PlayOneMove()
 		{
 			JewelObj[,] g = JewelSpawner.spawn.JewelGribScript;
 			int[,] b = new int[8, 8];
