@@ -4,7 +4,8 @@
 // trigger leaves the current state: at the next frame each behaviour hears OnStateExit, so code that
 // waits for an animation to end goes on. Animation events: `events` names the clip's events,
 // "Method@seconds" comma-separated; each is sent to the scripts on the object that many seconds of
-// game time after the animator starts playing (each time it is enabled on an active object).
+// game time after the animator starts playing (each time it is enabled on an active object);
+// "Trigger:Method@seconds" is an event of the clip a trigger leads to, sent that long after SetTrigger.
 using System;
 using System.Collections.Generic;
 using UnityEngine.StandIn;
@@ -18,6 +19,8 @@ namespace UnityEngine
 		public string events = "";
 
 		[NonSerialized] float mPlayed = -1f;
+		[NonSerialized] string mTrigger;
+		[NonSerialized] float mSinceTrigger = -1f;
 		static readonly List<WeakReference<Animator>> sAll = new List<WeakReference<Animator>>();
 
 		public Animator() { sAll.Add(new WeakReference<Animator>(this)); }
@@ -35,14 +38,17 @@ namespace UnityEngine
 					a.mPlayed = -1f;
 					continue;
 				}
-				float before = a.mPlayed;
+				float before = a.mPlayed, beforeTrigger = a.mSinceTrigger;
 				a.mPlayed = Math.Max(a.mPlayed, 0f) + Time.deltaTime * a.speed;
+				if (a.mSinceTrigger >= 0f)
+					a.mSinceTrigger += Time.deltaTime * a.speed;
 				foreach (string e in a.events.Split(','))
 				{
-					int at = e.IndexOf('@');
+					int at = e.IndexOf('@'), colon = e.IndexOf(':');
 					float t = float.Parse(e.Substring(at + 1), System.Globalization.CultureInfo.InvariantCulture);
-					if (before < t && a.mPlayed >= t)
-						Messages.SendAll(a.mGameObject, e.Substring(0, at).Trim());
+					if (colon < 0 ? before < t && a.mPlayed >= t
+						: e.Substring(0, colon).Trim() == a.mTrigger && beforeTrigger < t && a.mSinceTrigger >= t)
+						Messages.SendAll(a.mGameObject, e.Substring(colon + 1, at - colon - 1).Trim());
 				}
 			}
 		}
@@ -57,6 +63,8 @@ namespace UnityEngine
 			{
 				if (this == null || !isActiveAndEnabled)
 					return;
+				mTrigger = name;
+				mSinceTrigger = 0f;
 				foreach (StateMachineBehaviour b in Behaviours())
 					b.OnStateExit(this, new AnimatorStateInfo(), 0);
 			});

@@ -381,5 +381,46 @@ namespace GameTests
 				Assert.Equal(new[] { "MapSelectScene" }, Player.ActiveScenes.ToArray());
 			}
 		}
+
+		/// <summary>
+		/// Issue 6: level 10's table row (obstacleType 1) sends a black cloud over the board; each
+		/// touch counts it down; at zero it gives the bonus power once and its clip removes it.
+		/// </summary>
+		[Fact]
+		public void LevelTensBlackCloudIsTouchedDown()
+		{
+			using (GameHost host = new GameHost())
+			{
+				host.NewGuestToLobby("Rita");
+				lock (host.Server.World.Lock)
+				{
+					Me(host, "Rita").ChallengeLevel = 10;
+				}
+				host.SwitchPlayer(null);
+				host.BackToLobby();
+				ToMap(host);
+				Player.Click("CStageObject#10.OnClickBtn_StartPopup");
+				Player.Click("CMapInfoPopUpMold.OnClickBtn_GameStart");
+				Assert.True(host.RunUntilScene("PlayScene", 20f), host.Show());
+				Assert.Equal(10, GameController.action.lv);
+				ObstacleTouch cloud = null;
+				Assert.True(Player.RunUntil(() => (cloud = GameHost.Active<ObstacleTouch>()) != null, 20f), host.Show());
+				Assert.Equal(10, cloud.touchCnt);
+				Assert.Same(cloud.transform.parent.gameObject, cloud.Pobj);
+				int bonus = GameController.action.finishBlocks.Count;
+				for (int i = 0; i < 10; i++)
+				{
+					Vector3 s = Camera.main.WorldToScreenPoint(cloud.transform.position);
+					Player.Touch(s.x, s.y);
+					Player.Step(1);
+					Player.Release();
+					Player.Step(1);
+				}
+				Assert.Equal(0, cloud.touchCnt);
+				Assert.Equal(bonus + 1, GameController.action.finishBlocks.Count);
+				GameObject root = cloud.Pobj;
+				Assert.True(Player.RunUntil(() => root == null, 2f), host.Show());
+			}
+		}
 	}
 }
