@@ -153,11 +153,20 @@ namespace GameTests
 				Assert.True(Shows("순위없음"), host.Show());
 				Player.Click("CPlanetStagePanel.OnGameStartMegaReq");
 				Assert.True(host.RunUntilScene("PlayScene", 30f), host.Show());
-				Assert.True(Player.RunUntil(() => GameController.action != null, 10f), host.Show());
+				Assert.True(Player.RunUntil(() => GameController.action != null && GameController.action.GameState == (int)GAMESTATE.GAMING, 20f), host.Show());
 				Assert.Equal(2, CGamePlayerMgr.GetInst().mGetStageMegaAns.result.eventStage.areaList.Length);
-				Player.Wait(1f);
-				Player.Click("GameController.NextStepMegaStage", "1");		// the planet's second area
+				Assert.Equal(0, GameController.action.missionType);
+				// the first area's escape gauge filled by touches opens the planet's second area: the
+				// obstacles left on the board
+				for (int i = 0; i < 80 && GameController.action.stageStep == 0; i++)
+				{
+					if (!StageJobTests.PlayOneMove())
+						Player.Wait(0.5f);
+				}
+				Assert.Equal(1, GameController.action.stageStep);
 				Assert.Equal(1, GameController.action.missionType);
+				Assert.True(GameController.action.CellNotEmpty > 0);
+				Assert.Equal((int)GAMESTATE.GAMING, GameController.action.GameState);
 				WinWith(host, 5000f);
 				Assert.True(Player.RunUntil(() => GameHost.Active<CMegaWinPanel>() != null, 10f), host.Show());
 				Assert.True(Shows("5000 점"), host.Show());

@@ -11,7 +11,7 @@ namespace GameTests
 	/// <summary>Issue 12: the stage map, starting and playing a stage, its result and the continue offer.</summary>
 	public class StageJobTests
 	{
-		static Member Me(GameHost host, string nick)
+		internal static Member Me(GameHost host, string nick)
 		{
 			lock (host.Server.World.Lock)
 			{
@@ -37,39 +37,70 @@ namespace GameTests
 		/// colour is pressed and released; else two neighbours that would line up three are
 		/// swapped by a drag. False when the board offers neither.
 		/// </summary>
-		internal static bool PlayOneMove()
+		internal static bool PlayOneMove(bool aimedOnly = false)
 		{
 			JewelObj[,] g = JewelSpawner.spawn.JewelGribScript;
 			int[,] b = new int[8, 8];
 			for (int x = 0; x < 8; x++)
 				for (int y = 0; y < 8; y++)
 					b[x, y] = g[x, y] == null ? -1 : g[x, y].jewel.JewelType;
-			// a group under an egg first (the egg falls toward the bottom row)
-			for (int pass = 0; pass < 2; pass++)
+			// where the mission is first (under the egg, which falls toward the bottom row, and at
+			// the obstacles): a group there is pressed, else a swap lines three up there; then anywhere
+			for (int pass = 0; pass < (aimedOnly ? 1 : 2); pass++)
+			{
+				// the biggest group (big chains leave bonus pieces)
+				int best = 2, bx = 0, by = 0;
 				for (int x = 0; x < 8; x++)
 					for (int y = 0; y < 8; y++)
-						if (b[x, y] == (int)JewelObj.JewelType.GAMESET || (b[x, y] >= 0 && b[x, y] < 6 && Group(b, x, y) >= 3
-							&& (pass == 1 || Enumerable.Range(y + 1, 7 - y).Any(e => b[x, e] == (int)JewelObj.JewelType.STAR))))
-						{
-							Press(g[x, y], null);
-							return true;
-						}
-			for (int x = 0; x < 8; x++)
-				for (int y = 0; y < 8; y++)
-					for (int d = 0; d < 2; d++)
 					{
-						int x2 = x + 1 - d, y2 = y + d;
-						if (x2 > 7 || y2 > 7 || b[x, y] < 0 || b[x, y] > 5 || b[x2, y2] < 0 || b[x2, y2] > 5 || b[x, y] == b[x2, y2])
-							continue;
-						int[,] s = (int[,])b.Clone();
-						s[x, y] = b[x2, y2];
-						s[x2, y2] = b[x, y];
-						if (Line(s, x, y) || Line(s, x2, y2))
+						int n = b[x, y] == (int)JewelObj.JewelType.GAMESET ? 99 : b[x, y] >= 0 && b[x, y] < 6 && (pass == 1 || Aimed(b, x, y)) ? Group(b, x, y) : 0;
+						if (n > best)
 						{
-							Press(g[x, y], g[x2, y2]);
-							return true;
+							best = n;
+							bx = x;
+							by = y;
 						}
 					}
+				if (best > 2)
+				{
+					Press(g[bx, by], null);
+					return true;
+				}
+				for (int x = 0; x < 8; x++)
+					for (int y = 0; y < 8; y++)
+						for (int d = 0; d < 2; d++)
+						{
+							int x2 = x + 1 - d, y2 = y + d;
+							if (x2 > 7 || y2 > 7 || b[x, y] < 0 || b[x, y] > 5 || b[x2, y2] < 0 || b[x2, y2] > 5 || b[x, y] == b[x2, y2])
+								continue;
+							int[,] s = (int[,])b.Clone();
+							s[x, y] = b[x2, y2];
+							s[x2, y2] = b[x, y];
+							if ((Line(s, x, y) || Line(s, x2, y2)) && (pass == 1 || AimedGroup(s)))
+							{
+								Press(g[x, y], g[x2, y2]);
+								return true;
+							}
+						}
+			}
+			return false;
+		}
+
+		/// <summary>Under the egg, or on or beside an obstacle or a locked or crystal cell.</summary>
+		static bool Aimed(int[,] b, int x, int y)
+		{
+			CellObj[,] c = GribManager.cell.GribCellObj;
+			return Enumerable.Range(y + 1, 7 - y).Any(e => b[x, e] == (int)JewelObj.JewelType.STAR)
+				|| new[] { (x, y), (x - 1, y), (x + 1, y), (x, y - 1), (x, y + 1) }.Any(p => p.Item1 >= 0 && p.Item2 >= 0 && p.Item1 < 8 && p.Item2 < 8
+					&& c[p.Item1, p.Item2] != null && (c[p.Item1, p.Item2].cell.CellType > 1 || c[p.Item1, p.Item2].cell.CellEffect > 0));
+		}
+
+		static bool AimedGroup(int[,] b)
+		{
+			for (int x = 0; x < 8; x++)
+				for (int y = 0; y < 8; y++)
+					if (b[x, y] >= 0 && b[x, y] < 6 && Aimed(b, x, y) && Group(b, x, y) >= 3)
+						return true;
 			return false;
 		}
 
@@ -91,7 +122,7 @@ namespace GameTests
 			return n;
 		}
 
-		static bool Line(int[,] b, int x, int y)
+		internal static bool Line(int[,] b, int x, int y)
 		{
 			int h = 1, v = 1;
 			for (int i = x - 1; i >= 0 && b[i, y] == b[x, y]; i--) h++;
@@ -102,7 +133,7 @@ namespace GameTests
 		}
 
 		/// <summary>A finger on the piece (and dragged onto the other one), then lifted; the board settles.</summary>
-		static void Press(JewelObj piece, JewelObj onto)
+		internal static void Press(JewelObj piece, JewelObj onto)
 		{
 			Vector3 s = Camera.main.WorldToScreenPoint(piece.transform.position);
 			Player.Touch(s.x, s.y);
@@ -117,6 +148,23 @@ namespace GameTests
 			Player.Wait(1.5f);
 		}
 
+		/// <summary>The bottom bar's first skill (the row missile): its aim dragged onto piece's row.</summary>
+		static void AimRowMissile(JewelObj piece)
+		{
+			Player.Click("CSkill_InGame.OnClickBtn_Skill_InGame");
+			Player.Step(2);
+			rowMissileItemCollider aim = GameHost.Active<rowMissileItemCollider>();
+			Assert.NotNull(aim);
+			Vector3 from = Camera.main.WorldToScreenPoint(aim.transform.position);
+			Vector3 to = Camera.main.WorldToScreenPoint(piece.transform.position);
+			Player.Touch(from.x, from.y);
+			Player.Step(2);
+			Player.Drag(to.x, to.y);
+			Player.Step(2);
+			Player.Release();
+			Player.Step(2);
+		}
+
 		/// <summary>The first level's start from the map, until the board's clock runs.</summary>
 		static void StartFirstLevel(GameHost host)
 		{
@@ -127,8 +175,31 @@ namespace GameTests
 			Assert.True(Player.RunUntil(() => GameController.action.GameState == (int)GAMESTATE.GAMING, 20f), host.Show());
 		}
 
+		/// <summary>
+		/// A new guest whose map the server has opened up to level (as after winning the ones
+		/// before), from the lobby to that level's board, until its clock runs (or only until the
+		/// scene is up).
+		/// </summary>
+		internal static GameController StartLevel(GameHost host, string nick, int level, bool untilPlay = true)
+		{
+			host.NewGuestToLobby(nick);
+			lock (host.Server.World.Lock)
+			{
+				Me(host, nick).ChallengeLevel = level;
+			}
+			host.SwitchPlayer(null);
+			host.BackToLobby();
+			ToMap(host);
+			Player.Click("CStageObject#" + level + ".OnClickBtn_StartPopup");
+			Player.Click("CMapInfoPopUpMold.OnClickBtn_GameStart");
+			Assert.True(host.RunUntilScene("PlayScene", 20f), host.Show());
+			Assert.Equal(level, GameController.action.lv);
+			Assert.True(!untilPlay || Player.RunUntil(() => GameController.action.GameState == (int)GAMESTATE.GAMING, 20f), host.Show());
+			return GameController.action;
+		}
+
 		/// <summary>Moves until the stage is over (or maxMoves).</summary>
-		static void PlayUntilOver(int maxMoves)
+		internal static void PlayUntilOver(int maxMoves)
 		{
 			for (int i = 0; i < maxMoves && GameController.action.GameState == (int)GAMESTATE.GAMING; i++)
 			{
@@ -177,18 +248,7 @@ namespace GameTests
 				// the bottom bar's first skill (the row missile): its aim dragged onto a row, then fired
 				int missiles = CGamePlayerMgr.GetInst().mDICSkill[2001].mCount;
 				Player.Wait(1f);
-				Player.Click("CSkill_InGame.OnClickBtn_Skill_InGame");
-				Player.Step(2);
-				rowMissileItemCollider aim = GameHost.Active<rowMissileItemCollider>();
-				Assert.NotNull(aim);
-				Vector3 from = Camera.main.WorldToScreenPoint(aim.transform.position);
-				Vector3 to = Camera.main.WorldToScreenPoint(JewelSpawner.spawn.JewelGribScript[3, 4].transform.position);
-				Player.Touch(from.x, from.y);
-				Player.Step(2);
-				Player.Drag(to.x, to.y);
-				Player.Step(2);
-				Player.Release();
-				Player.Step(2);
+				AimRowMissile(JewelSpawner.spawn.JewelGribScript[3, 4]);
 				float gauge = EffectSpawner.effect.CageHp.value;
 				Player.Click("rowMissileItemCollider.buttonClick");
 				Assert.True(Player.RunUntil(() => GameHost.Active<rowMissileItemCollider>() == null, 5f), host.Show());
@@ -383,6 +443,48 @@ namespace GameTests
 		}
 
 		/// <summary>
+		/// Issue 5, the egg mission (level 3, two eggs, 25 swaps): pieces popped or swapped away
+		/// under the egg let it fall; when the last piece under it can't be lined up, the row
+		/// missile clears the bottom row. Each egg that reaches the bottom is counted and the next
+		/// one appears at the top; with none left the stage is won.
+		/// </summary>
+		[Fact]
+		public void TheEggStageIsWonWhenBothEggsReachTheBottom()
+		{
+			using (GameHost host = new GameHost())
+			{
+				GameController game = StartLevel(host, "Edda", 3);
+				Assert.Equal(2, game.missionType);
+				Assert.Equal(2, game.hp_egg);
+				Assert.Equal(7, (int)game.JewelStar.jewel.JewelPosition.y);
+				JewelObj first = game.JewelStar;
+				for (int i = 0; i < 80 && game.GameState == (int)GAMESTATE.GAMING; i++)
+				{
+					if (PlayOneMove(true))
+						continue;
+					if (game.JewelStar && (int)game.JewelStar.jewel.JewelPosition.y == 1)
+					{
+						int x = (int)game.JewelStar.jewel.JewelPosition.x == 2 ? 3 : 2;
+						AimRowMissile(JewelSpawner.spawn.JewelGribScript[x, 0]);
+						Player.Click("rowMissileItemCollider.buttonClick");
+						Player.Wait(3f);
+					}
+					else if (!PlayOneMove())
+						Player.Wait(0.5f);
+					if (game.hp_egg == 1 && first != null)
+					{
+						Assert.True(first == null);
+						Assert.True(Player.RunUntil(() => game.JewelStar, 2f), host.Show());
+						first = null;
+					}
+				}
+				Assert.Equal(0, game.hp_egg);
+				Assert.True(Player.RunUntil(() => GameHost.Active<WinUI>() != null, 30f), host.Show());
+				Assert.True(Player.RunUntil(() => Me(host, "Edda").ChallengeLevel == 4, 10f), host.Show());
+			}
+		}
+
+		/// <summary>
 		/// Issue 6: level 10's table row (obstacleType 1) sends a black cloud over the board; each
 		/// touch counts it down; at zero it gives the bonus power once and its clip removes it.
 		/// </summary>
@@ -391,18 +493,7 @@ namespace GameTests
 		{
 			using (GameHost host = new GameHost())
 			{
-				host.NewGuestToLobby("Rita");
-				lock (host.Server.World.Lock)
-				{
-					Me(host, "Rita").ChallengeLevel = 10;
-				}
-				host.SwitchPlayer(null);
-				host.BackToLobby();
-				ToMap(host);
-				Player.Click("CStageObject#10.OnClickBtn_StartPopup");
-				Player.Click("CMapInfoPopUpMold.OnClickBtn_GameStart");
-				Assert.True(host.RunUntilScene("PlayScene", 20f), host.Show());
-				Assert.Equal(10, GameController.action.lv);
+				StartLevel(host, "Rita", 10, false);
 				ObstacleTouch cloud = null;
 				Assert.True(Player.RunUntil(() => (cloud = GameHost.Active<ObstacleTouch>()) != null, 20f), host.Show());
 				Assert.Equal(10, cloud.touchCnt);
