@@ -196,19 +196,11 @@ namespace GameTests
 			using (GameHost host = new GameHost())
 			{
 				host.NewGuestToLobby("Alice");
-				List<string> lines = new List<string>();
-				Action<string> listen = lines.Add;
-				Player.Output += listen;
-				try
-				{
-					Player.Click("OfferWallManager.Button_OpenOfferWall");
-					Assert.True(Player.RunUntil(() => lines.Any(l => l.Contains("getClientPendingRewardItems")), 5f), string.Join("\n", lines));
-					Assert.Contains(lines, l => l.Contains("openOfferwall"));
-				}
-				finally
-				{
-					Player.Output -= listen;
-				}
+				List<string> lines = host.Printed;
+				lines.Clear();
+				Player.Click("OfferWallManager.Button_OpenOfferWall");
+				Assert.True(Player.RunUntil(() => lines.Any(l => l.Contains("getClientPendingRewardItems")), 5f), string.Join("\n", lines));
+				Assert.Contains(lines, l => l.Contains("openOfferwall"));
 			}
 		}
 
@@ -218,25 +210,17 @@ namespace GameTests
 			using (GameHost host = new GameHost())
 			{
 				host.NewGuestToLobby("Alice");
-				List<string> lines = new List<string>();
-				Action<string> listen = lines.Add;
-				Player.Output += listen;
-				try
-				{
-					Player.Click("GeneralSharing.AndroidShare");
-					string url = GameHost.Active<GeneralSharing>().url;
-					Assert.Contains(lines, l => l.Contains("putExtra") && l.Contains(url));
-					Assert.Contains(lines, l => l.Contains("startActivity"));
+				List<string> lines = host.Printed;
+				lines.Clear();
+				Player.Click("GeneralSharing.AndroidShare");
+				string url = GameHost.Active<GeneralSharing>().url;
+				Assert.Contains(lines, l => l.Contains("putExtra") && l.Contains(url));
+				Assert.Contains(lines, l => l.Contains("startActivity"));
 
-					Player.Click("CWinListMold.OnClickbtn_FeedShare");
-					Player.Wait(0.5f);
-					int id = CGamePlayerMgr.GetInst().mLoginAns.result.info.id;
-					Assert.Contains(lines, l => l.Contains("FeedShare") && l.Contains("/terms/winner?zone=z1&pid=" + id));
-				}
-				finally
-				{
-					Player.Output -= listen;
-				}
+				Player.Click("CWinListMold.OnClickbtn_FeedShare");
+				Player.Wait(0.5f);
+				int id = CGamePlayerMgr.GetInst().mLoginAns.result.info.id;
+				Assert.Contains(lines, l => l.Contains("FeedShare") && l.Contains("/terms/winner?zone=z1&pid=" + id));
 			}
 		}
 
@@ -246,41 +230,33 @@ namespace GameTests
 			using (GameHost host = new GameHost())
 			{
 				host.NewGuestToLobby("Alice");
-				List<string> lines = new List<string>();
-				Action<string> listen = lines.Add;
-				Player.Output += listen;
-				try
-				{
-					Player.Click("MainManager.ClickOption");
-					Assert.True(MainManager.main.optionMenu.activeSelf);
-					Player.Click("MainManager.OnClickBtn_Rate");
-					CGameInfo info = GameHost.Active<CGameInfo>();
-					bool pushOff = info.mpPushOff.gameObject.activeSelf, inviteOff = info.mpInviteOff.gameObject.activeSelf;
-					Player.Click("CGameInfo.OnClickBtn_Push");
-					Player.Click("CGameInfo.OnClickBtn_Invite");
-					Assert.True(Player.RunUntil(() => info.mpPushOff.gameObject.activeSelf != pushOff && info.mpInviteOff.gameObject.activeSelf != inviteOff, 10f), host.Show());
+				List<string> lines = host.Printed;
+				lines.Clear();
+				Player.Click("MainManager.ClickOption");
+				Assert.True(MainManager.main.optionMenu.activeSelf);
+				Player.Click("MainManager.OnClickBtn_Rate");
+				CGameInfo info = GameHost.Active<CGameInfo>();
+				bool pushOff = info.mpPushOff.gameObject.activeSelf, inviteOff = info.mpInviteOff.gameObject.activeSelf;
+				Player.Click("CGameInfo.OnClickBtn_Push");
+				Player.Click("CGameInfo.OnClickBtn_Invite");
+				Assert.True(Player.RunUntil(() => info.mpPushOff.gameObject.activeSelf != pushOff && info.mpInviteOff.gameObject.activeSelf != inviteOff, 10f), host.Show());
 
-					Player.Click("CGameInfo.OnClickBtn_CafeMove");
-					Assert.Contains(lines, l => l.Contains("/terms/cafe"));
-					Player.Click("CGameInfo.OnClickBtn_PlayEXView");
-					Assert.Equal(0, GameHost.Active<TutorialManager>().currentPageNum);
-					Player.Click("TutorialManager.Next");
-					Assert.Equal(1, GameHost.Active<TutorialManager>().currentPageNum);
-					Player.Click("TutorialManager.Close");
+				Player.Click("CGameInfo.OnClickBtn_CafeMove");
+				Assert.Contains(lines, l => l.Contains("/terms/cafe"));
+				Player.Click("CGameInfo.OnClickBtn_PlayEXView");
+				Assert.Equal(0, GameHost.Active<TutorialManager>().currentPageNum);
+				Player.Click("TutorialManager.Next");
+				Assert.Equal(1, GameHost.Active<TutorialManager>().currentPageNum);
+				Player.Click("TutorialManager.Close");
 
-					Player.Click("SoundController.SoundOnOff");
-					Player.Click("MusicController.MusicOnOff");
-					Assert.Equal(1, PlayerPrefs.GetInt("SOUND"));
-					Assert.Equal(1, PlayerPrefs.GetInt("MUSIC"));
-					Assert.True(SoundController.Sound.audiosource.mute);
-					Assert.True(MusicController.Music.audiosource.mute);
-					Player.Click("SoundController.SoundOnOff");
-					Assert.False(SoundController.Sound.audiosource.mute);
-				}
-				finally
-				{
-					Player.Output -= listen;
-				}
+				Player.Click("SoundController.SoundOnOff");
+				Player.Click("MusicController.MusicOnOff");
+				Assert.Equal(1, PlayerPrefs.GetInt("SOUND"));
+				Assert.Equal(1, PlayerPrefs.GetInt("MUSIC"));
+				Assert.True(SoundController.Sound.audiosource.mute);
+				Assert.True(MusicController.Music.audiosource.mute);
+				Player.Click("SoundController.SoundOnOff");
+				Assert.False(SoundController.Sound.audiosource.mute);
 			}
 		}
 	}

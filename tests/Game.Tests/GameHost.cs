@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using GameServer;
 using PlayerHost;
@@ -17,6 +18,10 @@ namespace GameTests
 		public ServerHandle Server { get; private set; }
 		public string DataDir { get; private set; }
 
+		/// <summary>What the game prints (Debug.Log, the URLs it opens, its quit) while the host lives.</summary>
+		public List<string> Printed { get; } = new List<string>();
+		readonly Action<string> print;
+
 		public GameHost() : this(null, null)
 		{
 		}
@@ -31,6 +36,8 @@ namespace GameTests
 			Environment.SetEnvironmentVariable("GAME_SERVER", Server.Url);
 			Environment.SetEnvironmentVariable("PLAYER_DATA", DataDir);
 			NewProcess();
+			print = Printed.Add;
+			Player.Output += print;
 		}
 
 		/// <summary>Starts the game at its first scene, as the Unity player does.</summary>
@@ -154,6 +161,7 @@ namespace GameTests
 
 		public void Dispose()
 		{
+			Player.Output -= print;
 			Stop();
 			try
 			{

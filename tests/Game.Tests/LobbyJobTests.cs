@@ -34,32 +34,25 @@ namespace GameTests
 		{
 			using (GameHost host = new GameHost())
 			{
-				List<string> lines = new List<string>();
-				Player.Output += lines.Add;
-				try
-				{
-					host.NewGuestToLobby("Amy");
-					Assert.NotNull(GameHost.Active<CEventPopupPanel>());
-					Assert.Null(GameHost.Active<CFirstPatchMold>());
-					Player.Click("CEventPopupPanel.OnClickbtn_url");
-					Assert.Contains(lines, l => l.StartsWith("[OpenURL] ") && l.EndsWith("/terms/event"));
-					Player.Click("CEventPopupPanel.OnClickbtn_TodayClose");
-					Assert.True(Player.RunUntil(() => GameHost.Active<CFirstPatchMold>() != null, 5f), host.Show());
-					Assert.True(Shows("1.0 업데이트 안내"), host.Show());
-					Player.Click("CFirstPatchMold.Close");
-					Assert.True(Player.RunUntil(() => GameHost.Active<CNoticeEventMold>() != null && GameHost.Active<CFirstPatchMold>() == null, 5f), host.Show());
+				List<string> lines = host.Printed;
+				lines.Clear();
+				host.NewGuestToLobby("Amy");
+				Assert.NotNull(GameHost.Active<CEventPopupPanel>());
+				Assert.Null(GameHost.Active<CFirstPatchMold>());
+				Player.Click("CEventPopupPanel.OnClickbtn_url");
+				Assert.Contains(lines, l => l.StartsWith("[OpenURL] ") && l.EndsWith("/terms/event"));
+				Player.Click("CEventPopupPanel.OnClickbtn_TodayClose");
+				Assert.True(Player.RunUntil(() => GameHost.Active<CFirstPatchMold>() != null, 5f), host.Show());
+				Assert.True(Shows("1.0 업데이트 안내"), host.Show());
+				Player.Click("CFirstPatchMold.Close");
+				Assert.True(Player.RunUntil(() => GameHost.Active<CNoticeEventMold>() != null && GameHost.Active<CFirstPatchMold>() == null, 5f), host.Show());
 
-					// the next start the same day: the pop-up hidden for today and the patch notice seen
-					host.SwitchPlayer(null);
-					host.BackToLobby();
-					Player.Wait(1f);
-					Assert.Null(GameHost.Active<CEventPopupPanel>());
-					Assert.Null(GameHost.Active<CFirstPatchMold>());
-				}
-				finally
-				{
-					Player.Output -= lines.Add;
-				}
+				// the next start the same day: the pop-up hidden for today and the patch notice seen
+				host.SwitchPlayer(null);
+				host.BackToLobby();
+				Player.Wait(1f);
+				Assert.Null(GameHost.Active<CEventPopupPanel>());
+				Assert.Null(GameHost.Active<CFirstPatchMold>());
 			}
 		}
 
@@ -162,45 +155,38 @@ namespace GameTests
 		{
 			using (GameHost host = new GameHost())
 			{
-				List<string> lines = new List<string>();
-				Player.Output += lines.Add;
-				try
-				{
-					host.NewGuestToLobby("Eve");
-					Player.Click("CEventPopupPanel.OnClickbtn_TodayClose");
-					Player.Wait(0.5f);
-					Player.Click("CFirstPatchMold.Close");
-					Player.Wait(1f);
-					Player.Click("MainManager.NoticeOpen");
-					Player.Wait(0.5f);
-					Assert.Equal(0f, MainManager.main.NoticePanel.transform.position.x, 2);
-					Assert.True(Shows("2026-12-01") && Shows("<color=#67FF2BFF>새 스테이지가 추가되었습니다</color>"), host.Show());
-					Player.Click("CPatchContent.OnClickBtn_Link");
-					Assert.Contains("[OpenURL] " + host.Server.Url + "/terms/patch1", lines);
+				List<string> lines = host.Printed;
+				lines.Clear();
+				host.NewGuestToLobby("Eve");
+				Player.Click("CEventPopupPanel.OnClickbtn_TodayClose");
+				Player.Wait(0.5f);
+				Player.Click("CFirstPatchMold.Close");
+				Player.Wait(1f);
+				Player.Click("MainManager.NoticeOpen");
+				Player.Wait(0.5f);
+				Assert.Equal(0f, MainManager.main.NoticePanel.transform.position.x, 2);
+				Assert.True(Shows("2026-12-01") && Shows("<color=#67FF2BFF>새 스테이지가 추가되었습니다</color>"), host.Show());
+				Player.Click("CPatchContent.OnClickBtn_Link");
+				Assert.Contains("[OpenURL] " + host.Server.Url + "/terms/patch1", lines);
 
-					Player.Click("CNoticeEventMold.OnClickBtn_NoticeEvent");
-					Assert.True(Player.RunUntil(() => UnityEngine.Object.FindObjectOfType<CEventContent>() != null, 5f), host.Show());
-					Player.Click("CEventContent.OnClickBtn_Link");
-					Assert.Contains("[OpenURL] " + host.Server.Url + "/terms/notice1", lines);
-					CEventContent popupRow = MainManager.main.mpNoticeEventMold.mpNoticeEventContent.GetComponentsInChildren<CEventContent>().First(r => r.id == 2);
-					popupRow.OnClickBtn_Link();
-					Assert.NotNull(GameHost.Active<CEventPopupPanel>());
-					Player.Click("CEventPopupPanel.OnClickbtn_Close");
+				Player.Click("CNoticeEventMold.OnClickBtn_NoticeEvent");
+				Assert.True(Player.RunUntil(() => UnityEngine.Object.FindObjectOfType<CEventContent>() != null, 5f), host.Show());
+				Player.Click("CEventContent.OnClickBtn_Link");
+				Assert.Contains("[OpenURL] " + host.Server.Url + "/terms/notice1", lines);
+				CEventContent popupRow = MainManager.main.mpNoticeEventMold.mpNoticeEventContent.GetComponentsInChildren<CEventContent>().First(r => r.id == 2);
+				popupRow.OnClickBtn_Link();
+				Assert.NotNull(GameHost.Active<CEventPopupPanel>());
+				Player.Click("CEventPopupPanel.OnClickbtn_Close");
 
-					Player.Click("CNoticeEventMold.OnClickBtn_ToDayEnd");
-					Assert.True(Player.RunUntil(() => GameHost.Active<CNoticeEventMold>() == null, 3f), host.Show());
-					// the next starts the same day (the first pays the daily check): the window stays out of view
-					host.SwitchPlayer(null);
-					host.BackToLobby();
-					host.SwitchPlayer(null);
-					host.BackToLobby();
-					Player.Wait(2f);
-					Assert.Equal(-7.2f, MainManager.main.NoticePanel.transform.position.x, 2);
-				}
-				finally
-				{
-					Player.Output -= lines.Add;
-				}
+				Player.Click("CNoticeEventMold.OnClickBtn_ToDayEnd");
+				Assert.True(Player.RunUntil(() => GameHost.Active<CNoticeEventMold>() == null, 3f), host.Show());
+				// the next starts the same day (the first pays the daily check): the window stays out of view
+				host.SwitchPlayer(null);
+				host.BackToLobby();
+				host.SwitchPlayer(null);
+				host.BackToLobby();
+				Player.Wait(2f);
+				Assert.Equal(-7.2f, MainManager.main.NoticePanel.transform.position.x, 2);
 			}
 		}
 

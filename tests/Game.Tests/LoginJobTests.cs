@@ -50,32 +50,24 @@ namespace GameTests
 		{
 			using (GameHost host = new GameHost())
 			{
-				List<string> lines = new List<string>();
-				Action<string> log = lines.Add;
-				Player.Output += log;
-				try
-				{
-					ToTerms(host);
-					Player.Click("CFirstConfirmMold.OnClickBtn_DetailView");
-					Assert.Contains(lines, l => l.Contains("OpenURL") && l.Contains(host.Server.Url + "/terms/terms"));
+				List<string> lines = host.Printed;
+				lines.Clear();
+				ToTerms(host);
+				Player.Click("CFirstConfirmMold.OnClickBtn_DetailView");
+				Assert.Contains(lines, l => l.Contains("OpenURL") && l.Contains(host.Server.Url + "/terms/terms"));
 
-					// Confirm without the tick: the terms stay, no start button.
-					Player.Click("CFirstConfirmMold.OnClickBtn_Confirm");
-					Player.Wait(1f);
-					Assert.NotNull(GameHost.Active<CFirstConfirmMold>());
-					Assert.Null(GameHost.Active<CStartButton>());
+				// Confirm without the tick: the terms stay, no start button.
+				Player.Click("CFirstConfirmMold.OnClickBtn_Confirm");
+				Player.Wait(1f);
+				Assert.NotNull(GameHost.Active<CFirstConfirmMold>());
+				Assert.Null(GameHost.Active<CStartButton>());
 
-					Player.Enter("CFirstConfirmMold.mpFirstConfirmToggle", "true");
-					Player.Click("CFirstConfirmMold.FirstConfirmChange");
-					Player.Click("CFirstConfirmMold.OnClickBtn_Confirm");
-					Player.Wait(1f);
-					Assert.Null(GameHost.Active<CFirstConfirmMold>());
-					Assert.NotNull(GameHost.Active<CStartButton>());
-				}
-				finally
-				{
-					Player.Output -= log;
-				}
+				Player.Enter("CFirstConfirmMold.mpFirstConfirmToggle", "true");
+				Player.Click("CFirstConfirmMold.FirstConfirmChange");
+				Player.Click("CFirstConfirmMold.OnClickBtn_Confirm");
+				Player.Wait(1f);
+				Assert.Null(GameHost.Active<CFirstConfirmMold>());
+				Assert.NotNull(GameHost.Active<CStartButton>());
 			}
 		}
 

@@ -138,17 +138,10 @@ namespace GameTests
 				Assert.True(Player.RunUntil(() => ben.mpTimeObject.activeSelf, 10f), host.Show());
 				Assert.Equal(gifts + 1, host.Server.World.ByNick("Ben").Gifts.Count);
 
-				List<string> lines = new List<string>();
-				Player.Output += lines.Add;
-				try
-				{
-					Player.Click("MainManager.FriendListOpen");
-					Player.Click("CFriendsListMold.OnClickbtn_AppRequest");
-				}
-				finally
-				{
-					Player.Output -= lines.Add;
-				}
+				List<string> lines = host.Printed;
+				lines.Clear();
+				Player.Click("MainManager.FriendListOpen");
+				Player.Click("CFriendsListMold.OnClickbtn_AppRequest");
 				Assert.Contains(lines, l => l.Contains("[Facebook] AppRequest"));
 			}
 		}
@@ -226,16 +219,9 @@ namespace GameTests
 				CPFWinListMy row = GameHost.Active<CWinListMyPanel>().mpPFWinListMy[0];
 				Assert.Equal("상품권", row.mpEventText.text);
 				Assert.Equal("발송", row.mpSmsStatus.text);
-				List<string> lines = new List<string>();
-				Player.Output += lines.Add;
-				try
-				{
-					Player.Click("CWinListMold.OnClickbtn_FeedShare");
-				}
-				finally
-				{
-					Player.Output -= lines.Add;
-				}
+				List<string> lines = host.Printed;
+				lines.Clear();
+				Player.Click("CWinListMold.OnClickbtn_FeedShare");
 				Assert.Contains(lines, l => l.Contains("FeedShare") && l.Contains("pid=" + bob.Id));
 			}
 		}
