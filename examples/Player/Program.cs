@@ -92,9 +92,18 @@ namespace PlayerHost
 				case "show":
 					Console.WriteLine(Player.Show());
 					break;
+				case "sprites":
+					foreach (string sprite in Player.VisibleSprites())
+					{
+						if (words.Count < 2 || sprite.StartsWith(words[1]))
+						{
+							Console.WriteLine("  " + sprite);
+						}
+					}
+					break;
 				default:
 					Console.WriteLine("unknown action: " + words[0]
-						+ " (click Type.Method [args...] | type Type.field TEXT | toggle Type.field true|false | touch X Y | drag X Y | release | key NAME | wait SECONDS | show | quit)");
+						+ " (click Type.Method [args...] | type Type.field TEXT | toggle Type.field true|false | touch X Y | drag X Y | release | key NAME | wait SECONDS | show | sprites [NAME] | quit)");
 					break;
 			}
 		}

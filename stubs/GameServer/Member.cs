@@ -68,11 +68,11 @@ namespace GameServer
 			return Math.Max(0, refillSeconds - (int)(now - HpSince).TotalSeconds);
 		}
 
-		/// <summary>info.skill: id, count pairs of the skills held.</summary>
+		/// <summary>info.skill: id, count pairs of the skills held; a used-up one stays at 0 (its slot keeps it: the game tests 0 &lt; mCount).</summary>
 		public JsonArray SkillArray()
 		{
 			var a = new JsonArray();
-			foreach (var kv in Skills.Where(kv => kv.Value > 0)) { a.Add(kv.Key); a.Add(kv.Value); }
+			foreach (var kv in Skills) { a.Add(kv.Key); a.Add(kv.Value); }
 			return a;
 		}
 
