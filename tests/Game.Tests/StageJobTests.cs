@@ -44,8 +44,8 @@ namespace GameTests
 			for (int x = 0; x < 8; x++)
 				for (int y = 0; y < 8; y++)
 					b[x, y] = g[x, y] == null ? -1 : g[x, y].jewel.JewelType;
-			// where the mission is first (under the egg, which falls toward the bottom row, and at
-			// the obstacles): a group there is pressed, else a swap lines three up there; then anywhere
+			// where the mission is first (under the egg, which falls toward the bottom row, the target
+			// blocks, the obstacles): a group there is pressed, else a swap lines three up there; then anywhere
 			for (int pass = 0; pass < (aimedOnly ? 1 : 2); pass++)
 			{
 				// the biggest group (big chains leave bonus pieces)
@@ -86,11 +86,12 @@ namespace GameTests
 			return false;
 		}
 
-		/// <summary>Under the egg, or on or beside an obstacle or a locked or crystal cell.</summary>
+		/// <summary>Under the egg, a target block, or on or beside an obstacle or a locked or crystal cell.</summary>
 		static bool Aimed(int[,] b, int x, int y)
 		{
 			CellObj[,] c = GribManager.cell.GribCellObj;
 			return Enumerable.Range(y + 1, 7 - y).Any(e => b[x, e] == (int)JewelObj.JewelType.STAR)
+				|| (GameController.action.missionType == (int)MissionType.BLOCK_MISSION && b[x, y] == GameController.action.MissionBlockType)
 				|| new[] { (x, y), (x - 1, y), (x + 1, y), (x, y - 1), (x, y + 1) }.Any(p => p.Item1 >= 0 && p.Item2 >= 0 && p.Item1 < 8 && p.Item2 < 8
 					&& c[p.Item1, p.Item2] != null && (c[p.Item1, p.Item2].cell.CellType > 1 || c[p.Item1, p.Item2].cell.CellEffect > 0));
 		}
