@@ -21,7 +21,7 @@ namespace GameTests
 		}
 
 		/// <summary>The bottom bar's slot opens its aim panel (T on its aim); the panel is dragged onto piece.</summary>
-		static T Aim<T>(int slot, JewelObj piece) where T : Component
+		internal static T Aim<T>(int slot, JewelObj piece) where T : Component
 		{
 			Player.Click("CSkill_InGame#" + slot + ".OnClickBtn_Skill_InGame");
 			Player.Step(2);

@@ -149,23 +149,6 @@ namespace GameTests
 			Player.Wait(1.5f);
 		}
 
-		/// <summary>The bottom bar's first skill (the row missile): its aim dragged onto piece's row.</summary>
-		static void AimRowMissile(JewelObj piece)
-		{
-			Player.Click("CSkill_InGame.OnClickBtn_Skill_InGame");
-			Player.Step(2);
-			rowMissileItemCollider aim = GameHost.Active<rowMissileItemCollider>();
-			Assert.NotNull(aim);
-			Vector3 from = Camera.main.WorldToScreenPoint(aim.transform.position);
-			Vector3 to = Camera.main.WorldToScreenPoint(piece.transform.position);
-			Player.Touch(from.x, from.y);
-			Player.Step(2);
-			Player.Drag(to.x, to.y);
-			Player.Step(2);
-			Player.Release();
-			Player.Step(2);
-		}
-
 		/// <summary>The first level's start from the map, until the board's clock runs.</summary>
 		static void StartFirstLevel(GameHost host)
 		{
@@ -249,7 +232,7 @@ namespace GameTests
 				// the bottom bar's first skill (the row missile): its aim dragged onto a row, then fired
 				int missiles = CGamePlayerMgr.GetInst().mDICSkill[2001].mCount;
 				Player.Wait(1f);
-				AimRowMissile(JewelSpawner.spawn.JewelGribScript[3, 4]);
+				SkillPlayJobTests.Aim<rowMissileItemCollider>(1, JewelSpawner.spawn.JewelGribScript[3, 4]);
 				float gauge = EffectSpawner.effect.CageHp.value;
 				Player.Click("rowMissileItemCollider.buttonClick");
 				Assert.True(Player.RunUntil(() => GameHost.Active<rowMissileItemCollider>() == null, 5f), host.Show());
@@ -466,7 +449,7 @@ namespace GameTests
 					if (game.JewelStar && (int)game.JewelStar.jewel.JewelPosition.y == 1)
 					{
 						int x = (int)game.JewelStar.jewel.JewelPosition.x == 2 ? 3 : 2;
-						AimRowMissile(JewelSpawner.spawn.JewelGribScript[x, 0]);
+						SkillPlayJobTests.Aim<rowMissileItemCollider>(1, JewelSpawner.spawn.JewelGribScript[x, 0]);
 						Player.Click("rowMissileItemCollider.buttonClick");
 						Player.Wait(3f);
 					}
