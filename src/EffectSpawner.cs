@@ -321,44 +321,51 @@ public class EffectSpawner : MonoBehaviour
     #endregion
 
     #region 스킬
+    // 조준 패널을 연다. 지난 발사가 꺼 둔 손잡이(패널의 BoxCollider2D)를 다시 켠다.
+    void OpenAim(GameObject panel)
+    {
+        panel.SetActive(true);
+        panel.GetComponent<BoxCollider2D>().enabled = true;
+    }
+
     public void rowMissileItemUse()
     {
-        rowMissileItem.SetActive(true);
+        OpenAim(rowMissileItem);
     }
 
     public void colMissileItemUse()
     {
-        colMissileItem.SetActive(true);
+        OpenAim(colMissileItem);
     }
 
     public void BoombItemUse()
     {
-        boombitem.SetActive(true);
+        OpenAim(boombitem);
     }
 
     public void CroSkillUse()
     {
-        CroItem.SetActive(true);
+        OpenAim(CroItem);
     }
 
     public void BoltSkillUse()
     {
-        BoltItem.SetActive(true);
+        OpenAim(BoltItem);
     }
 
     public void GoldSkillUse()
     {
-        GoldItem.SetActive(true);
+        OpenAim(GoldItem);
     }
 
     public void SameBlockItemUse()
     {
-        sameblockItem.SetActive(true);
+        OpenAim(sameblockItem);
     }
 
     public void BrainSkillUse()
     {
-        BrainItem.SetActive(true);
+        OpenAim(BrainItem);
     }
 
     /// <summary>

@@ -1,5 +1,6 @@
 using System.Collections;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// The clock of a stage. GameTime is the seconds left on the time missions (0, 3, 4) and the
@@ -7,7 +8,8 @@ using UnityEngine;
 /// Tick (from TimerUpdate, every frame) counts the time down while playing, sees the mission
 /// done and ends the stage: a win shows the bonus and the result of the mode; time or moves run
 /// out give the continue panel (Ads_Continue, ContinueCash, ContinueNo) and then the lose result.
-/// Battles end on the room's answer (NetGameOver).
+/// Battles end on the room's answer (NetGameOver). The pause panel and the stage results leave
+/// for the map (GoMap).
 /// </summary>
 public class Timer : MonoBehaviour
 {
@@ -338,6 +340,7 @@ public class Timer : MonoBehaviour
         GameController gc = GameController.action;
         isEnd = true;
         gc.GameState = (int)GAMESTATE.OVER;
+        gc.useItem = true;
         NoSelect.SetActive(true);
         if (gc.inGameMode == (int)GameController.GameMode.STAGE)
             WinPanel.SetActive(true);
@@ -379,6 +382,23 @@ public class Timer : MonoBehaviour
             RankBattleResultPanel.SetActive(true);
         else
             NetBattleResultPanel.SetActive(true);
+    }
+
+    /// <summary>
+    /// Out of the stage (the pause panel, the stage and event results): the map behind the
+    /// loading scene, half a second after the fade starts, as the battle results go to the lobby.
+    /// An event stage's map opens its event again (eventstagepopup).
+    /// </summary>
+    public void GoMap()
+    {
+        Invoke("LoadMap", 0.5f);
+    }
+
+    void LoadMap()
+    {
+        MusicController.Music.BG_menu();
+        CGamePlayerMgr.GetInst().targetScene = "MapSelectScene";
+        SceneManager.LoadScene("LoadingScene_map");
     }
     #endregion
 }

@@ -532,6 +532,7 @@ public class WinEventUI : MonoBehaviour
     public void Fadeout(int i)
     {
         this.fadeoutPanel.SetActive(true);
+        Timer.timer.GoMap();
     }
 
     #endregion

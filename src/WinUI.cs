@@ -599,9 +599,16 @@ public class WinUI : MonoBehaviour
 
     }
 
+    /// <summary>
+    /// i is the button: 2 (the next stage) moves the current level on, so the map opens its
+    /// popup (CMapSelectMold: mCurrentLevel + 1 == currentLevel); the others go to the map.
+    /// </summary>
     public void Fadeout(int i)
     {
         fadeoutPanel.SetActive(true);
+        if (i == 2)
+            CGamePlayerMgr.GetInst().mLoginAns.result.info.currentLevel++;
+        Timer.timer.GoMap();
     }
 
     /// <summary>

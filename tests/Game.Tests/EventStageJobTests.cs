@@ -82,6 +82,13 @@ namespace GameTests
 				int score = (int)CGamePlayerMgr.GetInst().mGameScore;
 				Assert.True(score > 0, host.Show());
 				Assert.True(Player.RunUntil(() => Me(host, "Alice").EventScore == score, 10f), score + " " + host.Show());
+				// the board is stopped behind the result; its button goes back to the event map
+				for (int i = 0; i < 3; i++)
+					StageJobTests.PlayOneMove();
+				Assert.Equal(score, (int)CGamePlayerMgr.GetInst().mGameScore);
+				Player.Click("WinEventUI.Fadeout", "0");
+				Assert.True(host.RunUntilScene("MapSelectScene", 15f), host.Show());
+				Assert.True(Player.RunUntil(() => GameHost.Active<CMapEventMapInfoMold>() != null, 10f), host.Show());
 
 				// a second start: the lobby's ranking lists the score
 				host.SwitchPlayer(null);

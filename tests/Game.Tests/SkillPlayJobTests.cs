@@ -20,14 +20,20 @@ namespace GameTests
 			return GameController.action.mpScenePlayScene_UI.mpPlayScene_UI_BottomMold.mpPlayScene_UI_Bottom.mpSkill_InGameArray[slot - 1].mpSkillCountText.text;
 		}
 
-		/// <summary>The bottom bar's slot opens its aim panel (T on its aim); the panel is dragged onto piece.</summary>
+		/// <summary>
+		/// The bottom bar's slot opens its aim panel (T on its aim); the panel is dragged onto piece
+		/// by its handle, touched between two pieces (where it lies over a piece, the piece takes
+		/// the touch).
+		/// </summary>
 		internal static T Aim<T>(int slot, JewelObj piece) where T : Component
 		{
 			Player.Click("CSkill_InGame#" + slot + ".OnClickBtn_Skill_InGame");
 			Player.Step(2);
 			T aim = GameHost.Active<T>();
 			Assert.NotNull(aim);
-			Vector3 from = Camera.main.WorldToScreenPoint(aim.transform.parent.position);
+			Vector3 at = aim.transform.parent.position;
+			at = aim.transform.parent.GetComponent<BoxCollider2D>().size.x >= 1 ? new Vector3((float)System.Math.Round(at.x), at.y) : new Vector3(at.x, (float)System.Math.Round(at.y));
+			Vector3 from = Camera.main.WorldToScreenPoint(at);
 			Vector3 to = Camera.main.WorldToScreenPoint(piece.transform.position);
 			Player.Touch(from.x, from.y);
 			Player.Step(2);

@@ -195,7 +195,8 @@ namespace GameTests
 		/// <summary>
 		/// Job 2: the board opens with its mission popup; a press on a group pops it (score and the
 		/// escape gauge move); Escape pauses the clock and resumes it; the bottom bar's row missile
-		/// is aimed and fired (one fewer left); the in-game shop opens on the gem tab and closes.
+		/// is aimed and fired (one fewer left), then aimed again at another row; the in-game shop
+		/// opens on the gem tab and closes; the pause panel's way out goes to the map.
 		/// </summary>
 		[Fact]
 		public void TheStageIsPlayedByTouchesWithPauseAndShop()
@@ -239,18 +240,32 @@ namespace GameTests
 				Assert.Equal(gauge + 16, EffectSpawner.effect.CageHp.value);
 				Assert.Equal(missiles - 1, CGamePlayerMgr.GetInst().mDICSkill[2001].mCount);
 				Player.Wait(2f);
+				// the second shot's aim is dragged too: row 1 goes, row 0 stays
+				JewelObj[,] g = JewelSpawner.spawn.JewelGribScript;
+				JewelObj[] row1 = Enumerable.Range(0, 8).Select(x => g[x, 1]).ToArray(), row0 = Enumerable.Range(0, 8).Select(x => g[x, 0]).ToArray();
+				SkillPlayJobTests.Aim<rowMissileItemCollider>(1, g[3, 1]);
+				Player.Click("rowMissileItemCollider.buttonClick");
+				Assert.True(Player.RunUntil(() => row1.All(p => p == null), 5f), host.Show());
+				Assert.True(row0.All(p => p != null), host.Show());
+				Player.Wait(2f);
 
 				Player.Click("CShopMold.OnClickBtn_ShopOpen", "2");
 				Assert.True(Player.RunUntil(() => Shows("11,000"), 3f), host.Show());
 				Player.Click("CShopMold.OnClickBtn_ShopClose");
 				Assert.True(Player.RunUntil(() => !Shows("11,000"), 3f), host.Show());
+
+				Player.Key(KeyCode.Escape);
+				Player.Step(2);
+				Player.Click("Timer.GoMap");
+				Assert.True(host.RunUntilScene("MapSelectScene", 15f), host.Show());
 			}
 		}
 
 		/// <summary>
 		/// Job 3: the first level played to its end wins: WinUI saves it (score, stars, best record,
-		/// coins, experience, the first-clear gift); the server opens level 2; after a restart the
-		/// map shows level 1 with its stars and level 2 open.
+		/// coins, experience, the first-clear gift); the server opens level 2; the board is stopped
+		/// behind the result; its next-stage button goes to the map with level 2's popup open; after
+		/// a restart the map shows level 1 with its stars and level 2 open.
 		/// </summary>
 		[Fact]
 		public void AWonStageIsSavedAndTheNextLevelOpensAfterARestart()
@@ -270,6 +285,13 @@ namespace GameTests
 				Assert.True(Shows(score.ToString()) && Shows("+20exp") && Shows("200"), host.Show());
 				Player.Click("WinUI.CloseFirstClearGiftPanel");
 				Assert.False(GameHost.Active<WinUI>().firstGift.activeSelf);
+				for (int i = 0; i < 3; i++)
+					PlayOneMove();
+				Assert.Equal(score, (int)CGamePlayerMgr.GetInst().mGameScore);
+				Player.Click("WinUI.Fadeout", "2");
+				Assert.True(host.RunUntilScene("MapSelectScene", 15f), host.Show());
+				Assert.True(Player.RunUntil(() => GameHost.Active<CMapInfoPopUpMold>() != null, 5f), host.Show());
+				Assert.Equal(2, CGamePlayerMgr.GetInst().mLoginAns.result.info.currentLevel);
 
 				host.SwitchPlayer(null);
 				host.BackToLobby();
@@ -334,6 +356,8 @@ namespace GameTests
 				Player.Click("Timer.ContinueNo");
 				Assert.True(Player.RunUntil(() => GameHost.Active<LoseUI>() != null, 5f), host.Show());
 				Assert.Null(GameHost.Active<ContinueUI>());
+				Player.Click("Timer.GoMap");
+				Assert.True(host.RunUntilScene("MapSelectScene", 15f), host.Show());
 			}
 		}
 
