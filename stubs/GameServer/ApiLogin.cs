@@ -135,7 +135,7 @@ namespace GameServer
 			var r = new JsonObject
 			{
 				["info"] = info,
-				["tableList"] = w.Tables.TableList(w.CharacterTable(m)),
+				["tableList"] = w.Tables.TableList(w.CharacterTable(m), w.RobotTable(m)),
 				["characterList"] = w.CharacterList(m),
 				["snsRanking"] = ApiSocial.SnsRanking(w, m),
 				["noticeList"] = w.Tables["noticeList"].DeepClone(),
@@ -156,6 +156,7 @@ namespace GameServer
 		{
 			var other = c.World.ByNick(c.Str("nickName"));
 			if (other == null || other.IsFacebook) throw new ApiError("no_guest", "해당 게스트 계정이 없습니다.");
+			if (other == c.Member) throw new ApiError("overlap_nickName", "본인의 닉네임을 입력하셨습니다.");
 			if (string.IsNullOrEmpty(other.Email)) throw new ApiError("no_email", "등록된 이메일이 없습니다.");
 			other.Pw = new Random().Next(100000, 999999).ToString();
 			string e = other.Email;
@@ -170,6 +171,7 @@ namespace GameServer
 		{
 			var other = c.World.ByNick(c.Str("nickName"));
 			if (other == null || other.IsFacebook) throw new ApiError("no_guest", "해당 게스트 계정이 없습니다.");
+			if (other == c.Member) throw new ApiError("overlap_nickName", "본인의 닉네임을 입력하셨습니다.");
 			if (string.IsNullOrEmpty(other.Pw) || other.Pw != c.Str("pw")) throw new ApiError("wrong_pw", "비밀번호가 틀렸습니다.");
 			other.Udid = c.Me.Udid;
 			c.Me.Udid = null;

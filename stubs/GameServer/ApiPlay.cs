@@ -14,8 +14,9 @@ namespace GameServer
 			h["game.start"] = GameStart;
 			h["game.save"] = GameSave;
 			h["store.buy"] = StoreBuy;
-			h["store.bill.android"] = c => { if (string.IsNullOrEmpty(c.Str("signature"))) throw new ApiError("no_signature"); return Bill(c); };
-			h["store.bill.onestore"] = c => { if (!c.World.IssuedBillTokens.Contains(c.Str("token") ?? "")) throw new ApiError("no_token"); return Bill(c); };
+			h["store.bill.android"] = c => { if (!Signed(c.Str("token"), c.Str("signature"))) throw new ApiError("no_signature"); return Bill(c); };
+			// the token issued by store.bill.token, signed by the store: "token.signature"
+			h["store.bill.onestore"] = c => { string[] t = (c.Str("token") ?? "").Split('.'); if (t.Length != 2 || !c.World.IssuedBillTokens.Contains(t[0]) || !Signed(t[0], t[1])) throw new ApiError("no_token"); return Bill(c); };
 			// The one-store purchase starts with a token from this server.
 			h["store.bill.token"] = c =>
 			{
@@ -151,7 +152,7 @@ namespace GameServer
 			r["info"] = new JsonObject { ["skill"] = m.SkillArray(), ["collect"] = m.CollectArray(), ["challengeLevel"] = m.ChallengeLevel, ["coin"] = m.Coin };
 			r["characterList"] = w.CharacterList(m);
 			r["list_item_character"] = w.CharacterTable(m);
-			r["list_item_collectRobot"] = w.Tables["list_item_collectRobot"].DeepClone();
+			r["list_item_collectRobot"] = w.RobotTable(m);
 			if (r["snsRanking"] == null) r["snsRanking"] = ApiSocial.SnsRanking(w, m);
 			return r;
 		}
@@ -204,6 +205,14 @@ namespace GameServer
 				if (m.CashPoint < price) throw new ApiError("lack_cashPoint", "보석이 부족합니다.");
 				m.CashPoint -= price;
 			}
+		}
+
+		/// <summary>The key the billing stand-in signs paid receipts with (HMAC-SHA256 over the token, hex), as a store does.</summary>
+		const string ReceiptKey = "store-billing-stand-in";
+
+		static bool Signed(string token, string signature)
+		{
+			return signature == Convert.ToHexString(System.Security.Cryptography.HMACSHA256.HashData(System.Text.Encoding.UTF8.GetBytes(ReceiptKey), System.Text.Encoding.UTF8.GetBytes(token ?? "")));
 		}
 
 		/// <summary>A store receipt: each token counts once; the bill item gives its cash points.</summary>

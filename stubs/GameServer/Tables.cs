@@ -53,7 +53,7 @@ namespace GameServer
 		}
 
 		/// <summary>The tableList the client gets in user.login.</summary>
-		public JsonObject TableList(JsonArray characterTable)
+		public JsonObject TableList(JsonArray characterTable, JsonArray robotTable)
 		{
 			var tl = new JsonObject();
 			foreach (var key in new[] { "list_item_character", "list_item_collect", "list_item_collectDrop", "list_item_collectRobot",
@@ -62,6 +62,7 @@ namespace GameServer
 				tl[key] = Root[key].DeepClone();
 			tl["list_item_stage"] = StageTable();
 			tl["list_item_character"] = characterTable;
+			tl["list_item_collectRobot"] = robotTable;
 			return tl;
 		}
 	}

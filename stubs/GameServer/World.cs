@@ -124,6 +124,15 @@ namespace GameServer
 			return a;
 		}
 
+		/// <summary>list_item_collectRobot for a player: a robot's slotCnt is the number of its pieces the player holds (10: all, CCollectGetMold).</summary>
+		public JsonArray RobotTable(Member m)
+		{
+			var a = Tables.Array("list_item_collectRobot").DeepClone().AsArray();
+			foreach (var row in a)
+				row["slotCnt"] = Tables.Array("list_item_collect").Count(i => (int)i["characterId"] == (int)row["id"] && m.Collect.Contains((int)i["id"]));
+			return a;
+		}
+
 		/// <summary>Bonuses of the collection sets a player has completed (all items of a character).</summary>
 		public JsonObject CollectSkillEffect(Member m)
 		{
@@ -184,7 +193,7 @@ namespace GameServer
 			info["isOffline"] = m.IsOffline;
 			var flags = MissionFlags(m);
 			foreach (var kv in flags) info[kv.Key] = kv.Value.DeepClone();
-			info["isMegaDralelor"] = m.Characters.Values.Any(c => c.Level >= 10) ? 1 : 0;
+			info["isMegaDralelor"] = RobotTable(m).Any(r => (int)r["slotCnt"] >= 10) ? 1 : 0;
 			return info;
 		}
 

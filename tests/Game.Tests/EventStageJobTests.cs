@@ -126,8 +126,9 @@ namespace GameTests
 		}
 
 		/// <summary>
-		/// A new guest whose collection's last piece was won (the win leaves megastageopen), from the
-		/// lobby's locked mega stage to its planets.
+		/// A new guest holding nine of the robot's ten pieces wins the last one on level 1: the
+		/// collection's panels open the mega stage (megastageopen, shown in the lobby); after a
+		/// restart the login keeps it open (isMegaDralelor); from the lobby to its planets.
 		/// </summary>
 		static void ToMegaStage(GameHost host, string nick)
 		{
@@ -138,11 +139,34 @@ namespace GameTests
 			Assert.Contains("Main", Player.ActiveScenes);
 			Player.Click("MainManager.MegaStageLockPanel_Close");
 
-			PlayerPrefs.SetInt("megastageopen", 1);
-			host.SwitchPlayer(null);
-			host.BackToLobby();
+			lock (host.Server.World.Lock)
+			{
+				for (int id = 4038; id <= 4046; id++)
+					Me(host, nick).Collect.Add(id);
+			}
+			Player.Click("MainManager.GameStart", "0");
+			Assert.True(host.RunUntilScene("MapSelectScene", 30f), host.Show());
+			Player.Click("CStageObject.OnClickBtn_StartPopup");
+			Player.Click("CMapInfoPopUpMold.OnClickBtn_GameStart");
+			PlayByTouches(host);
+			CCollectGetMold got = null;
+			Assert.True(Player.RunUntil(() => (got = GameHost.Active<CCollectGetMold>()) != null
+				&& got.mpGetCollectItemMold.GetComponent<UnityEngine.UI.Button>().interactable, 30f), host.Show());
+			Assert.Equal(4037, got.getItemType);
+			Player.Click("CCollectGetMold.OnClickBtn_mpGetCollectOn");
+			Assert.True(Player.RunUntil(() => got.mpAllCollectPanel.GetComponent<UnityEngine.UI.Button>().interactable, 5f), host.Show());
+			Player.Click("CCollectGetMold.OnClickBtn_mpAllCollectOn");
+			Assert.True(got.mpMegaStageOpenPanel.activeSelf);
+			Player.Click("WinUI.Fadeout", "0");
+			Assert.True(host.RunUntilScene("MapSelectScene", 30f), host.Show());
+			Player.Click("CMapMoveMold.OnClickBtn_Home");
+			Assert.True(host.RunUntilScene("Main", 30f), host.Show());
 			Assert.True(MainManager.main.mpMegaDralelorStageOpenPanel.activeSelf, host.Show());
 			Player.Click("MainManager.CloseMegaDralelorStagePanel");
+
+			host.SwitchPlayer(null);
+			host.BackToLobby();
+			Assert.Equal(1, CGamePlayerMgr.GetInst().mLoginAns.result.info.isMegaDralelor);
 			Player.Click("MainManager.EnterDralelorStage");
 			Assert.True(host.RunUntilScene("MegaDralelorStage", 30f), host.Show());
 			Assert.True(Shows("1행성 1등 상품"), host.Show());

@@ -217,6 +217,10 @@ namespace GameTests
 				Player.Wait(1f);
 				Assert.False(UnityEngine.Object.FindObjectOfType<CGameInfo>().restoreBtn.activeSelf);
 				Player.Click("CRestoreMold.Open");
+				Player.Enter("CRestoreMold.mpNickNameText", "Newbie");	// one's own nickname
+				Player.Click("CRestoreMold.OnClickBtn_Ok");
+				Assert.True(Player.RunUntil(() => Shows("본인의 닉네임을 입력하셨습니다."), 5f), host.Show());
+				Player.Click("CErrorMsgMold.OnClickBtn_ErrorMsg");
 				Player.Enter("CRestoreMold.mpNickNameText", "Oldie");
 				Player.Click("CRestoreMold.OnClickBtn_Ok");
 				Assert.True(Player.RunUntil(() => GameHost.Active<CRestoreMold2>() != null, 5f), host.Show());

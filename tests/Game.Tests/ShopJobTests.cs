@@ -57,6 +57,10 @@ namespace GameTests
 				Player.Click("CErrorMsgMold.OnClickBtn_ErrorMsg");
 				Player.Wait(1f);
 				Assert.Equal(50, Me.cashPoint);
+				Player.Click("CUnityIAP.OnStoreBillAndroidReq", "3", "made-up-token", "made-up-signature");	// a receipt no store signed
+				Assert.True(Player.RunUntil(() => Shows("결제 실패"), 10f), host.Show());
+				Player.Click("CErrorMsgMold.OnClickBtn_ErrorMsg");
+				Assert.Equal(50, host.Server.World.ByNick("Alice").CashPoint);
 
 				Billing.StoreBilling.PayNextPurchaseForTest();
 				Player.Click("ShopItem.OnClickbtn_CashBuy", "0");

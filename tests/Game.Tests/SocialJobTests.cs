@@ -202,11 +202,15 @@ namespace GameTests
 				bob.Wins.Add(new JsonObject { ["imgUrlRoulette"] = host.Server.Url + "/img/r4.png", ["msg"] = "상품권", ["regTime"] = "2026-12-13 10:00:00", ["RECEIVERMOBILE"] = bob.Phone, ["SMS_STATUS"] = "1" });
 
 				host.SwitchPlayer("alice");
+				host.Printed.Clear();
 				host.NewGuestToLobby("Alice");
 				Assert.True(Player.RunUntil(() => Player.VisibleTexts().Any(t => t.Contains("Bob 010-****-5678 상품권")), 10f), host.Show());
 				Player.Click("CDisPlayMold.OnClickBtn_OpenWinnerList");
 				Player.Wait(1f);
 				Assert.Contains("010-****-5678", Player.VisibleTexts());
+				// the ticker's line starts no second lobby (MainManager.Start sends this screen hit)
+				Assert.Single(host.Printed, l => l.Contains("screen Lobby Screen"));
+				Assert.DoesNotContain(host.Printed, l => l.StartsWith("[Exception]"));
 				Player.Click("CWinListMold.OnClickBtn_WinListMyBtn");
 				Player.Wait(1f);
 				Assert.True(GameHost.Active<CWinListMyPanel>().mpNoitem.activeSelf, host.Show());
