@@ -77,7 +77,7 @@ public class CAdvertisingView : MonoBehaviour
         www.downloadHandler = new DownloadHandlerBuffer();
         yield return www.Send();
 
-        if (www.isDone)
+        if (www.isDone && string.IsNullOrEmpty(www.error) && www.responseCode >= 200 && www.responseCode < 300)
         {
             byte[] results = www.downloadHandler.data;
             File.WriteAllBytes(Application.temporaryCachePath + "/" + mNoticeList.id + ".mp4", results);
@@ -119,7 +119,7 @@ public class CAdvertisingView : MonoBehaviour
         mpAudioSource.playOnAwake = false;
         mpAudioSource.Pause();
 
-        mpVideoPlayer.source = VideoSource.VideoClip;
+        mpVideoPlayer.source = VideoSource.Url;
         mpVideoPlayer.url = Application.temporaryCachePath + "/" + mNoticeList.id + ".mp4";
         // Routing the one audio track through mpAudioSource lets VideoPlay start it with
         // mpAudioSource.Play.
