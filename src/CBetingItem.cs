@@ -40,11 +40,16 @@ public class CBetingItem : MonoBehaviour
 		tStrBForNum.Append("개");
 
 		// Types other than these two leave the sprite and label as they were.
+		GetComponent<Toggle>().interactable = true;
 		if (type.Equals("gt_cashPointFree"))
 		{
 			if (tLeftCash >= amount)//나한테 줄 수 있는 양인 경우만 비팅할 수 있어야한다.
 			{
 				GetComponent<Toggle>().interactable = true;
+			}
+			else
+			{
+				GetComponent<Toggle>().interactable = false;
 			}
 			tStrBForName.Append("gt_cashPointFree");
 			mpBetItem.sprite = Resources.Load<Sprite>(tStrBForName.ToString());
@@ -56,6 +61,10 @@ public class CBetingItem : MonoBehaviour
 			{
 				GetComponent<Toggle>().interactable = true;
 			}
+			else
+			{
+				GetComponent<Toggle>().interactable = false;
+			}
 			tStrBForName.Append("gt_coin");
 			mpBetItem.sprite = Resources.Load<Sprite>(tStrBForName.ToString());
 			mpBetName.text = tStrBForNum.ToString();
@@ -64,7 +73,7 @@ public class CBetingItem : MonoBehaviour
 		tStrBForName = null;
 		tStrBForNum = null;
 
-		SetInteractable(true);
+		SetInteractable(GetComponent<Toggle>().interactable);
 	}
 
 	/// <summary>

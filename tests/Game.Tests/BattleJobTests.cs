@@ -197,8 +197,16 @@ namespace GameTests
 			using (GameHost host = new GameHost())
 			using (OtherPhone bob = BobOnline(host))
 			{
+				// 30 of Alice's 50 gems go on a character: the 30-gem stake is then beyond her
+				Player.Click("MainManager.OnClickBtn_CharMold");
+				Player.Click("CCharItem#2.OnClickBtn_Select");	// 1003, 30 gems
+				Player.Click("CCharBuy.OnClickBtn_Buy");
+				Player.Click("CCharBuyMold.OnClickBtn_CharBuy");
+				Assert.True(BothRunUntil(bob, () => CGamePlayerMgr.GetInst().mLoginAns.result.info.cashPoint == 20, 10f), host.Show());
 				SearchFriend(bob, "Bob");
 				mpFriendFindPanel find = GameHost.Active<mpFriendFindPanel>();
+				Assert.True(find.mpBetItems[3].GetComponent<UnityEngine.UI.Toggle>().interactable);
+				Assert.False(find.mpBetItems[4].GetComponent<UnityEngine.UI.Toggle>().interactable);
 				// Bob's phone answers the lobby ping; then the invite button replaces the search button
 				Assert.True(BothRunUntil(bob, () => find.mpInviteBtn.gameObject.activeSelf, 10f), host.Show());
 
