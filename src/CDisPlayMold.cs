@@ -178,7 +178,7 @@ public class CDisPlayMold : MonoBehaviour {
 			for (int i = 0; i < mpWinnerListAns.result.winnerList.Length; ++i) {
 				// Names are joined three at a time: entries 0–2 form the first line, 3–5 the
 				// second.
-				if (i % 3 == 0) {
+				if (i % 3 == 0 && i + 2 < mpWinnerListAns.result.winnerList.Length) {
 					CDisPlayText tpDisPlayText = Instantiate (CGamePFDataMgr.GetInst ().PFDisPlayText);
 					tpDisPlayText.transform.SetParent (transform, true);
 					tpDisPlayText.SetDisPlayMold (this);
