@@ -893,6 +893,7 @@ public class CErrorMsgMold : MonoBehaviour
 			mpErrorMsgTitleText.gameObject.SetActive(true);
 			mpErrorMsgTitleText.text = tTitle;
 			mpErrorMsgText.text = tMsg;
+			return true;
 		}
 		else
 		{
