@@ -95,6 +95,10 @@ public class CEventDailyMissionContent_Main : MonoBehaviour
 				CGamePlayerMgr.GetInst().mLoginAns.auth = tAnsMsg.auth;//토큰
 				mpDailyMissionList = new List<DailyMissionAns.DailyMissionList>();
 				PlayerPrefs.SetInt("isphone", tAnsMsg.result.isPhone);
+				mpMainMissionPanel.SetActive(true);
+				mpScrollView.SetActive(true);
+				mpMissionDesc.SetActive(true);
+				noMission.SetActive(false);
 				int tContentChildCount = mpContent_Transform.childCount;
 				if (tContentChildCount > 0)
 				{

@@ -96,6 +96,9 @@ public class CEventWeeklyMissionContent_Main : MonoBehaviour
 			if (tAnsMsg.result.list.Length > 0)
 			{
 				mpWeeklyMissionList = new List<WeeklyMissionAns.WeeklyMissionList>();
+				mpMainMissionPanel.SetActive(true);
+				mpScrollView.SetActive(true);
+				noMission.SetActive(false);
 
 				int tContentChildCount = mpContent_Transform.childCount;
 				if (tContentChildCount > 0)
