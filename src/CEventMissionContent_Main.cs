@@ -95,6 +95,7 @@ public class CEventMissionContent_Main : MonoBehaviour
 			int tCnt = tAnsMsg.result.list.Length; //미션의 개수
 			if (tCnt > 0)
 			{
+				mpNoMissionPanel.SetActive(false);
 				for (int i = 0; i < tAnsMsg.result.list.Length; i++)
 				{
 					mpEventMissionList.Add(tAnsMsg.result.list[i]);
@@ -116,8 +117,7 @@ public class CEventMissionContent_Main : MonoBehaviour
 			}
 			else
 			{
-				// This is the only place the no-mission panel is switched, and it is only ever
-				// switched on.
+				// The no-mission panel is switched on here and switched off when missions arrive.
 				mpNoMissionPanel.SetActive(true);
 			}
 					
