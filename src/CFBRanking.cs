@@ -58,9 +58,8 @@ public class CFBRanking : MonoBehaviour
             mMaxCount = mMaxPage * mPageFriendCount + CGamePlayerMgr.GetInst().mLoginAns.result.snsRanking.rankingList.Length % mPageFriendCount;
         }
 
-        // The content height allows 121 units per entry, while the rows themselves are placed 96
-        // units apart.
-        GetComponent<RectTransform>().sizeDelta = new Vector2(614, 121 * CGamePlayerMgr.GetInst().mLoginAns.result.snsRanking.rankingList.Length);
+        // The content height allows 96 units per entry, matching the spacing of the rows.
+        GetComponent<RectTransform>().sizeDelta = new Vector2(614, 96 * CGamePlayerMgr.GetInst().mLoginAns.result.snsRanking.rankingList.Length);
         mPage = 0;
         mPrevPage = 0;
         
