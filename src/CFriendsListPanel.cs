@@ -146,6 +146,11 @@ public class CFriendsListPanel : MonoBehaviour
             {
                 mpInfoText.gameObject.SetActive(true);
 
+                for (int i = 0; i < mpContent_Transform.childCount; i++)
+                {
+                    Destroy(mpContent_Transform.GetChild(i).gameObject);
+                }
+
                 mpInfoText.text = "친구 목록에 친구가 없습니다.";
 
                 StringBuilder _countString = new StringBuilder();
