@@ -155,6 +155,7 @@ public class CMainCharacterPanel : MonoBehaviour {
         int BundleCount = 0;
         while (BundleCount < assetBundleNames.Length) {
                 WWW www  = WWW.LoadFromCacheOrDownload(CBundleDataMgr.GetInst().mBundleUrl + assetBundleNames[BundleCount], manifest.GetAssetBundleHash(assetBundleNames[BundleCount]));
+                yield return www;
                 CBundleDataMgr.GetInst().bundle[BundleCount] = www.assetBundle;
 
                 // The sprite is looked up only in "char_lobby". Every bundle is still opened,
