@@ -54,7 +54,7 @@ public class CEventStageMold : CMold
         if(CGamePlayerMgr.GetInst().mEventGetStageAns.status == "ok")
         {
             // A missing beginTime means no event is running, so the mold closes.
-            if (CGamePlayerMgr.GetInst().mEventGetStageAns.result.eventStage.beginTime == null)
+            if (string.IsNullOrEmpty(CGamePlayerMgr.GetInst().mEventGetStageAns.result.eventStage.beginTime))
             {
                 Close();
                 
@@ -121,7 +121,7 @@ public class CEventStageMold : CMold
         {
             // The refreshed auth is stored before anything else reads it.
             CGamePlayerMgr.GetInst().mLoginAns.auth = CGamePlayerMgr.GetInst().mEventGetStageAns.auth;
-            if (CGamePlayerMgr.GetInst().mEventGetStageAns.result.eventStage.beginTime == null)
+            if (string.IsNullOrEmpty(CGamePlayerMgr.GetInst().mEventGetStageAns.result.eventStage.beginTime))
             {
                 Close();
             }

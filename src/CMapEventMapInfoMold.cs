@@ -96,9 +96,9 @@ public class CMapEventMapInfoMold : CMold
 
         if (CGamePlayerMgr.GetInst().mEventGetStageAns.status == "ok")
         {
-            // A null beginTime means there is no running event, so the stage mold, reload object,
-            // info popup and this mold are all hidden.
-            if (CGamePlayerMgr.GetInst().mEventGetStageAns.result.eventStage.beginTime == null)
+            // A null or empty beginTime means there is no running event, so the stage mold, reload
+            // object, info popup and this mold are all hidden.
+            if (string.IsNullOrEmpty(CGamePlayerMgr.GetInst().mEventGetStageAns.result.eventStage.beginTime))
             {
                 mpMapEventStageMold.Close();
                 mpEventReLoad.SetActive(false);

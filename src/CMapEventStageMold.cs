@@ -69,7 +69,7 @@ public class CMapEventStageMold : CMold
 
         if (CGamePlayerMgr.GetInst().mEventGetStageAns.status == "ok")
         {
-            if (CGamePlayerMgr.GetInst().mEventGetStageAns.result.eventStage.beginTime == null)
+            if (string.IsNullOrEmpty(CGamePlayerMgr.GetInst().mEventGetStageAns.result.eventStage.beginTime))
             {
                 this.Close();
             }
