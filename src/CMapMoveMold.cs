@@ -203,6 +203,7 @@ public class CMapMoveMold : MonoBehaviour
             tStage -= 1;
             tLevel = 9;
             StageActive(mpMapSelectScene.mStage, tStage);
+            mpMapSelectScene.mpMapSelectMold.mpPFPointPanel.SetPoint(mpMapSelectScene.mpMapSelectMold.mpStageArray[tStage].mpStageObject[tLevel], 10);
         }
 
         // The scroll position depends on whether the level is among the first five of its stage.
