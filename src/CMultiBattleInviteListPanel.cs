@@ -154,8 +154,9 @@ public class CMultiBattleInviteListPanel : MonoBehaviour
         for (int j = 0; j < mRankingMyAns.result.rankingList.Length; j++)
         {
             CInviteRankUSer tmpInviteRankUser = Instantiate(CGamePFDataMgr.GetInst().PFRankUserPanel);
-            tmpInviteRankUser.transform.localPosition = new Vector3(tmpInviteRankUser.transform.localPosition.x, tmpInviteRankUser.transform.localPosition.y, 0.0f);
             tmpInviteRankUser.transform.SetParent(mpContentRank.transform, true);
+            tmpInviteRankUser.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+            tmpInviteRankUser.transform.localPosition = new Vector3(tmpInviteRankUser.transform.localPosition.x, tmpInviteRankUser.transform.localPosition.y, 0.0f);
             tmpInviteRankUser.SetRankingInfo(mRankingMyAns.result.rankingList[j]);
 
             mpUserPanelList.Add(tmpInviteRankUser);
