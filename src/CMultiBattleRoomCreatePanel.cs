@@ -105,6 +105,12 @@ public class CMultiBattleRoomCreatePanel : MonoBehaviour {
                 mpBetItems[1].SetInteractable( false );
                 mpBetItems[2].SetInteractable( false );
             }
+            else
+            {
+                mpBetItems[0].SetInteractable( false );
+                mpBetItems[1].SetInteractable( false );
+                mpBetItems[2].SetInteractable( false );
+            }
 
             // Cash stakes use the same rule: entry 4 unlocks both cash buttons and entry 3 unlocks
             // only the first.
@@ -116,6 +122,11 @@ public class CMultiBattleRoomCreatePanel : MonoBehaviour {
             else if (netWorkReward[3].cnt <= tCash)
             {
                 mpBetItems[3].SetInteractable( true );
+                mpBetItems[4].SetInteractable( false );
+            }
+            else
+            {
+                mpBetItems[3].SetInteractable( false );
                 mpBetItems[4].SetInteractable( false );
             }
 
