@@ -531,7 +531,10 @@ public class CMultiRankBattleListPanel : MonoBehaviour {
 
   public void StopCoroutin_ShowMatchingPanel()
   {
-    StopCoroutine(ShowMatchingPanel());
+    if (co_ShowMatchingPanel != null)
+    {
+      StopCoroutine(co_ShowMatchingPanel);
+    }
     co_ShowMatchingPanel = null;
   }
 
