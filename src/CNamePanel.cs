@@ -24,7 +24,7 @@ public class CNamePanel : MonoBehaviour
   // Start is called before the first frame update
   void Start()
   {
-    
+    mpAniMator = GetComponent<Animator>();
   }
 
   public void OnClickBtn_NamePanel()
