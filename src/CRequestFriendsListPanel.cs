@@ -98,7 +98,7 @@ public class CRequestFriendsListPanel : MonoBehaviour
 
                 mpInviteList = new List<FriendRequestAns.InviteList>();
 
-                // Old rows are removed here only when the new list is non-empty. Destroy is
+                // Old rows are removed here before the new rows are added. Destroy is
                 // deferred, so index i stays valid through the loop.
                 int tListCnt_List = mpContent_Transform.childCount;
                 if (tListCnt_List > 0)
@@ -137,7 +137,11 @@ public class CRequestFriendsListPanel : MonoBehaviour
             }
             else 
             {
-                // An empty list only shows the info text.
+                // An empty list removes the old rows and shows the info text.
+                for (int i = 0; i < mpContent_Transform.childCount; i++)
+                {
+                    Destroy(mpContent_Transform.GetChild(i).gameObject);
+                }
                 mpInfoText.gameObject.SetActive(true);
                 mpInfoText.text = "받은 친구 요청이 없습니다.";
             }
