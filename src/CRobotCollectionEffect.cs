@@ -24,16 +24,27 @@ public class CRobotCollectionEffect : MonoBehaviour {
 
 	public Text[] effectText;
 
+	private Color[] mDefaultTextColors;
+
 
 	/// <summary>
 	/// Each branch covers a pair of counts and lights every tier at or below it. For example, a
 	/// count of 7 falls in the 6-to-7 branch: slots 0, 1 and 2 turn green with lit icons, and slots
-	/// 3 and 4 load the "_off" icon. A count above 10 matches no branch and leaves the panel
-	/// unchanged. Text colour is only ever set to green here, so tiers not reached keep whatever
-	/// colour they already have.
+	/// 3 and 4 load the "_off" icon. A count above 10 matches no branch and only restores the
+	/// text colours. Every text first returns to the colour it had on the first call, then reached
+	/// tiers turn green.
 	/// </summary>
 	public void Create()
 	{
+		if(mDefaultTextColors == null)
+		{
+			mDefaultTextColors = new Color[effectText.Length];
+			for(int i = 0; i < effectText.Length; i++)
+				mDefaultTextColors[i] = effectText[i].color;
+		}
+		for(int i = 0; i < effectText.Length; i++)
+			effectText[i].color = mDefaultTextColors[i];
+
 		// Counts 2 and 3: only the first tier is reached.
 		if(mpTextEffectIndex > 1  &&  mpTextEffectIndex < 4)
 		{
