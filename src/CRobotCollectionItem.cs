@@ -67,9 +67,8 @@ public class CRobotCollectionItem : MonoBehaviour {
 
 		if(mpCollectCnt > 0)
 		{
-			// Unity's integer Random.Range excludes its upper bound, so 3 parts pick image 1 or 2.
-			// With 1 part both bounds are 1, and it returns 1.
-			mpMegaDralelorImage.sprite = mpMegaImage[Random.Range(1, mpCollectCnt)];
+			// The image index equals the number of collected parts, so 3 parts show image 3.
+			mpMegaDralelorImage.sprite = mpMegaImage[mpCollectCnt];
 		}
 		else
 		{
