@@ -63,6 +63,7 @@ public class CSelcetSceneSkill : MonoBehaviour
         }
         else
         {
+            mpSkillCount.gameObject.SetActive(true);
             mpSkillCount.text = CGamePlayerMgr.GetInst().mDICSkill[mId].mCount.ToString();
         }
     }
