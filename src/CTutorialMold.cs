@@ -14,6 +14,8 @@ public class CTutorialMold : MonoBehaviour {
     {
         gameObject.SetActive(true);
 
+        mpTutorialArray[mIndex].Close();
+        mIndex = 0;
         mpTutorialArray[0].Open();
     }
 
