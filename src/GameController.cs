@@ -2906,7 +2906,7 @@ public class GameController : MonoBehaviour
         first.jewel.JewelPosition = second.jewel.JewelPosition;
         second.jewel.JewelPosition = tmpPos;
         GameObject tmp = JewelSpawner.spawn.JewelGrib[(int)first.jewel.JewelPosition.x, (int)first.jewel.JewelPosition.y];
-        JewelSpawner.spawn.JewelGrib[(int)first.jewel.JewelPosition.x, (int)first.jewel.JewelPosition.y] = jewel2;
+        JewelSpawner.spawn.JewelGrib[(int)first.jewel.JewelPosition.x, (int)first.jewel.JewelPosition.y] = jewel1;
         JewelSpawner.spawn.JewelGrib[(int)second.jewel.JewelPosition.x, (int)second.jewel.JewelPosition.y] = tmp;
 
         JewelObj tmpS = first;
@@ -2981,7 +2981,7 @@ public class GameController : MonoBehaviour
         {
             if (_x != i)
             {
-                if (JewelSpawner.spawn.JewelGribScript[i, y] != null && JewelSpawner.spawn.JewelGribScript[i, y].jewel.JewelType != (int)JewelObj.JewelType.CINNUMON && !GribManager.cell.GribCellObj[_x, y].cell.isBox)
+                if (JewelSpawner.spawn.JewelGribScript[i, y] != null && JewelSpawner.spawn.JewelGribScript[i, y].jewel.JewelType != (int)JewelObj.JewelType.CINNUMON && !GribManager.cell.GribCellObj[i, y].cell.isBox)
                 {
                     JewelSpawner.spawn.JewelGribScript[i, y].Destroy_Obstacle();
                 }
@@ -6126,7 +6126,7 @@ public class GameController : MonoBehaviour
         }
 
         isMaruSkill = true;
-        maruCount += maruDralelorCount;
+        maruCount = 5 + maruDralelorCount;
         initValue = (int)EffectSpawner.effect.ChickenIValue;
         EffectSpawner.effect.ChickenIValue *= (maruSkillValue);
         skillCountCheckEffect_Maru.SetActive(true);
@@ -6574,7 +6574,7 @@ public class GameController : MonoBehaviour
             }
 
             JewelObj obj = JewelSpawner.spawn.JewelGribScript[5, 4];
-            if (obj != null && obj.jewel.JewelType < (int)JewelObj.JewelType.RAINBOW && obj.jewel.JewelPower == 0 && GribManager.cell.GribCellObj[x, y].cell.CellEffect == 0)
+            if (obj != null && obj.jewel.JewelType < (int)JewelObj.JewelType.RAINBOW && obj.jewel.JewelPower == 0 && GribManager.cell.GribCellObj[5, 4].cell.CellEffect == 0)
             {
                 obj.jewel.saveType = obj.jewel.JewelType;
                 obj.jewel.JewelType = (int)JewelObj.JewelType.RAINBOW;
@@ -6582,7 +6582,7 @@ public class GameController : MonoBehaviour
 
                 obj.render.color = new Vector4(1, 1, 1, 0);
 
-                EffectSpawner.effect.MakeRainBowBlock(JewelSpawner.spawn.JewelGrib[x, y]);
+                EffectSpawner.effect.MakeRainBowBlock(JewelSpawner.spawn.JewelGrib[5, 4]);
 
                 rJewelBlocks.Add(obj);
 

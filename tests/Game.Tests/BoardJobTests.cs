@@ -131,6 +131,8 @@ namespace GameTests
 				Assert.Equal(other, good1.jewel.JewelPosition);
 				Assert.Same(good1, Board[(int)other.x, (int)other.y]);
 				Assert.Same(good2, Board[(int)at.x, (int)at.y]);
+				Assert.Same(good1.gameObject, JewelSpawner.spawn.JewelGrib[(int)other.x, (int)other.y]);
+				Assert.Same(good2.gameObject, JewelSpawner.spawn.JewelGrib[(int)at.x, (int)at.y]);
 				Assert.Equal(moves - 1, Timer.timer.GameTime);
 			}
 		}

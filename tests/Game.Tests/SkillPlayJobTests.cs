@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace GameTests
@@ -62,7 +63,8 @@ namespace GameTests
 		/// A new player buys the character Magic (its skill, all of a colour, comes with it), sets the
 		/// bomb and that skill into slots 3 and 4 beside the column missile, and starts level 1. Each
 		/// slot opens its aim, dragged onto a piece and fired: the column, nine pieces around the
-		/// piece, every piece of its colour go, and each count and slot text drop by one.
+		/// piece, every piece of its colour go, and each count and slot text drop by one. Maru's
+		/// skill, set into slot 1, counts five chains down, and again when it is used again.
 		/// </summary>
 		[Fact]
 		public void EquippedSkillsAreAimedAndFiredFromTheBottomBar()
@@ -82,6 +84,14 @@ namespace GameTests
 				Player.Click("CSkillInvenItem#4.OnClickBtn_SkillInvenItem");	// 2008
 				Player.Click("CEquipSkill#4.OnClickBtn_Equip");
 				Assert.True(Player.RunUntil(() => me.skill4 == 2008, 10f), host.Show());
+				host.Server.World.ByNick("Mina").CashPoint = me.cashPoint = 70;
+				Player.Click("CCharItem#6.OnClickBtn_Select");	// 1007, 70 gems
+				Player.Click("CCharBuy.OnClickBtn_Buy");
+				Player.Click("CCharBuyMold.OnClickBtn_CharBuy");
+				Assert.True(Player.RunUntil(() => CGamePlayerMgr.GetInst().mDICSkill.ContainsKey(2010), 10f), host.Show());
+				Player.Click("CSkillInvenItem#5.OnClickBtn_SkillInvenItem");	// 2010
+				Player.Click("CEquipSkill#1.OnClickBtn_Equip");
+				Assert.True(Player.RunUntil(() => me.skill1 == 2010, 10f), host.Show());
 
 				Player.Click("MainManager.GameStart", "0");
 				Assert.True(host.RunUntilScene("MapSelectScene", 15f), host.Show());
@@ -126,6 +136,18 @@ namespace GameTests
 				Assert.True(gone.Count > 1 && gone.All(p => p == null) && kept.All(p => p != null), host.Show());
 				Assert.Equal(2, Count(2008));
 				Assert.Equal("2", SlotText(4));
+				Player.Wait(2f);
+
+				// Maru's skill (slot 1): five chains counted down; used again, it counts five again
+				Text left = GameController.action.skillCountCheckText_Maru;
+				Player.Click("CSkill_InGame#1.OnClickBtn_Skill_InGame");
+				Assert.True(Player.RunUntil(() => left.text == "5", 5f), host.Show());
+				for (int k = 0; k < 10 && left.text != ""; k++)
+					Assert.True(StageJobTests.PlayOneMove(), host.Show());
+				Assert.Equal("", left.text);
+				Player.Click("CSkill_InGame#1.OnClickBtn_Skill_InGame");
+				Assert.True(Player.RunUntil(() => left.text == "5", 5f), host.Show());
+				Assert.Equal(1, Count(2010));
 			}
 		}
 
