@@ -59,6 +59,7 @@ public class IngameTutorialManager : MonoBehaviour
                 UnityEngine.GameObject.Destroy(tuto_Obstacle);
                 break;
             case 5:
+                UnityEngine.GameObject.Destroy(tuto_RandomSkill);
                 UnityEngine.GameObject.Destroy(tuto_Obstacle);
                 UnityEngine.GameObject.Destroy(tuto_Escape);
                 UnityEngine.GameObject.Destroy(tuto_Block);
@@ -67,6 +68,7 @@ public class IngameTutorialManager : MonoBehaviour
                 UnityEngine.GameObject.Destroy(tuto_SpBoss);
                 break;
             case 10:
+                UnityEngine.GameObject.Destroy(tuto_RandomSkill);
                 UnityEngine.GameObject.Destroy(tuto_Egg);
                 UnityEngine.GameObject.Destroy(tuto_Escape);
                 UnityEngine.GameObject.Destroy(tuto_Block);
@@ -75,6 +77,7 @@ public class IngameTutorialManager : MonoBehaviour
                 UnityEngine.GameObject.Destroy(tuto_SpBoss);
                 break;
             case 11:
+                UnityEngine.GameObject.Destroy(tuto_RandomSkill);
                 UnityEngine.GameObject.Destroy(tuto_Egg);
                 UnityEngine.GameObject.Destroy(tuto_Obstacle);
                 UnityEngine.GameObject.Destroy(tuto_Block);
@@ -83,6 +86,7 @@ public class IngameTutorialManager : MonoBehaviour
                 UnityEngine.GameObject.Destroy(tuto_SpBoss);
                 break;
             case 16:
+                UnityEngine.GameObject.Destroy(tuto_RandomSkill);
                 UnityEngine.GameObject.Destroy(tuto_Egg);
                 UnityEngine.GameObject.Destroy(tuto_Escape);
                 UnityEngine.GameObject.Destroy(tuto_Obstacle);
@@ -91,6 +95,7 @@ public class IngameTutorialManager : MonoBehaviour
                 UnityEngine.GameObject.Destroy(tuto_SpBoss);
                 break;
             case 201:
+                UnityEngine.GameObject.Destroy(tuto_RandomSkill);
                 UnityEngine.GameObject.Destroy(tuto_Egg);
                 UnityEngine.GameObject.Destroy(tuto_Escape);
                 UnityEngine.GameObject.Destroy(tuto_Obstacle);
@@ -98,6 +103,7 @@ public class IngameTutorialManager : MonoBehaviour
                 UnityEngine.GameObject.Destroy(tuto_SpBoss);
                 break;
             case 210:
+                UnityEngine.GameObject.Destroy(tuto_RandomSkill);
                 UnityEngine.GameObject.Destroy(tuto_Egg);
                 UnityEngine.GameObject.Destroy(tuto_Escape);
                 UnityEngine.GameObject.Destroy(tuto_Obstacle);
