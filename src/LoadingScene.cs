@@ -14,6 +14,7 @@ public class LoadingScene : MonoBehaviour {
 	AsyncOperation async;
 	AsyncOperation async2;
 	bool IsLoadGame;
+	bool IsUILoaded;
 
 	public float fTime;
 	public GameObject tip;
@@ -38,9 +39,10 @@ public class LoadingScene : MonoBehaviour {
 		
 		// Keeps the screen up for at least 5.5 s, since StartLoad holds scene activation off until
 		// this point.
-		if (fTime >= 5.5f) {
+		if (fTime >= 5.5f && async != null && !IsUILoaded) {
 			async.allowSceneActivation = true;
 			SceneManager.LoadScene ("PlayScene_UI", LoadSceneMode.Additive);
+			IsUILoaded = true;
 		}
 	}
 
@@ -85,6 +87,7 @@ public class LoadingScene : MonoBehaviour {
 			int BundleCount = 0;
 			while (BundleCount < assetBundleNames.Length) {
 				WWW www = WWW.LoadFromCacheOrDownload(CBundleDataMgr.GetInst().mBundleUrl + assetBundleNames[BundleCount], manifest.GetAssetBundleHash(assetBundleNames[BundleCount]));
+				yield return www;
 				CBundleDataMgr.GetInst ().bundle [BundleCount] = www.assetBundle;
 				
 				if (assetBundleNames [BundleCount].Equals("netchar")) {
@@ -147,6 +150,7 @@ public class LoadingScene : MonoBehaviour {
 			int BundleCount = 0;
 			while (BundleCount < assetBundleNames.Length) {
 				WWW www = WWW.LoadFromCacheOrDownload(CBundleDataMgr.GetInst().mBundleUrl + assetBundleNames[BundleCount], manifest.GetAssetBundleHash(assetBundleNames[BundleCount]));
+				yield return www;
 				CBundleDataMgr.GetInst ().bundle [BundleCount] = www.assetBundle;
 
 				// The hero id must be a key in mDICCharInfo. A slot count above 3 picks the
