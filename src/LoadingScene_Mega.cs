@@ -14,6 +14,7 @@ public class LoadingScene_Mega : MonoBehaviour {
 	AsyncOperation async;
 	AsyncOperation async2;
 	bool IsLoadGame;
+	bool IsUILoaded;
 	
 	public float fTime;
 	public GameObject tip;
@@ -35,7 +36,8 @@ public class LoadingScene_Mega : MonoBehaviour {
 		fTime += Time.deltaTime;
 		
 		// Keeps the screen up for at least 5.5 s before PlayScene may activate.
-		if (fTime >= 5.5f) {
+		if (fTime >= 5.5f && async != null && !IsUILoaded) {
+			IsUILoaded = true;
 			async.allowSceneActivation = true;
 			SceneManager.LoadScene ("PlayScene_UI", LoadSceneMode.Additive);
 		}
@@ -73,6 +75,7 @@ public class LoadingScene_Mega : MonoBehaviour {
 			int BundleCount = 0;
 			while (BundleCount < assetBundleNames.Length) {
 				WWW www = WWW.LoadFromCacheOrDownload(CBundleDataMgr.GetInst().mBundleUrl + assetBundleNames[BundleCount], manifest.GetAssetBundleHash(assetBundleNames[BundleCount]));
+				yield return www;
 				CBundleDataMgr.GetInst ().bundle [BundleCount] = www.assetBundle;
 				
 				Caching.MarkAsUsed (CBundleDataMgr.GetInst().mBundleUrl + assetBundleNames[BundleCount], manifest.GetAssetBundleHash(assetBundleNames[BundleCount]));
