@@ -110,13 +110,13 @@ public class LoginManager : MonoBehaviour
 			
 		} else {
             if (FB.IsLoggedIn) {
-				FBfriendsAns();
+
             } else {
                 PlayerPrefs.SetString("uuid",string.Empty);
             }
 			if (PlayerPrefs.GetString ("uuid") != string.Empty) {
 				uuid = PlayerPrefs.GetString ("uuid");
-				OnGetZoneReq();
+				FBfriendsAns ();
 			} else {
 				if (PlayerPrefs.GetString ("udid") == string.Empty) {
 					mIsFirstStart = true;
@@ -143,6 +143,7 @@ public class LoginManager : MonoBehaviour
 		for(int BundleCount = 0 ; BundleCount < assetBundleNames.Length ; BundleCount++)
         {
 			WWW www = WWW.LoadFromCacheOrDownload(CBundleDataMgr.GetInst().mBundleUrl + assetBundleNames[BundleCount], mAssetBundleManifest.GetAssetBundleHash(assetBundleNames[BundleCount]));
+			yield return www;
 			CBundleDataMgr.GetInst().bundle[BundleCount] = www.assetBundle;
 			if (assetBundleNames [BundleCount] == "loginchar") {
 				AssetBundleRequest request = null;
@@ -457,6 +458,7 @@ public class LoginManager : MonoBehaviour
         GameSaveReq.isClear = temp.isClear;
         GameSaveReq.coupon = temp.coupon;
         GameSaveReq.score = temp.score;
+        GameSaveReq.skill = PlayerPrefs.GetString("skill");
         string tString = string.Empty;
         tString = JsonUtility.ToJson( GameSaveReq );
 

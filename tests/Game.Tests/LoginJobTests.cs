@@ -106,18 +106,22 @@ namespace GameTests
 			using (GameHost host = new GameHost())
 			{
 				host.NewGuestToLobby("Ret");
-				// The game closed while a stage save was unsent: its plain copy stays in "SaveData".
+				// The game closed while a stage save was unsent: its plain copy stays in "SaveData", and
+				// a skill used after it in "skill".
 				host.SwitchPlayer(null);
 				GameSaveReq pending = new GameSaveReq();
 				pending.stage = 1;
 				pending.isClear = 1;
 				pending.score = 1500;
 				PlayerPrefs.SetString("SaveData", JsonUtility.ToJson(pending));
+				PlayerPrefs.SetString("skill", "2001,1,");
 				host.Start();
 				Assert.True(Player.RunUntil(() => Shows("환영합니다. \n 게스트로 로그인 됩니다."), 60f), host.Show());
 				Assert.True(Player.RunUntil(() => GameHost.Active<CStartButton>() != null, 10f), "no start button:\n" + host.Show());
 				Assert.Equal(string.Empty, PlayerPrefs.GetString("SaveData"));
+				Assert.Equal(string.Empty, PlayerPrefs.GetString("skill"));
 				Assert.Equal(1500, Member(host, "Ret").Score[0]);
+				Assert.Equal(2, Member(host, "Ret").Skills[2001]);
 				Player.Click("LoginManager.TouchToStart");
 				Assert.True(host.RunUntilScene("Main", 30f), host.Show());
 			}
