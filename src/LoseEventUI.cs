@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Losing screen for event stages. Start sends the event save, and the retry buttons are enabled
-/// only after the server answers "ok".
+/// once the server answers; a failed answer also shows its error.
 /// </summary>
 public class LoseEventUI : MonoBehaviour
 {
@@ -88,11 +88,18 @@ public class LoseEventUI : MonoBehaviour
     public void OnGameSaveEventAns(string tJsonString)
     {
         var rs = JsonUtility.FromJson<GameSaveEventAns>(tJsonString);
-        // On any other status the buttons keep their current state.
+        // On any other status the error popup is shown and the buttons are still enabled, as in
+        // WinEventUI.
         if (rs.status == "ok")
         {
             buttonActive();
 
+        }
+        else
+        {
+            CErrorMsgMold tPF = Instantiate<CErrorMsgMold>(CGamePFDataMgr.GetInst().PFErrorMsgMold);
+            tPF.SetErrorMsgGameSaveEvent(rs.reason, rs.result);
+            buttonActive();
         }
     }
 
