@@ -17,7 +17,14 @@ public class NetworkPlayerController : MonoBehaviour
     void Start()
     {
         _gunObject = this.transform.Find("topoTank");
-        _bulletSpawnPointNet = GameObject.Find("BulletSpawnPointNet").transform;
+        foreach (Transform child in GetComponentsInChildren<Transform>(true))
+        {
+            if (child.name == "BulletSpawnPointNet")
+            {
+                _bulletSpawnPointNet = child;
+                break;
+            }
+        }
     }
 
     // Update is called once per frame
