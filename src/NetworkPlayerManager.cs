@@ -3,6 +3,7 @@ using UnityEngine;
 using SocketIO;
 using System.Text.RegularExpressions;
 using System;
+using System.Globalization;
 
 public class NetworkPlayerManager : MonoBehaviour
 {
@@ -68,12 +69,12 @@ public class NetworkPlayerManager : MonoBehaviour
             var enemy = PlayersDictionary[enemyId];
             if (enemy != null)
             {
-                enemy.TakeDamage(float.Parse(JsonToString(obj.data.GetField("damage").ToString(), "\"")));
+                enemy.TakeDamage(float.Parse(JsonToString(obj.data.GetField("damage").ToString(), "\""), CultureInfo.InvariantCulture));
             }
             else if (_tankObject != null)
             {
                 TankHealth player = _tankObject.GetComponent<TankHealth>();
-                player.TakeDamage(float.Parse(JsonToString(obj.data.GetField("damage").ToString(), "\"")));
+                player.TakeDamage(float.Parse(JsonToString(obj.data.GetField("damage").ToString(), "\""), CultureInfo.InvariantCulture));
             }
         }
     }
@@ -133,7 +134,7 @@ public class NetworkPlayerManager : MonoBehaviour
         Quaternion quaternion;
         string pattern = ",";
         string[] substrings = Regex.Split(target, pattern);
-        quaternion = new Quaternion(float.Parse(substrings[0]), float.Parse(substrings[1]), float.Parse(substrings[2]), float.Parse(substrings[3]));
+        quaternion = new Quaternion(float.Parse(substrings[0], CultureInfo.InvariantCulture), float.Parse(substrings[1], CultureInfo.InvariantCulture), float.Parse(substrings[2], CultureInfo.InvariantCulture), float.Parse(substrings[3], CultureInfo.InvariantCulture));
         return quaternion;
     }
 
@@ -142,7 +143,7 @@ public class NetworkPlayerManager : MonoBehaviour
         Vector3 vector;
         string pattern = ",";
         string[] substrings = Regex.Split(target, pattern);
-        vector = new Vector3(float.Parse(substrings[0]), float.Parse(substrings[1]), float.Parse(substrings[2]));
+        vector = new Vector3(float.Parse(substrings[0], CultureInfo.InvariantCulture), float.Parse(substrings[1], CultureInfo.InvariantCulture), float.Parse(substrings[2], CultureInfo.InvariantCulture));
         return vector;
     }
 
