@@ -126,6 +126,7 @@ public partial class NodeGameRoomSocketEmitter : MonoBehaviour
     {
         // Pings start at once and repeat every 5 seconds until Disconnect or a missing pong
         // cancels them.
+        pongCheck = true;
         InvokeRepeating("PingEmit", 0f, 5f);
 
     }
@@ -186,10 +187,14 @@ public partial class NodeGameRoomSocketEmitter : MonoBehaviour
         gameMode = mode;
 
         // isDralelor goes out as 1 when the selected character has more than 3 slots; otherwise it
-        // keeps its current value.
+        // goes out as 0.
         if (CGamePlayerMgr.GetInst().mDICCharInfo[CGamePlayerMgr.GetInst().mLoginAns.result.info.selectedCharacterId].slotCnt > 3)
         {
             isDralelor = 1;
+        }
+        else
+        {
+            isDralelor = 0;
         }
         if (true)
         {
@@ -293,6 +298,10 @@ public partial class NodeGameRoomSocketEmitter : MonoBehaviour
         if (CGamePlayerMgr.GetInst().mDICCharInfo[CGamePlayerMgr.GetInst().mLoginAns.result.info.selectedCharacterId].slotCnt > 3)
         {
             isDralelor = 1;
+        }
+        else
+        {
+            isDralelor = 0;
         }
         yield return new WaitForSeconds(0.5f);
         if (true)
