@@ -38,10 +38,13 @@ public class PlayerUtils {
 			p.Level = i + 1;
 			p.Name = (i+1).ToString();
 			// bool.Parse accepts the "True"/"False" text that Locked writes in ToSaveString.
-			p.Locked = bool.Parse(dataSplit[i * 4]);
-			p.Stars = int.Parse(dataSplit[i * 4 + 1]);
-			p.HightScore = int.Parse(dataSplit[i * 4 + 2]);
-			p.Background = int.Parse(dataSplit[i * 4 + 3]);
+			if(i * 4 + 3 < dataSplit.Length && dataSplit[i * 4] != string.Empty)
+			{
+				p.Locked = bool.Parse(dataSplit[i * 4]);
+				p.Stars = int.Parse(dataSplit[i * 4 + 1]);
+				p.HightScore = int.Parse(dataSplit[i * 4 + 2]);
+				p.Background = int.Parse(dataSplit[i * 4 + 3]);
+			}
 			result.Add(p);
 		}
 		return result;
