@@ -28,8 +28,8 @@ public class RankBattleResultUI : MonoBehaviour {
 	public Button extiButton;
 	void Start () {
 		tRankGameSaveAns = new RankGameSaveAns ();
-		// Stays disabled until a result with no grade change is shown, or until SetOnButton is
-		// called.
+		// Stays disabled until a result with no grade change or a failed save is shown, or until
+		// SetOnButton is called.
 		extiButton.interactable = false;
 
 		if (GameController.action.inGameMode == 3) {
@@ -98,8 +98,8 @@ public class RankBattleResultUI : MonoBehaviour {
 	public void OnRankGameSaveDataAns(string tJsonString)
 	{
 		tRankGameSaveAns = JsonUtility.FromJson<RankGameSaveAns>(tJsonString);
-		// On any status other than "ok", only the reason is logged and the exit button is not
-		// enabled here.
+		// On any status other than "ok", the reason is logged and the exit button is enabled so
+		// the player can leave.
 		if (tRankGameSaveAns.status == "ok") {
 			mpTotalScore.text = tRankGameSaveAns.result.score.ToString() + "점";
 			mpGradeRankText.text = tRankGameSaveAns.result.rank.ToString();
@@ -135,6 +135,7 @@ public class RankBattleResultUI : MonoBehaviour {
 		}
 		else {
 			Debug.Log (tRankGameSaveAns.reason);
+			extiButton.interactable = true;
 		}
 
 		// The room socket is disconnected whether or not the save succeeded.
