@@ -207,6 +207,7 @@ public class SkillController : MonoBehaviour {
             // Passing the manifest hash means a bundle is downloaded again only when its hash
             // differs from the cached copy.
             WWW assetWWW = WWW.LoadFromCacheOrDownload(CBundleDataMgr.GetInst().mBundleUrl + assetBundleNames[BundleCount], manifest.GetAssetBundleHash(assetBundleNames[BundleCount]));
+            yield return assetWWW;
 
             CBundleDataMgr.GetInst().bundle[BundleCount] = assetWWW.assetBundle;
             if (assetBundleNames[BundleCount] == "char_skill")
