@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using SocketIO;
 
@@ -18,7 +19,7 @@ public class SocketEmitter : MonoBehaviour
     public void TakeDamageEmit(float damage, string idEnemy)
     {
         Dictionary<string, string> data = new Dictionary<string, string>();
-        data["damage"] = damage.ToString("R");
+        data["damage"] = damage.ToString("R", CultureInfo.InvariantCulture);
         data["enemy_id"] = idEnemy;
         socket.Emit("takeDamage", new JSONObject(data));
     }
