@@ -72,7 +72,9 @@ public class SplashLoadingScene : MonoBehaviour {
 		}
 
 		// mUrl, which OnGetUrlAssetReq reads, is filled only when UrlInfoAns runs.
-		yield return new WaitForSeconds (0.5f);
+		while (string.IsNullOrEmpty (mUrl)) {
+			yield return null;
+		}
 
 		if (isTestServer) {
 			OnGetUrlAssetReq ();
@@ -174,6 +176,7 @@ public class SplashLoadingScene : MonoBehaviour {
                         yield return StartCoroutine (DownAssetBundle (BundleURL + assetBundleNames [BundleCount], manifest.GetAssetBundleHash (assetBundleNames [BundleCount]), BundleCount, assetBundleNames [BundleCount], assetBundleNames.Length));
                     } else {
                         WWW www = WWW.LoadFromCacheOrDownload (BundleURL + assetBundleNames [BundleCount], manifest.GetAssetBundleHash (assetBundleNames [BundleCount]));
+                        yield return www;
                         CBundleDataMgr.GetInst ().bundle [BundleCount] = www.assetBundle;
                         
                         if (assetBundleNames [BundleCount] == "assetbundle_0") {
@@ -229,6 +232,7 @@ public class SplashLoadingScene : MonoBehaviour {
 			StopCoroutine(DownAssetBundle(tBundleURL, tHash, tBundleIndex, tBundleName, tTotal));
 			yield return null;
 			StartDownAssetBundle(tBundleURL, tHash, tBundleIndex, tBundleName, tTotal);
+			yield return coDownAssetBundle;
 		}  
 	}
 
