@@ -58,6 +58,7 @@ public class TEST_UserStatePanel : MonoBehaviour
         // uid becomes the sorted position, 0 for the leader.
         for (int i = 0; i < items.Count; i++)
         {
+            userStateItems[items[i].uid].SetRank(i);
             items[i].uid = i;
         }
     }
