@@ -40,6 +40,7 @@ public class CMultiRankBattleListPanel : MonoBehaviour {
 
   // 코루틴 처리
   Coroutine co_ShowMatchingPanel;
+  int mBotStartState;
   public GameObject mpFadeInPanel;
   public GameObject mpNoticePanel;
   public Text mpNotice_msg;
@@ -502,6 +503,13 @@ public class CMultiRankBattleListPanel : MonoBehaviour {
         // start request sent earlier carried RANKNET as gameMode, so these fields hold different
         // values on this path.
         CGamePlayerMgr.GetInst().BattleGameMode = (int)BattleGameMode.RANKBOT;
+        yield return new WaitUntil(() => mBotStartState != 0);
+        if (mBotStartState < 0)
+        {
+          this.mpMatchingMold.SetActive(false);
+          this.mpFadeInPanel.SetActive(false);
+          yield break;
+        }
         StartCoroutine(MoveGame());
       }
       else
@@ -618,6 +626,7 @@ public class CMultiRankBattleListPanel : MonoBehaviour {
    */
   private void OnRankGameStartBotReq()
   {
+    mBotStartState = 0;
     string _URL = CGamePlayerMgr.GetInst().mZoneAns.result.apiUrl;
 
     Dictionary<string, string> wwwForm = null;
@@ -662,15 +671,17 @@ public class CMultiRankBattleListPanel : MonoBehaviour {
     RankGameStartAns ans = JsonUtility.FromJson<RankGameStartAns>(mJsonString);
 
     // An ok answer updates only auth, hp and the refill timer. The scene change runs on the
-    // callers' timers, so an error here does not stop MoveGame.
+    // callers' timers, which skip it when this answer fails.
     if (ans.status == "ok")
     {
       CGamePlayerMgr.GetInst().mLoginAns.auth = ans.auth;
       CGamePlayerMgr.GetInst().mLoginAns.result.info.hp = ans.result.info.hp;
       CGamePlayerMgr.GetInst().mLoginAns.result.info.hpRefillTimeLeft = ans.result.info.hpRefillTimeLeft;
+      mBotStartState = 1;
     }
     else
     {
+      mBotStartState = -1;
       CErrorMsgMold _go = Instantiate(CGamePFDataMgr.GetInst().PFErrorMsgMold) as CErrorMsgMold;
       if (!_go.commonErrorMsg(ans.reason, string.Empty, ans.result.msg))
       {
@@ -728,6 +739,13 @@ public class CMultiRankBattleListPanel : MonoBehaviour {
     MainManager.main.mpMatchingMold.GetComponent<CMatchingRoomMold>().fadeinpanel.SetActive(true);
     yield return new WaitForSeconds(0.7f);
 
+    yield return new WaitUntil(() => mBotStartState != 0);
+    if (mBotStartState < 0)
+    {
+      this.mpMatchingMold.SetActive(false);
+      this.mpFadeInPanel.SetActive(false);
+      yield break;
+    }
     StartCoroutine(MoveGame());
 
   }

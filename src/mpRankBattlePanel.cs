@@ -39,18 +39,21 @@ public class mpRankBattlePanel : MonoBehaviour
 	/// sends whichever method was used last.
 	/// </summary>
 	private string tMethod = "ranking.my.eventStageNet";
+	private bool mStageAnsReceived;
+	private int mBotStartState;
 	public void Create()
 	{
 		StartCoroutine(GetRankingList());
 	}
 	/// <summary>
-	/// The ranking request reads eventStage.id from the stage answer. The 0.3 s pause is a fixed
-	/// delay and does not wait for that answer to arrive.
+	/// The ranking request reads eventStage.id from the stage answer, so it waits until that
+	/// answer has arrived.
 	/// </summary>
 	private IEnumerator GetRankingList()
 	{
+		mStageAnsReceived = false;
 		OnEventGetStageNetworkReq();
-		yield return new WaitForSeconds(0.3f);
+		yield return new WaitUntil(() => mStageAnsReceived);
 		OnRankBattleStageReq(tMethod);
 	}
 
@@ -261,7 +264,8 @@ public class mpRankBattlePanel : MonoBehaviour
 				CGamePlayerMgr.GetInst().mRankGameMode = 1;
 				scInvitorNotice.RankBattle_WaitingClose();
 				// After this request there are waits of 0.5, 5 and 0.7 s, plus 0.4 s in MoveGame.
-				// The scene loads about 6.6 s later, which is 10.6 s after the search started.
+				// If the start succeeds, the scene loads about 6.6 s later, which is 10.6 s after the
+				// search started.
 				OnRankGameStartBotReq();
 
 				mpFadeInPanel.SetActive(true);
@@ -275,6 +279,13 @@ public class mpRankBattlePanel : MonoBehaviour
 
 				yield return new WaitForSeconds(0.7f);
 
+				yield return new WaitUntil(() => mBotStartState != 0);
+				if (mBotStartState < 0)
+				{
+					mpMatchingMold.SetActive(false);
+					mpFadeInPanel.SetActive(false);
+					yield break;
+				}
 				StartCoroutine(MoveGame());
 			}
 			else
@@ -325,7 +336,7 @@ public class mpRankBattlePanel : MonoBehaviour
 	}
 	/// <summary>
 	/// Runs the same bot sequence as the fallback in ShowMatchingPanel and also resets
-	/// mRank_RealTime to 0. The scene loads 7.1 s after the call (0.5+0.5+5+0.7+0.4).
+	/// mRank_RealTime to 0. If the start succeeds, the scene loads 7.1 s after the call (0.5+0.5+5+0.7+0.4).
 	/// </summary>
 	private IEnumerator Co_GetRejectMatching()
 	{
@@ -347,6 +358,13 @@ public class mpRankBattlePanel : MonoBehaviour
 
 		yield return new WaitForSeconds(0.7f);
 
+		yield return new WaitUntil(() => mBotStartState != 0);
+		if (mBotStartState < 0)
+		{
+			mpMatchingMold.SetActive(false);
+			mpFadeInPanel.SetActive(false);
+			yield break;
+		}
 		StartCoroutine(MoveGame());
 	}
 
@@ -360,6 +378,7 @@ public class mpRankBattlePanel : MonoBehaviour
 	/// </summary>
 	private void OnRankGameStartBotReq()
 	{
+		mBotStartState = 0;
 		string url = CGamePlayerMgr.GetInst().mZoneAns.result.apiUrl;
 
 		Dictionary<string, string> args = null;
@@ -396,8 +415,8 @@ public class mpRankBattlePanel : MonoBehaviour
 	}
 
 	/// <summary>
-	/// On success it refreshes only auth, hp and refill time. The scene change is driven by the
-	/// coroutines, not by this answer.
+	/// On success it refreshes only auth, hp and refill time. The coroutines drive the scene
+	/// change and skip it when this answer fails.
 	/// </summary>
 	private void OnRankRameStartAns(string tJsonString)
 	{
@@ -409,9 +428,11 @@ public class mpRankBattlePanel : MonoBehaviour
 			CGamePlayerMgr.GetInst().mLoginAns.auth = ans.auth;
 			CGamePlayerMgr.GetInst().mLoginAns.result.info.hp = ans.result.info.hp;
 			CGamePlayerMgr.GetInst().mLoginAns.result.info.hpRefillTimeLeft = ans.result.info.hpRefillTimeLeft;
+			mBotStartState = 1;
 		}
 		else
 		{
+			mBotStartState = -1;
 			Debug.Log(ans.reason);
 			CErrorMsgMold tErrorMsgMold = Instantiate(global::CGamePFDataMgr.GetInst().PFErrorMsgMold);
 			if (tErrorMsgMold.commonErrorMsg(ans.reason, string.Empty, ans.result.msg) == false)
@@ -483,6 +504,7 @@ public class mpRankBattlePanel : MonoBehaviour
 		// Stored before the status check, so a failed answer also replaces the previous stage
 		// data.
 		CGamePlayerMgr.GetInst().mEventGetStageNetworkAns = JsonUtility.FromJson<EventGetStageNetworkAns>(tJsonString);
+		mStageAnsReceived = true;
 
 		if (System.String.Compare(CGamePlayerMgr.GetInst().mEventGetStageNetworkAns.status, "ok") == 0)
 		{
