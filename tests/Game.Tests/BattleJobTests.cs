@@ -10,7 +10,7 @@ namespace GameTests
 	using Player = UnityEngine.StandIn.Player;
 
 	/// <summary>
-	/// Issue 14: battles (rank battle against the bot, with a player online, with a friend, rooms).
+	/// Battles (rank battle against the bot, with a player online, with a friend, rooms).
 	/// A battle between two players needs two game worlds and the engine stand-in is one world a
 	/// process: the test plays Alice and starts the Player program as Bob's phone, on the same server.
 	/// </summary>

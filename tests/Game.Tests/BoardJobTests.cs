@@ -8,7 +8,7 @@ namespace GameTests
 	using Player = UnityEngine.StandIn.Player;
 
 	/// <summary>
-	/// Issue 5: the board's rules, each on the server's map for it (map 1 escape gauge, 2 obstacle
+	/// The board's rules, each on the server's map for it (map 1 escape gauge, 2 obstacle
 	/// cells, 4 target blocks falling toward x = 0, 5 boss gauge falling upward).
 	/// </summary>
 	public class BoardJobTests

@@ -9,7 +9,7 @@ namespace GameTests
 {
 	using Player = UnityEngine.StandIn.Player;
 
-	/// <summary>Issue 15: event details, roulette, coupons, videos, offerwall, sharing, settings.</summary>
+	/// <summary>Event details, roulette, coupons, videos, offerwall, sharing, settings.</summary>
 	public class EventJobTests
 	{
 		static bool Shows(string text, float seconds = 10f)

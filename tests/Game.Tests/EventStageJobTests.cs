@@ -7,7 +7,7 @@ namespace GameTests
 	using Player = UnityEngine.StandIn.Player;
 
 	/// <summary>
-	/// Issue 13: the event stage (score and time attack) and the mega stage. The event stage's board
+	/// The event stage (score and time attack) and the mega stage. The event stage's board
 	/// is played by touches; the mega stage's game ends through the game's own end-of-game entry
 	/// (Timer.Win) with the score play left in CGamePlayerMgr.
 	/// </summary>

@@ -9,7 +9,7 @@ namespace GameTests
 {
 	using Player = UnityEngine.StandIn.Player;
 
-	/// <summary>Issue 9: the lobby (entry pop-ups, daily check, status, notices, missions, mailbox).</summary>
+	/// <summary>The lobby (entry pop-ups, daily check, status, notices, missions, mailbox).</summary>
 	public class LobbyJobTests
 	{
 		static Member Me(GameHost host, string nick)

@@ -9,7 +9,7 @@ namespace GameTests
 {
 	using Player = UnityEngine.StandIn.Player;
 
-	/// <summary>Issue 8: first start, login and account.</summary>
+	/// <summary>First start, login and account.</summary>
 	public class LoginJobTests
 	{
 		const string FacebookUser = "9001:Bob Kim;9002:Carol;9003:Dan";

@@ -4,7 +4,7 @@ namespace GameTests
 {
 	using Player = UnityEngine.StandIn.Player;
 
-	/// <summary>Issue 11: shop, gems for money, characters, skills, collection.</summary>
+	/// <summary>Shop, gems for money, characters, skills, collection.</summary>
 	public class ShopJobTests
 	{
 		static LoginResult.Info Me

@@ -8,7 +8,7 @@ namespace GameTests
 {
 	using Player = UnityEngine.StandIn.Player;
 
-	/// <summary>Issue 10: friends, rankings, winner lists, with two players on one server.</summary>
+	/// <summary>Friends, rankings, winner lists, with two players on one server.</summary>
 	public class SocialJobTests
 	{
 		/// <summary>

@@ -8,7 +8,7 @@ namespace GameTests
 {
 	using Player = UnityEngine.StandIn.Player;
 
-	/// <summary>Issue 12: the stage map, starting and playing a stage, its result and the continue offer.</summary>
+	/// <summary>The stage map, starting and playing a stage, its result and the continue offer.</summary>
 	public class StageJobTests
 	{
 		internal static Member Me(GameHost host, string nick)
@@ -451,7 +451,7 @@ namespace GameTests
 		}
 
 		/// <summary>
-		/// Issue 5, the egg mission (level 3, two eggs, 25 swaps): pieces popped or swapped away
+		/// The egg mission (level 3, two eggs, 25 swaps): pieces popped or swapped away
 		/// under the egg let it fall; when the last piece under it can't be lined up, the row
 		/// missile clears the bottom row. Each egg that reaches the bottom is counted and the next
 		/// one appears at the top; with none left the stage is won.
@@ -493,7 +493,7 @@ namespace GameTests
 		}
 
 		/// <summary>
-		/// Issue 6: level 10's table row (obstacleType 1) sends a black cloud over the board; each
+		/// Level 10's table row (obstacleType 1) sends a black cloud over the board; each
 		/// touch counts it down; at zero it gives the bonus power once and its clip removes it.
 		/// </summary>
 		[Fact]

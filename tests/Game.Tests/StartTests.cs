@@ -5,7 +5,7 @@ namespace GameTests
 	using Player = UnityEngine.StandIn.Player;
 
 	/// <summary>
-	/// The start (issue 2): Splash fetches the API address and the bundles from the server, the
+	/// The start: Splash fetches the API address and the bundles from the server, the
 	/// stage maps load into CBundleDataMgr, and Login opens.
 	/// </summary>
 	public class StartTests
