@@ -276,7 +276,7 @@ public class CGamePlayerMgr {
 		}
 	}
 
-	public void eeCreateCollect_charDIC()
+	public void CreateCollect_charDIC()
 	{
 		mDICPlayerCollects_char = new Dictionary<int, LoginResult.TableList.ListItemCollect>();
 

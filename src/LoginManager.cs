@@ -303,7 +303,7 @@ public class LoginManager : MonoBehaviour
                 CGamePlayerMgr.GetInst().CreatePlayerCharsDIC();
                 CGamePlayerMgr.GetInst().CreateCollectDIC(); //컬렉션 정보
                 CGamePlayerMgr.GetInst().CreatePlayerCollectDIC(); //컬렉션 정보
-                CGamePlayerMgr.GetInst().eeCreateCollect_charDIC();
+                CGamePlayerMgr.GetInst().CreateCollect_charDIC();
                 CGamePlayerMgr.GetInst().CreateSkillInfoDIC();
                 CGamePlayerMgr.GetInst().CreateSkillDIC();
                 SaveData();
@@ -314,7 +314,7 @@ public class LoginManager : MonoBehaviour
                 CGamePlayerMgr.GetInst().CreatePlayerCharsDIC();
                 CGamePlayerMgr.GetInst().CreateCollectDIC(); //컬렉션 정보
                 CGamePlayerMgr.GetInst().CreatePlayerCollectDIC(); //컬렉션 정보
-                CGamePlayerMgr.GetInst().eeCreateCollect_charDIC();
+                CGamePlayerMgr.GetInst().CreateCollect_charDIC();
                 CGamePlayerMgr.GetInst().CreateSkillInfoDIC();
                 CGamePlayerMgr.GetInst().CreateSkillDIC();
                 skillSave();

@@ -153,7 +153,7 @@ public class MainManager : MonoBehaviour
         CGamePlayerMgr.GetInst().CreateCollectSkillSetInfo();       // 8 컬렉션에 들어가는 스킬 세트 정보 초기화
 		CGamePlayerMgr.GetInst().CreateCollectDropInfo();           // 9 컬렉션 드랍 신상정보를 초기화한다.
 		CGamePlayerMgr.GetInst().CreatePlayerCollectDIC();          // 10
-		CGamePlayerMgr.GetInst().eeCreateCollect_charDIC();         // 11 정렬을 위한 딕셔너리 초기화
+		CGamePlayerMgr.GetInst().CreateCollect_charDIC();         // 11 정렬을 위한 딕셔너리 초기화
 		CGamePlayerMgr.GetInst().CreateSkillInfoDIC();              // 11
 		CGamePlayerMgr.GetInst().CreateSkillDIC();                  // 12
         CGamePlayerMgr.GetInst().mCurrentLevel = -1;
