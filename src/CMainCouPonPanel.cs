@@ -30,23 +30,23 @@ public class CMainCouPonPanel : MonoBehaviour {
     /// <summary>
     /// Decrements the shared closedate once per second and writes it back, so CGamePlayerMgr always
     /// holds the remaining seconds. For example, 3725 becomes 3724, shown as "01시간 02분 04초". Hours
-    /// are not wrapped, so 90000 shows 25 hours. The loop ends when closedate reaches 0.
+    /// are not wrapped, so 90000 shows 25 hours. A second after closedate reaches 0 the event data is
+    /// asked again.
     /// </summary>
     IEnumerator CloseMainTimeCount(){
         int hh=0,mm=0,ss=0;
         while (0 < CGamePlayerMgr.GetInst ().mEventDataAns.result.closedate) {
-            if (CGamePlayerMgr.GetInst ().mEventDataAns.result.closedate <= 0) {
-                StopCoroutine (co_StartCloseMainTimeCount);
-                OnEventDataReq ();
-                break;
-            }
             CGamePlayerMgr.GetInst().mEventDataAns.result.closedate = CGamePlayerMgr.GetInst().mEventDataAns.result.closedate - 1;
             hh = CGamePlayerMgr.GetInst ().mEventDataAns.result.closedate/3600;
             mm = (CGamePlayerMgr.GetInst().mEventDataAns.result.closedate%3600)/60;
             ss = (CGamePlayerMgr.GetInst().mEventDataAns.result.closedate%3600)%60;
             EventTimeText.text = string.Format ("{0:00}시간 {1:00}분 {2:00}초",hh,mm,ss);
             yield return new WaitForSeconds (1);
-
+            if (CGamePlayerMgr.GetInst ().mEventDataAns.result.closedate <= 0) {
+                StopCoroutine (co_StartCloseMainTimeCount);
+                OnEventDataReq ();
+                break;
+            }
         }
         yield return null;
     }

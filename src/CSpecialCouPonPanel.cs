@@ -41,19 +41,12 @@ public class CSpecialCouPonPanel : MonoBehaviour
 
     /// <summary>
     /// Counts closedateSpecial (seconds) down once per second and writes each value back to the
-    /// shared event data.
+    /// shared event data. A second after it reaches 0 the event data is asked again.
     /// </summary>
     private IEnumerator CloseSpecialTimeCount()
     {
         while(0 < CGamePlayerMgr.GetInst().mEventDataAns.result.closedateSpecial)
         {
-            if(CGamePlayerMgr.GetInst().mEventDataAns.result.closedateSpecial <= 0)
-            {
-                StopCoroutine(co_StartCloseSpecialTimeCount);
-
-                OnEventDataReq();
-                break;
-            }
             CGamePlayerMgr.GetInst().mEventDataAns.result.closedateSpecial = CGamePlayerMgr.GetInst().mEventDataAns.result.closedateSpecial - 1;
             // For example, 3725 shows as 01시간 02분 05초. Hours are not wrapped at 24, so 90000 shows
             // 25시간.
@@ -62,6 +55,13 @@ public class CSpecialCouPonPanel : MonoBehaviour
             int tss = (CGamePlayerMgr.GetInst().mEventDataAns.result.closedateSpecial % 3600) % 60;
             EventTimeText.text = string.Format("{0:00}시간 {1:00}분 {2:00}초", thh, tmm, tss);
             yield return new WaitForSeconds(1f);
+            if(CGamePlayerMgr.GetInst().mEventDataAns.result.closedateSpecial <= 0)
+            {
+                StopCoroutine(co_StartCloseSpecialTimeCount);
+
+                OnEventDataReq();
+                break;
+            }
         }
         yield return null;
     }
