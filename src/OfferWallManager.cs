@@ -12,7 +12,7 @@ public class OfferWallManager : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        userId = "UNITY_TEST_USN";
+        userId = CGamePlayerMgr.GetInst().mLoginAns.result.info.id.ToString();
 
         // Adpopcorn android에서 userId를 넘겨야해서 추가됨.
         IgawAdPopcornUnityPluginAOS.getInstance().setUserId(userId);
