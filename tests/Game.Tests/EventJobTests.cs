@@ -167,6 +167,33 @@ namespace GameTests
 		}
 
 		[Fact]
+		public void CouponCountdownsAskAgainWhenTheyReachZero()
+		{
+			using (GameHost host = new GameHost())
+			{
+				// the main and the special coupon events end together, three seconds after the login
+				GameServer.World world = host.Server.World;
+				DateTime end = world.Started.AddDays(7);
+				world.Tables["couponEvent"]["days"] = 7;
+				world.Clock = () => end.AddSeconds(-3);
+				host.NewGuestToLobby("Alice");
+				Player.Click("MainManager.OnClickBtn_DataOpen");
+				Assert.True(Player.RunUntil(() => GameHost.Active<CEventData>() != null, 10f), host.Show());
+				Player.Click("MainManager.EventPanelClose");
+				Player.Click("CEventMainUIMold.SetEvent");
+				CSpecialCouPonPanel special = GameHost.Active<CSpecialCouPonPanel>();
+				Assert.NotNull(special);
+
+				// at zero both ask again: the special event is over, the main one runs a day more
+				world.Tables["couponEvent"]["days"] = 8;
+				world.Clock = () => end.AddSeconds(1);
+				Player.Wait(5f);
+				Assert.False(special.gameObject.activeSelf, host.Show());
+				Assert.StartsWith("23시간 59분", GameHost.Active<CMainCouPonPanel>().EventTimeText.text);
+			}
+		}
+
+		[Fact]
 		public void CouponCodeRewardGoesToTheMailbox()
 		{
 			using (GameHost host = new GameHost())
@@ -197,6 +224,7 @@ namespace GameTests
 			{
 				host.NewGuestToLobby("Alice");
 				List<string> lines = host.Printed;
+				Assert.Contains(lines, l => l.Contains("setUserId(" + CGamePlayerMgr.GetInst().mLoginAns.result.info.id + ")"));
 				lines.Clear();
 				Player.Click("OfferWallManager.Button_OpenOfferWall");
 				Assert.True(Player.RunUntil(() => lines.Any(l => l.Contains("getClientPendingRewardItems")), 5f), string.Join("\n", lines));
@@ -211,6 +239,7 @@ namespace GameTests
 			{
 				host.NewGuestToLobby("Alice");
 				List<string> lines = host.Printed;
+				Assert.Contains(lines, l => l.Contains("setUserId(" + CGamePlayerMgr.GetInst().mLoginAns.result.info.id + ")"));
 				lines.Clear();
 				Player.Click("GeneralSharing.AndroidShare");
 				string url = GameHost.Active<GeneralSharing>().url;
@@ -231,6 +260,7 @@ namespace GameTests
 			{
 				host.NewGuestToLobby("Alice");
 				List<string> lines = host.Printed;
+				Assert.Contains(lines, l => l.Contains("setUserId(" + CGamePlayerMgr.GetInst().mLoginAns.result.info.id + ")"));
 				lines.Clear();
 				Player.Click("MainManager.ClickOption");
 				Assert.True(MainManager.main.optionMenu.activeSelf);
