@@ -23,6 +23,7 @@ public class NodeGameRoomSocketEmitter : MonoBehaviour
 
     public int gameMode;
     int isDralelor;
+    bool isStageNetAnswered;
 
     public bool isInviteCancel;
     public int gamemode;
@@ -290,9 +291,10 @@ public class NodeGameRoomSocketEmitter : MonoBehaviour
 
     IEnumerator Co_RoomJoin_Emit()
     {
-        // The socket connect and the stage request start together; the half-second wait below
-        // gives both time before roomJoin is sent.
+        // The socket connect and the stage request start together; roomJoin waits until the socket
+        // is open and the stage answer is in.
         socket.Connect();
+        isStageNetAnswered = false;
         OnEventGetStageNetworkReq_Invited();
 
         if (CGamePlayerMgr.GetInst().mDICCharInfo[CGamePlayerMgr.GetInst().mLoginAns.result.info.selectedCharacterId].slotCnt > 3)
@@ -303,7 +305,7 @@ public class NodeGameRoomSocketEmitter : MonoBehaviour
         {
             isDralelor = 0;
         }
-        yield return new WaitForSeconds(0.5f);
+        yield return new WaitUntil(() => isStageNetAnswered && socket.IsConnected);
         if (true)
         {
             StringBuilder bZonePid = new StringBuilder();
@@ -312,8 +314,7 @@ public class NodeGameRoomSocketEmitter : MonoBehaviour
             bZonePid.Append(CGamePlayerMgr.GetInst().mLoginAns.result.info.id);
 
             Dictionary<string, string> data = new Dictionary<string, string>();
-            // Grade, rank and score are read after the wait, from whatever
-            // mEventGetStageNetworkAns holds at that moment.
+            // Grade, rank and score are read from the stage answer just received.
             data["nickName"] = CGamePlayerMgr.GetInst().mLoginAns.result.info.nickName;
             data["zone"] = CGamePlayerMgr.GetInst().mZoneAns.result.zone;
             data["pid"] = CGamePlayerMgr.GetInst().mLoginAns.result.info.id.ToString();
@@ -503,6 +504,7 @@ public class NodeGameRoomSocketEmitter : MonoBehaviour
         {
             CGamePlayerMgr.GetInst().CreateBattleEventSkillDIC();
         }
+        isStageNetAnswered = true;
     }
 
     public void RoomGameReay_On(SocketIOEvent obj)
