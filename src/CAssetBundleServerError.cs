@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Shown by SplashLoadingScene.CheckTimeOut when a bundle download makes no progress. Retry lets
-/// the splash drop the stalled request and start it again; exit quits.
+/// Shown by SplashLoadingScene when the manifest download fails or a bundle download makes no
+/// progress (CheckTimeOut). Retry lets the splash start that download again; exit quits.
 /// </summary>
 public class CAssetBundleServerError : CMold {
 
@@ -15,8 +15,8 @@ public class CAssetBundleServerError : CMold {
 
 	public void OnClickBtn_ReTry()
 	{
-		// CheckTimeOut breaks out on its next poll and DownAssetBundle restarts the download,
-		// clearing the flag again.
+		// LoadBundle, or CheckTimeOut on its next poll and then DownAssetBundle, restarts the
+		// download, clearing the flag again.
 		mpSplashLoadingScene.mIsReStart = true;
 		Close();
 	}

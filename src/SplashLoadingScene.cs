@@ -196,6 +196,13 @@ public class SplashLoadingScene : MonoBehaviour {
                 }
             }
 			StartCoroutine(StartLoad());
+		} else {
+			// A failed manifest download shows the server error panel; its retry loads again.
+			mpAssetBundleServerError.Open();
+			while (!mIsReStart)
+				yield return null;
+			mIsReStart = false;
+			StartCoroutine (LoadBundle ());
 		}
     }
 	
