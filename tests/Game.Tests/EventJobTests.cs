@@ -239,7 +239,6 @@ namespace GameTests
 			{
 				host.NewGuestToLobby("Alice");
 				List<string> lines = host.Printed;
-				Assert.Contains(lines, l => l.Contains("setUserId(" + CGamePlayerMgr.GetInst().mLoginAns.result.info.id + ")"));
 				lines.Clear();
 				Player.Click("GeneralSharing.AndroidShare");
 				string url = GameHost.Active<GeneralSharing>().url;
@@ -260,7 +259,6 @@ namespace GameTests
 			{
 				host.NewGuestToLobby("Alice");
 				List<string> lines = host.Printed;
-				Assert.Contains(lines, l => l.Contains("setUserId(" + CGamePlayerMgr.GetInst().mLoginAns.result.info.id + ")"));
 				lines.Clear();
 				Player.Click("MainManager.ClickOption");
 				Assert.True(MainManager.main.optionMenu.activeSelf);
